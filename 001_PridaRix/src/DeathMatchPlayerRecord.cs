@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the text fields for one player's row on the result board.
+/// </summary>
+public class DeathMatchPlayerRecord : MonoBehaviour {
+	
+	public SpriteText	_textLevel;
+	public SpriteText	_textID;
+	public SpriteText	_textKill;
+	public SpriteText	_textDeath;
+	public SpriteText	_textAssist;
+	public SpriteText	_textPoint;
+
+    public SpriteText _textBP;
+}

@@ -1,0 +1,116 @@
+using UnityEngine;
+
+public class TorchTrigger : MonoBehaviour {
+	
+	[System.Serializable]
+	public class MobAttackFlockingContext
+	{
+		[HideInInspector]
+		public int _currWeakAttackerCnt = 0;
+		[HideInInspector]
+		public int _currStrongAttackerCnt = 0;
+		
+		[HideInInspector]
+		public float _lastWeakAttackTime = 0f;
+		[HideInInspector]
+		public float _lastStrongAttackTime = 0f;
+		
+		public int _maxWeakAttackerCnt = 3;
+		public float _retryIntervalWeakAttack = 1f;
+		public int _maxStrongAttackerCnt = 1;
+		public float _retryIntervalStrongAttack = 2f;
+		
+	}
+
+
+	[HideInInspector]
+	public bool _triggered = false;
+	public bool _forceTrigger = false;
+	private bool _triggerActionCalled = false;
+	public TorchTrigger _checkPrevTrigger;
+	public GameObject _targeObj;
+	
+	public MobAttackFlockingContext _flockingContext;
+
+
+	protected bool isPrevTriggered() {
+		if( _checkPrevTrigger && !_checkPrevTrigger.IsTriggered() ) {
+			return false;
+		}
+		return true;
+	}
+	
+	public bool IsTriggered() {
+		if( isPrevTriggered() && _triggered ) {
+			return true;
+		}
+		return false;
+	}
+	
+	public virtual void Clear() {
+		_triggered = false;
+		_triggerActionCalled = false;
+	}
+	
+	public void ForcelySetTriggered() {
+		_triggered = true;
+		triggerActions();
+	}
+	
+	protected bool triggerActions() {
+		if(!_triggerActionCalled && IsTriggered()) {
+			_triggerActionCalled = true;
+			if(_targeObj) {
+				_targeObj.BroadcastMessage("OnTriggered",transform,SendMessageOptions.DontRequireReceiver);
+			} else {
+				gameObject.BroadcastMessage("OnTriggered",transform,SendMessageOptions.DontRequireReceiver);
+			}
+			return true;
+		}
+		return false;
+	}
+	
+	public void AddMobAttacker(TorchMobAIController.AttackContext atkContext) {
+		if(IsStrongMobAttack(atkContext)) {
+			_flockingContext._currStrongAttackerCnt ++;
+			_flockingContext._lastStrongAttackTime = Time.time; 
+		} else {
+			_flockingContext._currWeakAttackerCnt ++;
+			_flockingContext._lastWeakAttackTime = Time.time;
+		}
+	}
+	
+	public void RemoveMobAttacker(TorchMobAIController.AttackContext atkContext) {
+		if(IsStrongMobAttack(atkContext)) {
+			_flockingContext._currStrongAttackerCnt = Mathf.Max(_flockingContext._currStrongAttackerCnt-1,0);
+		} else {
+			_flockingContext._currWeakAttackerCnt = Mathf.Max(_flockingContext._currWeakAttackerCnt-1,0);
+		}
+	}
+	
+	protected bool IsStrongMobAttack(TorchMobAIController.AttackContext atkContext) {
+		bool isStrong = false;
+		for(int i = 0; i < atkContext.hitDetects.Length; i++) {
+			if(atkContext.hitDetects[i].applyAttr.isGotoHitState) {
+				isStrong = true;
+				break;
+			}
+		}
+		return isStrong;
+	}
+
+	public bool IsFlockingAttackable(TorchMobAIController.AttackContext atkContext) {
+		if(IsStrongMobAttack(atkContext)) {
+			if(_flockingContext._currStrongAttackerCnt <= _flockingContext._maxStrongAttackerCnt &&
+			   Time.time - _flockingContext._lastStrongAttackTime > _flockingContext._retryIntervalStrongAttack) {
+				return true;
+			}
+		} else {
+			if(_flockingContext._currWeakAttackerCnt <= _flockingContext._maxWeakAttackerCnt &&
+			   Time.time - _flockingContext._lastWeakAttackTime > _flockingContext._retryIntervalWeakAttack) {
+				return true;
+			}
+		}
+		return false;
+	}
+}
