@@ -30,7 +30,10 @@ public class AESCrypto
 		MemoryStream memoryStream = new MemoryStream(EncryptedData);
 		CryptoStream cryptoStream = new CryptoStream(memoryStream, Decryptor, CryptoStreamMode.Read);
 		byte[] PlainText = new byte[EncryptedData.Length];
-		DecryptedCount = cryptoStream.Read(PlainText, 0, PlainText.Length);
+		DecryptedCount = 0;
+		int read;
+		while ((read = cryptoStream.Read(PlainText, DecryptedCount, PlainText.Length - DecryptedCount)) > 0)
+			DecryptedCount += read;
 		memoryStream.Close();
 		cryptoStream.Close();
 		return PlainText;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using obritia.Game.JDSaveData_v1;
 
 /// <summary>
 /// Purchase prompt shown when the tower attempt limit is hit; it destroys itself after either

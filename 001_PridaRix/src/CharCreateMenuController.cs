@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using obritia.Game.JDSaveData_v1;
 
 /// <summary>
 /// Screen for picking a class and naming a new character for the slot chosen in CharMenuController.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using obritia.Game.JDSaveData_v1;
+using PerCharData = obritia.Game.JDSaveData_v1.PerCharData;
 
 /// <summary>
 /// Character select screen with three save slots numbered 1 to 3; slot 0 means no character is

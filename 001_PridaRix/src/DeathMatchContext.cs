@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using obritia.Game;
-using obritia.Server.Client;
-using obritia.Common;
-using PridaRix.JDGames;
 
 /// <summary>
 /// Keeps the client-side team deathmatch state from server notifications and drives the score,

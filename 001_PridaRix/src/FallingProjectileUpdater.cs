@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Zalvevio.Library.Commands;
-using ProtocolBuffer;
 
 /// <summary>
 /// Drops thisManyTimes objects evenly over overThisTime around a grounded point, damaging on every

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Zalvevio.Library.Commands;
-using ProtocolBuffer;
 
 /// <summary>
 /// Ground patch that ices enemies around it for slowDuration seconds.

@@ -2,7 +2,6 @@ using UnityEngine;
 using obritia.Shop;
 using PridaRix;
 using obritia.Game;
-using obritia.Protocol;
 
 /// <summary>
 /// Main menu panel. Every mode button except boss raid refuses to start until at least one

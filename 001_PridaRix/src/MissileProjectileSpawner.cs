@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Zalvevio.Library.Commands;
-using ProtocolBuffer;
 
 /// <summary>
 /// Spawns a fan of missiles from one named iTween path and removes itself once all of them are

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Zalvevio.Library.Commands;
-using ProtocolBuffer;
 
 /// <summary>
 /// Flies one missile along a path whose x is normalized time and whose y and z are offsets, then

@@ -1135,7 +1135,7 @@ public partial class Network : MonoBehaviour {
 		RaycastHit hit;
 		// The ray starts 100 above and searches 200 down, so ground from y=+100 to y=-100 is
 		// found. Missing the ground leaves y at 0.
-		if (Physics.Raycast(pos + 100 * Vector3.up, Vector3.down, out hit, 200, TorchCharacterController.bgLayerMask.value))
+		if (Physics.Raycast(pos + 100 * Vector3.up, Vector3.down, out hit, 200, TorchCharacterController.bgLayerMask))
 		{
 			pos.y = hit.point.y;
 		}

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Zalvevio.Library.Commands;
-using ProtocolBuffer;
 
 /// <summary>
 /// Common state for projectiles, with optional homing or following a socket.

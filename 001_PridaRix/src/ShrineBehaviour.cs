@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using LitJson;
 using System.Collections.Generic;
-using obritia.Server.Client;
-using obritia.Common;
 
 /// <summary>
 /// A shrine that refills the using player character's health or mana to full and then hides its

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Zalvevio.Library.Commands;
-using ProtocolBuffer;
 
 /// <summary>
 /// Scene-wide holder of the elemental sword effects, kept alive across scene loads.

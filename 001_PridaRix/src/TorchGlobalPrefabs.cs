@@ -1,6 +1,4 @@
 using UnityEngine;
-using Zalvevio.Library.Commands;
-using ProtocolBuffer;
 
 /// <summary>
 /// Shared effect prefabs and materials, found lazily and kept across scene loads.

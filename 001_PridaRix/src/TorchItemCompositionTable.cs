@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using UnityEngine;
-using JsonFx.Json;
 
 using PridaRix;
 

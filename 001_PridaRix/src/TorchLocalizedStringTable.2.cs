@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-public class TorchLocalizedStringTable {
+public partial class TorchLocalizedStringTable {
 
 	public static void BuildStringTable_e_English(Dictionary<string , string> table)
 	{

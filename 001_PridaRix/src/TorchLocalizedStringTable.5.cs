@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Collections.Generic;
 
-public class TorchLocalizedStringTable
+public partial class TorchLocalizedStringTable
 {
     public static void BuildStringTable_e_Chinese_Traditional(Dictionary<string, string> table)
     {

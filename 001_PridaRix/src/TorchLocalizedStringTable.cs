@@ -1,4 +1,4 @@
-public class TorchLocalizedStringTable {
+public partial class TorchLocalizedStringTable {
     public static void BuildStringTable_e_Korean(System.Collections.Generic.Dictionary<string, string> table) {
         table.Clear();
         table.Add("lang", System.Text.Encoding.Unicode.GetString(System.Convert.FromBase64String("65GId+w=")));

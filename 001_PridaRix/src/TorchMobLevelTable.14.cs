@@ -6,18 +6,8 @@ using UnityEngine;
 /// Holds per-level stat rows for monster types, stored in a Hashtable keyed by an integer monster
 /// id, with one MobLevelData array per id.
 /// </summary>
-public class TorchMobLevelTable : MonoBehaviour
+public partial class TorchMobLevelTable : MonoBehaviour
 {
-    /// <summary>
-    /// Keys are monster ids and values are MobLevelData[] level tables. A Hashtable is untyped, so
-    /// readers must cast each value back to MobLevelData[].
-    /// </summary>
-    Hashtable _table;
-    /// <summary>
-    /// Reusable staging list; each Add...LevelData method clears it, fills it, then copies it into
-    /// _table.
-    /// </summary>
-    List<MobLevelData> _mobLevelDataList = new List<MobLevelData>();
     /// <summary>
     /// Adds level rows 1 to 40 in ascending order, so array index = level - 1 (level 1 at index 0,
     /// level 40 at index 39). Keep that order if lookups index by level; inserting, removing or

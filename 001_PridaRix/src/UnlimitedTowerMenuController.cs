@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using JDGeneral;
 using obritia.Game;
 
 /// <summary>
