@@ -1,0 +1,197 @@
+// Stands in for Unity's legacy animation: Animation, AnimationState, AnimationClip, AnimationEvent.
+// Nothing is sampled; a playing state's time advances by speed * deltaTime each frame.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public sealed class Animation : Behaviour, IEnumerable
+	{
+		static readonly List<Animation> _all = new List<Animation>();
+		readonly Dictionary<string, AnimationState> _states = new Dictionary<string, AnimationState>();
+		readonly List<AnimationState> _order = new List<AnimationState>();
+
+		public Animation()
+		{
+			_all.Add(this);
+		}
+
+		public AnimationClip clip { get; set; }
+		public AnimationCullingType cullingType { get; set; }
+
+		// A clip's state; made on first use, as the clips come from the Inspector.
+		public AnimationState this[string name]
+		{
+			get
+			{
+				AnimationState s;
+				if (!_states.TryGetValue(name, out s))
+				{
+					s = new AnimationState(name, clip != null && clip.name == name ? clip.length : AnimationClip.DefaultLength);
+					_states[name] = s;
+					_order.Add(s);
+				}
+				return s;
+			}
+		}
+
+		public bool isPlaying
+		{
+			get
+			{
+				foreach (AnimationState s in _order)
+				{
+					if (s._playing)
+					{
+						return true;
+					}
+				}
+				return false;
+			}
+		}
+
+		public bool Play(string animation)
+		{
+			Start(this[animation], PlayMode.StopSameLayer);
+			return true;
+		}
+
+		public void CrossFade(string animation, float fadeLength)
+		{
+			CrossFade(animation, fadeLength, PlayMode.StopSameLayer);
+		}
+
+		public void CrossFade(string animation, float fadeLength, PlayMode mode)
+		{
+			Start(this[animation], mode);
+		}
+
+		void Start(AnimationState state, PlayMode mode)
+		{
+			foreach (AnimationState s in _order)
+			{
+				if (s != state && (mode == PlayMode.StopAll || s.layer == state.layer))
+				{
+					s.Stop();
+				}
+			}
+			state._playing = true;
+		}
+
+		public void Stop()
+		{
+			foreach (AnimationState s in _order)
+			{
+				s.Stop();
+			}
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return _order.ToArray().GetEnumerator();
+		}
+
+		internal static void AdvanceAll(float deltaTime)
+		{
+			_all.RemoveAll(a => a._destroyed);
+			foreach (Animation a in _all.ToArray())
+			{
+				if (a._gameObject != null && !a._gameObject._isAsset && a._gameObject.active && a.enabled)
+				{
+					foreach (AnimationState s in a._order)
+					{
+						s.Advance(deltaTime);
+					}
+				}
+			}
+		}
+	}
+
+	public sealed class AnimationState
+	{
+		readonly string _name;
+		readonly float _length;
+		internal bool _playing;
+
+		internal AnimationState(string name, float length)
+		{
+			_name = name;
+			_length = length;
+			speed = 1f;
+			weight = 1f;
+		}
+
+		public string name { get { return _name; } }
+		public float length { get { return _length; } }
+		public float time { get; set; }
+		public float speed { get; set; }
+		public float weight { get; set; }
+		public int layer { get; set; }
+		public WrapMode wrapMode { get; set; }
+
+		public void AddMixingTransform(Transform mix)
+		{
+		}
+
+		internal void Stop()
+		{
+			_playing = false;
+			time = 0f;
+		}
+
+		// Once/Default stop and rewind at the end; Loop and ClampForever play on.
+		internal void Advance(float deltaTime)
+		{
+			if (!_playing)
+			{
+				return;
+			}
+			time += deltaTime * speed;
+			if (time >= _length && wrapMode != WrapMode.Loop && wrapMode != WrapMode.ClampForever)
+			{
+				Stop();
+			}
+		}
+	}
+
+	public sealed class AnimationClip : Object
+	{
+		internal const float DefaultLength = 1f;
+		readonly List<AnimationEvent> _events = new List<AnimationEvent>();
+
+		public float length { get { return DefaultLength; } }
+		public WrapMode wrapMode { get; set; }
+
+		public void AddEvent(AnimationEvent evt)
+		{
+			_events.Add(evt);
+		}
+	}
+
+	public sealed class AnimationEvent
+	{
+		public string functionName { get; set; }
+		public float time { get; set; }
+		public int intParameter { get; set; }
+		public SendMessageOptions messageOptions { get; set; }
+	}
+
+	public enum WrapMode
+	{
+		Default = 0,
+		Loop = 2,
+		ClampForever = 8
+	}
+
+	public enum PlayMode
+	{
+		StopSameLayer = 0,
+		StopAll = 4
+	}
+
+	public enum AnimationCullingType
+	{
+		AlwaysAnimate = 0,
+		BasedOnRenderers = 1
+	}
+}
