@@ -1,0 +1,77 @@
+// Stands in for EZ GUI's UIManager with the studio's back-key additions: it holds the UI cameras and a stack
+// of top-most controls; the back key (Escape) calls the top entry's delegate with its control.
+using System.Collections.Generic;
+using UnityEngine;
+
+[System.Serializable]
+public class EZCameraSettings
+{
+	public Camera camera;
+}
+
+public class UIManager : MonoBehaviour
+{
+	public delegate void OnTopMostCtrlChanged(Transform topMostCtrl);
+
+	class TopMostEntry
+	{
+		public Transform ctrl;
+		public OnTopMostCtrlChanged callback;
+	}
+
+	// The 3:2 screen the UI was laid out for.
+	public static float _defaultAspectRatio = 1.5f;
+
+	static UIManager _instance;
+
+	public EZCameraSettings[] uiCameras;
+
+	readonly List<TopMostEntry> _topMost = new List<TopMostEntry>();
+
+	public static UIManager instance
+	{
+		get
+		{
+			if (_instance == null)
+			{
+				_instance = FindObjectOfType(typeof(UIManager)) as UIManager;
+			}
+			return _instance;
+		}
+	}
+
+	public void SetTopMostCtrl(Transform ctrl, OnTopMostCtrlChanged callback)
+	{
+		TopMostEntry e = new TopMostEntry();
+		e.ctrl = ctrl;
+		e.callback = callback;
+		_topMost.Add(e);
+	}
+
+	public void RemoveTopMostCtrl(Transform ctrl)
+	{
+		for (int i = _topMost.Count - 1; i >= 0; i--)
+		{
+			if (_topMost[i].ctrl == ctrl)
+			{
+				_topMost.RemoveAt(i);
+				return;
+			}
+		}
+	}
+
+	void Update()
+	{
+		if (!Input.GetKeyDown(KeyCode.Escape))
+		{
+			return;
+		}
+		// Controls destroyed without being removed drop out; a control registered as null stays.
+		_topMost.RemoveAll(e => (object)e.ctrl != null && e.ctrl == null);
+		if (_topMost.Count > 0)
+		{
+			TopMostEntry top = _topMost[_topMost.Count - 1];
+			top.callback(top.ctrl);
+		}
+	}
+}
