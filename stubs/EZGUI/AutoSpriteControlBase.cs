@@ -25,7 +25,7 @@ public class AutoSpriteControlBase : SpriteRoot, IUIObject
 
 	public virtual string Text
 	{
-		get { return spriteText.Text; }
+		get { return _spriteText == null ? "" : _spriteText.Text; }
 		set { spriteText.Text = value; }
 	}
 

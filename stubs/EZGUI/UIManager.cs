@@ -52,7 +52,7 @@ public class UIManager : MonoBehaviour
 	{
 		for (int i = _topMost.Count - 1; i >= 0; i--)
 		{
-			if (_topMost[i].ctrl == ctrl)
+			if ((object)_topMost[i].ctrl == (object)ctrl)
 			{
 				_topMost.RemoveAt(i);
 				return;
@@ -66,12 +66,18 @@ public class UIManager : MonoBehaviour
 		{
 			return;
 		}
-		// Controls destroyed without being removed drop out; a control registered as null stays.
-		_topMost.RemoveAll(e => (object)e.ctrl != null && e.ctrl == null);
+		// Entries whose control or handler was destroyed without being removed drop out; a control
+		// registered as null stays.
+		_topMost.RemoveAll(e => Destroyed(e.ctrl) || Destroyed(e.callback.Target as Object));
 		if (_topMost.Count > 0)
 		{
 			TopMostEntry top = _topMost[_topMost.Count - 1];
 			top.callback(top.ctrl);
 		}
+	}
+
+	static bool Destroyed(Object o)
+	{
+		return (object)o != null && o == null;
 	}
 }
