@@ -178,7 +178,6 @@ namespace UnityEngine
 
 	public enum WrapMode
 	{
-		Default = 0,
 		Loop = 2,
 		ClampForever = 8
 	}
@@ -191,7 +190,6 @@ namespace UnityEngine
 
 	public enum AnimationCullingType
 	{
-		AlwaysAnimate = 0,
 		BasedOnRenderers = 1
 	}
 }

@@ -162,7 +162,7 @@ namespace UnityEngine
 		public float z;
 		public float w;
 
-		public Quaternion(float x, float y, float z, float w)
+		internal Quaternion(float x, float y, float z, float w)
 		{
 			this.x = x;
 			this.y = y;
@@ -331,9 +331,9 @@ namespace UnityEngine
 
 	public struct Color
 	{
-		public float r;
-		public float g;
-		public float b;
+		internal float r;
+		internal float g;
+		internal float b;
 		public float a;
 
 		public Color(float r, float g, float b, float a)
@@ -365,10 +365,10 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		public float x;
-		public float y;
-		public float width;
-		public float height;
+		internal float x;
+		internal float y;
+		internal float width;
+		internal float height;
 
 		public Rect(float left, float top, float width, float height)
 		{

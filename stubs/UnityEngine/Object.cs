@@ -245,11 +245,6 @@ namespace UnityEngine
 		{
 			UnityHost.StopCoroutines(this, null);
 		}
-
-		public void Invoke(string methodName, float time)
-		{
-			UnityHost.ScheduleInvoke(this, methodName, time);
-		}
 	}
 
 	public sealed class GameObject : Object

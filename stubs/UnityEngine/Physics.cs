@@ -51,9 +51,9 @@ namespace UnityEngine
 
 	public class ControllerColliderHit
 	{
-		public GameObject gameObject { get; set; }
-		public Vector3 normal { get; set; }
-		public float moveLength { get; set; }
+		public GameObject gameObject { get; }
+		public Vector3 normal { get; }
+		public float moveLength { get; }
 	}
 
 	public struct RaycastHit

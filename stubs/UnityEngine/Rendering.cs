@@ -190,7 +190,6 @@ namespace UnityEngine
 
 	public enum LightRenderMode
 	{
-		Auto = 0,
 		ForcePixel = 1,
 		ForceVertex = 2
 	}

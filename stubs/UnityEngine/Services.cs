@@ -276,10 +276,10 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
-		public Vector2 position { get; set; }
-		public TouchPhase phase { get; set; }
-		public float deltaTime { get; set; }
+		public int fingerId { get; }
+		public Vector2 position { get; }
+		public TouchPhase phase { get; }
+		public float deltaTime { get; }
 	}
 
 	public enum TouchPhase
@@ -293,7 +293,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		Escape
 	}
 

@@ -1,4 +1,4 @@
-// Stands in for the Unity player itself: the frame loop, message dispatch, coroutines, Invoke, deferred
+// Stands in for the Unity player itself: the frame loop, message dispatch, coroutines, deferred
 // Destroy, scene loading and the Resources registry. The start program drives it through the public members.
 using System;
 using System.Collections;
@@ -15,7 +15,6 @@ namespace UnityEngine
 		static readonly List<GameObject> _deferred = new List<GameObject>();
 		static readonly List<Coroutine> _coroutines = new List<Coroutine>();
 		static readonly List<KeyValuePair<Object, float>> _destroys = new List<KeyValuePair<Object, float>>();
-		static readonly List<InvokeEntry> _invokes = new List<InvokeEntry>();
 		static readonly Dictionary<string, Action> _scenes = new Dictionary<string, Action>();
 		static readonly List<string> _sceneOrder = new List<string>();
 		static readonly Dictionary<string, Func<Object>> _resourceBuilders = new Dictionary<string, Func<Object>>();
@@ -26,13 +25,6 @@ namespace UnityEngine
 		static int _assetDepth;
 		static int _deferDepth;
 		static int _frame;
-
-		class InvokeEntry
-		{
-			public MonoBehaviour owner;
-			public string method;
-			public float time;
-		}
 
 		// --- the start program's API ---
 
@@ -68,7 +60,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Runs count frames: Start, Update, Invoke, coroutines, animation, LateUpdate, then the frame's
+		// Runs count frames: Start, Update, coroutines, animation, LateUpdate, then the frame's
 		// Destroy calls and level loads.
 		public static void RunFrames(int count)
 		{
@@ -112,7 +104,6 @@ namespace UnityEngine
 					Send(b, "Update");
 				}
 			}
-			RunInvokes();
 			RunCoroutines();
 			Animation.AdvanceAll(Time.deltaTime);
 			foreach (MonoBehaviour b in Behaviours())
@@ -265,9 +256,11 @@ namespace UnityEngine
 
 		// --- messages ---
 
-		internal static MethodInfo FindMethod(Type type, string name)
+		// The most-derived declaration of name, public or not; with an argument a one-parameter overload is
+		// preferred, without one a parameterless one.
+		internal static MethodInfo FindMethod(Type type, string name, bool hasArg)
 		{
-			string key = type.FullName + ":" + name;
+			string key = type.FullName + ":" + name + ":" + hasArg;
 			MethodInfo found;
 			if (_methods.TryGetValue(key, out found))
 			{
@@ -277,10 +270,14 @@ namespace UnityEngine
 			{
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethodDefinition)
+					int n = m.GetParameters().Length;
+					if (m.Name != name || n > 1 || m.IsGenericMethodDefinition)
+					{
+						continue;
+					}
+					if (found == null || n == (hasArg ? 1 : 0))
 					{
 						found = m;
-						break;
 					}
 				}
 			}
@@ -296,7 +293,7 @@ namespace UnityEngine
 		// Calls target's method by name (any visibility, declared on its class or a base); false when it has none.
 		internal static bool Send(Component target, string name, object arg)
 		{
-			MethodInfo m = FindMethod(target.GetType(), name);
+			MethodInfo m = FindMethod(target.GetType(), name, arg != null);
 			if (m == null)
 			{
 				return false;
@@ -312,7 +309,7 @@ namespace UnityEngine
 
 		internal static object CallForResult(Component target, string name, object arg)
 		{
-			MethodInfo m = FindMethod(target.GetType(), name);
+			MethodInfo m = FindMethod(target.GetType(), name, arg != null);
 			return m == null ? null : Call(target, m, arg);
 		}
 
@@ -331,33 +328,6 @@ namespace UnityEngine
 				Debug.LogException(e);
 			}
 			return null;
-		}
-
-		// --- Invoke ---
-
-		internal static void ScheduleInvoke(MonoBehaviour owner, string method, float delay)
-		{
-			InvokeEntry e = new InvokeEntry();
-			e.owner = owner;
-			e.method = method;
-			e.time = Time.time + delay;
-			_invokes.Add(e);
-		}
-
-		static void RunInvokes()
-		{
-			foreach (InvokeEntry e in _invokes.ToArray())
-			{
-				if (e.time > Time.time)
-				{
-					continue;
-				}
-				_invokes.Remove(e);
-				if (!e.owner._destroyed)
-				{
-					Send(e.owner, e.method);
-				}
-			}
 		}
 
 		// --- coroutines ---
