@@ -30,22 +30,22 @@ public sealed partial class MessageSerializer : ProtoBuf.Meta.TypeModel
 			{
 				// The wire number is mapped explicitly rather than cast, so the enum's numeric
 				// values in C# may differ from the numbers on the wire without breaking the
-				// format. For example, wire 2 always yields STAFF_SERGEANT, whatever integer that
+				// format. For example, wire 2 always yields Silver, whatever integer that
 				// member holds.
 				int num2 = source.ReadInt32();
 				switch (num2)
 				{
 				case 0:
-					val = global::obritia.Game.JDSaveData_v1.PerStageInfo.Rank.MASTER;
+					val = global::obritia.Game.JDSaveData_v1.PerStageInfo.Rank.None;
 					break;
 				case 1:
-					val = global::obritia.Game.JDSaveData_v1.PerStageInfo.Rank.SERGEANT_1_CLASS;
+					val = global::obritia.Game.JDSaveData_v1.PerStageInfo.Rank.Bronze;
 					break;
 				case 2:
-					val = global::obritia.Game.JDSaveData_v1.PerStageInfo.Rank.STAFF_SERGEANT;
+					val = global::obritia.Game.JDSaveData_v1.PerStageInfo.Rank.Silver;
 					break;
 				case 3:
-					val = global::obritia.Game.JDSaveData_v1.PerStageInfo.Rank.SPECIALIST;
+					val = global::obritia.Game.JDSaveData_v1.PerStageInfo.Rank.Gold;
 					break;
 				default:
 					// A wire number outside 0..3 throws through the reader instead of producing an
@@ -73,7 +73,7 @@ public sealed partial class MessageSerializer : ProtoBuf.Meta.TypeModel
 	/// Inserting or reordering an entry in knownTypes shifts every later key and sends values to
 	/// the wrong Write or Read.
 	/// </summary>
-	protected int GetKeyImpl(Type type)
+	protected override int GetKeyImpl(Type type)
 	{
 		return ((System.Collections.IList)this.knownTypes).IndexOf(type);
 	}
@@ -83,7 +83,7 @@ public sealed partial class MessageSerializer : ProtoBuf.Meta.TypeModel
 	/// the value is not of the type registered at that index. An unknown key, including -1, writes
 	/// nothing and raises no error, so the caller receives an empty payload.
 	/// </summary>
-	protected internal void Serialize(int key, object value, ProtoWriter dest)
+	protected override void Serialize(int key, object value, ProtoWriter dest)
 	{
 		switch (key)
 		{
@@ -557,7 +557,7 @@ public sealed partial class MessageSerializer : ProtoBuf.Meta.TypeModel
 	/// the existing instance passed in is handed to Read, so that fields can merge into it. An
 	/// unknown key returns null rather than throwing.
 	/// </summary>
-	protected internal object Deserialize(int key, object value, ProtoReader source)
+	protected override object Deserialize(int key, object value, ProtoReader source)
 	{
 		switch (key)
 		{

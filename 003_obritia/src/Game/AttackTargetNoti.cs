@@ -1,0 +1,56 @@
+namespace obritia.Game
+{
+	[global::ProtoBuf.ProtoContractAttribute()]
+	public class AttackTargetNoti
+	{
+		private uint _objectId;
+		private uint _targetObjectId;
+		private obritia.Game.Vector _pos;
+		private float _rot_y;
+		private uint _skillIndex;
+		private bool _critical;
+		private uint _delay;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"objectId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint objectId
+		{
+			get { return _objectId; }
+			set { _objectId = value; }
+		}
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name = @"targetObjectId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint targetObjectId
+		{
+			get { return _targetObjectId; }
+			set { _targetObjectId = value; }
+		}
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name = @"pos", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public obritia.Game.Vector pos
+		{
+			get { return _pos; }
+			set { _pos = value; }
+		}
+		[global::ProtoBuf.ProtoMember(4, IsRequired = true, Name = @"rot_y", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public float rot_y
+		{
+			get { return _rot_y; }
+			set { _rot_y = value; }
+		}
+		[global::ProtoBuf.ProtoMember(5, IsRequired = true, Name = @"skillIndex", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint skillIndex
+		{
+			get { return _skillIndex; }
+			set { _skillIndex = value; }
+		}
+		[global::ProtoBuf.ProtoMember(6, IsRequired = true, Name = @"critical", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public bool critical
+		{
+			get { return _critical; }
+			set { _critical = value; }
+		}
+		[global::ProtoBuf.ProtoMember(7, IsRequired = true, Name = @"delay", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint delay
+		{
+			get { return _delay; }
+			set { _delay = value; }
+		}
+	}
+}

@@ -1,0 +1,49 @@
+namespace obritia.Game
+{
+	[global::ProtoBuf.ProtoContractAttribute()]
+	public class ResurrectNoti
+	{
+		private uint _objectId;
+		private uint _targetObjectId;
+		private uint _resultHp;
+		private uint _resultMp;
+		private obritia.Game.Vector _pos;
+		private float _rot_y;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"objectId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint objectId
+		{
+			get { return _objectId; }
+			set { _objectId = value; }
+		}
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name = @"targetObjectId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint targetObjectId
+		{
+			get { return _targetObjectId; }
+			set { _targetObjectId = value; }
+		}
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name = @"resultHp", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint resultHp
+		{
+			get { return _resultHp; }
+			set { _resultHp = value; }
+		}
+		[global::ProtoBuf.ProtoMember(4, IsRequired = true, Name = @"resultMp", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint resultMp
+		{
+			get { return _resultMp; }
+			set { _resultMp = value; }
+		}
+		[global::ProtoBuf.ProtoMember(5, IsRequired = true, Name = @"pos", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public obritia.Game.Vector pos
+		{
+			get { return _pos; }
+			set { _pos = value; }
+		}
+		[global::ProtoBuf.ProtoMember(6, IsRequired = true, Name = @"rot_y", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public float rot_y
+		{
+			get { return _rot_y; }
+			set { _rot_y = value; }
+		}
+	}
+}

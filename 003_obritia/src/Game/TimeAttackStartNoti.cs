@@ -1,0 +1,7 @@
+namespace obritia.Game
+{
+	[global::ProtoBuf.ProtoContractAttribute()]
+	public class TimeAttackStartNoti
+	{
+	}
+}

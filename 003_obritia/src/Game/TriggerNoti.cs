@@ -1,0 +1,14 @@
+namespace obritia.Game
+{
+	[global::ProtoBuf.ProtoContractAttribute()]
+	public class TriggerNoti
+	{
+		private string _triggerName;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"triggerName", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public string triggerName
+		{
+			get { return _triggerName; }
+			set { _triggerName = value; }
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace obritia.Login
+{
+	[global::ProtoBuf.ProtoContractAttribute()]
+	public class ServerListReq
+	{
+	}
+}

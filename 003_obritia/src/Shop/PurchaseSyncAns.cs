@@ -1,0 +1,14 @@
+namespace obritia.Shop
+{
+	[global::ProtoBuf.ProtoContractAttribute()]
+	public class PurchaseSyncAns
+	{
+		private uint _purchaseId;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"purchaseId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public uint purchaseId
+		{
+			get { return _purchaseId; }
+			set { _purchaseId = value; }
+		}
+	}
+}
