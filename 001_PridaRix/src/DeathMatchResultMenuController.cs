@@ -62,7 +62,7 @@ public class DeathMatchResultMenuController : MonoBehaviour
 		if (DeathMatchContext.Instance.IsGameEnded() && _endNoti != null)
 		{
 			// 게임 종료.
-			if (_endNoti.winner == DeathMatchEndNoti.Winner.Red)
+			if (_endNoti.winner == DeathMatchEndNoti.Winner.e_Red)
 			{
 				if (_isRedTeam)
 				{
@@ -81,7 +81,7 @@ public class DeathMatchResultMenuController : MonoBehaviour
 					PridaRix.JDGameData.SetDirty();
 				}
 			}
-			else if (_endNoti.winner == DeathMatchEndNoti.Winner.Blue)
+			else if (_endNoti.winner == DeathMatchEndNoti.Winner.e_Blue)
 			{
 				if (_isRedTeam == false)
 				{
@@ -100,7 +100,7 @@ public class DeathMatchResultMenuController : MonoBehaviour
 					PridaRix.JDGameData.SetDirty();
 				}
 			}
-			else if (_endNoti.winner == DeathMatchEndNoti.Winner.Draw)
+			else if (_endNoti.winner == DeathMatchEndNoti.Winner.e_Draw)
 			{
 				_textTitle.Text = "[#FFFFFF]" + TorchStringTable.Instance.GetString("draw") + "![#FFFFFF]"; // 무승부
 			}

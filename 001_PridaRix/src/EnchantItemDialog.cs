@@ -60,13 +60,13 @@ public class EnchantItemDialog : MonoBehaviour
 			obritia.Shop.ComposeItemAns.Error type = (obritia.Shop.ComposeItemAns.Error)errorCode;
 			switch (type)
 			{
-				case obritia.Shop.ComposeItemAns.Error.CantComposeItem:
+				case obritia.Shop.ComposeItemAns.Error.E_INVALID_ITEM:
 					errorMessage = TorchStringTable.Instance.GetString("not_compositable_item");
 					break;
-				case obritia.Shop.ComposeItemAns.Error.NotEnoughGem:
+				case obritia.Shop.ComposeItemAns.Error.E_NOT_ENOUGH_GEM:
 					showNotEnoughErrorPopup(TorchStringTable.Instance.GetString("not_enough_gem"));
 					return;
-				case obritia.Shop.ComposeItemAns.Error.SystemError:
+				case obritia.Shop.ComposeItemAns.Error.E_SYSTEM:
 					errorMessage = string.Format(TorchStringTable.Instance.GetString("system_error_n"), errorCode);
 					break;
 			}
@@ -76,16 +76,16 @@ public class EnchantItemDialog : MonoBehaviour
 			obritia.Shop.EnchantItemAns.Error type = (obritia.Shop.EnchantItemAns.Error)errorCode;
 			switch (type)
 			{
-				case obritia.Shop.EnchantItemAns.Error.CantEnchantItem:
+				case obritia.Shop.EnchantItemAns.Error.E_INVALID_ITEM:
 					errorMessage = TorchStringTable.Instance.GetString("not_enchantable_item");
 					break;
-				case obritia.Shop.EnchantItemAns.Error.AlreadyMaxEnchantLevel:
+				case obritia.Shop.EnchantItemAns.Error.E_MAX_LEVEL:
 					errorMessage = TorchStringTable.Instance.GetString("already_enchant_max_level");
 					break;
-				case obritia.Shop.EnchantItemAns.Error.NotEnoughGem:
+				case obritia.Shop.EnchantItemAns.Error.E_NOT_ENOUGH_GEM:
 					showNotEnoughErrorPopup(TorchStringTable.Instance.GetString("not_enough_gem"));
 					return;
-				case obritia.Shop.EnchantItemAns.Error.SystemError:
+				case obritia.Shop.EnchantItemAns.Error.E_SYSTEM:
 					errorMessage = string.Format(TorchStringTable.Instance.GetString("system_error_n"), errorCode);
 					break;
 			}
@@ -650,9 +650,9 @@ public class EnchantItemDialog : MonoBehaviour
 		bool success = false;
 		switch (ans.errorCode)
 		{
-			case obritia.Shop.EnchantItemAns.Error.Fail:
+			case obritia.Shop.EnchantItemAns.Error.E_FAILED:
 				break;
-			case obritia.Shop.EnchantItemAns.Error.Success:
+			case obritia.Shop.EnchantItemAns.Error.E_OK:
 				success = true;
 				break;
 			default:
@@ -749,9 +749,9 @@ public class EnchantItemDialog : MonoBehaviour
 		bool success = false;
 		switch (ans.errorCode)
 		{
-			case obritia.Shop.ComposeItemAns.Error.Fail:
+			case obritia.Shop.ComposeItemAns.Error.E_FAILED:
 				break;
-			case obritia.Shop.ComposeItemAns.Error.Success:
+			case obritia.Shop.ComposeItemAns.Error.E_OK:
 				success = true;
 				break;
 			default:

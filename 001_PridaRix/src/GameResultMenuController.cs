@@ -1,4 +1,5 @@
 using UnityEngine;
+using obritia.Game;
 
 /// <summary>
 /// Single-stage result; OnEnable grants rewards, saves ranks and stage progress, and flushes, so

@@ -225,7 +225,7 @@ public class IAPManager : MonoBehaviour
 
 	public void ClearTransaction()
 	{
-		_tr._state = Transaction.State.None;
+		_tr._state = Transaction.State.e_Begin;
 		_tr._orderId = string.Empty;
 		_tr._productId = string.Empty;
 		_tr._signature = string.Empty;
@@ -240,12 +240,12 @@ public class IAPManager : MonoBehaviour
 		// The quantity is always 1, and trid is not sent to StoreKit. The result arrives through
 		// the purchase events handled below.
 		StoreKitBinding.purchaseProduct(productId, 1);
-		_tr._state = Transaction.State.PurchaseRequestSent;
+		_tr._state = Transaction.State.e_Purchasing;
 	}
 
     public void ConsumePurchase()
     {
-        _tr._state = Transaction.State.Consumed;
+        _tr._state = Transaction.State.e_ConsumeOK;
     }
 
 	public void SetVerificationResult(string productId, string orderId,
@@ -278,7 +278,7 @@ public class IAPManager : MonoBehaviour
 			
 			PridaRix.JDGameData.Flush();
 			
-			_tr._state = Transaction.State.VerifySuccess;
+			_tr._state = Transaction.State.e_VerifyOK;
 
 			// 검증이 성공했으니 더 이상 이 거래를 저장할 필요가 없음
 			RemoveSavedTransaction(productId, orderId);
@@ -291,12 +291,12 @@ public class IAPManager : MonoBehaviour
 			if (statusCode > 0)
 			{
 			    _errorString = string.Format(TorchStringTable.Instance.GetString("not_expected_error", true), statusCode);
-			    _tr._state = Transaction.State.VerifyFailed_Hacked;
+			    _tr._state = Transaction.State.e_VerifyHack;
 			    RemoveSavedTransaction(productId, orderId);
 			}
 			else
 			{
-				_tr._state = Transaction.State.VerifyFailed_GeneralError;
+				_tr._state = Transaction.State.e_VerifyFailed;
 				// Keep the sent data even in case of internal system error.
 				// Transaction will be removed only when successfully verified
 			}
@@ -396,18 +396,18 @@ public class IAPManager : MonoBehaviour
 
             // Ends when one of the purchaseSuccessful, purchaseFailed or purchaseCancelled
             // handlers changes the state.
-            while (Instance.GetTransactionState() == Transaction.State.PurchaseRequestSent)
+            while (Instance.GetTransactionState() == Transaction.State.e_Purchasing)
             {
                 yield return new WaitForSeconds(0.1f);
             }
 
-            if (Instance.GetTransactionState() == Transaction.State.PurchaseFailed)
+            if (Instance.GetTransactionState() == Transaction.State.e_PurchaseFailed)
             {
                 TorchLogger.LogError("[IAP_LOG] purchase failed - error " + Instance._errorString);
                 showPurchaseErrorPopup(Instance._errorString);
                 yield break;
             }
-            else if (Instance.GetTransactionState() == Transaction.State.PurchaseCancelled)
+            else if (Instance.GetTransactionState() == Transaction.State.e_PurchaseCanceled)
             {
                 TorchLogger.LogError("[IAP_LOG] purchase canceled - error " + Instance._errorString);
                 Instance.ClearTransaction();
@@ -446,7 +446,7 @@ public class IAPManager : MonoBehaviour
         // Waits for SetVerificationResult to move the state off VerifyRequestSent. A late result
         // from the server still changes the state and can still credit currency after the purchase
         // coroutine has stopped waiting.
-        while (Instance.GetTransactionState() == Transaction.State.VerifyRequestSent)
+        while (Instance.GetTransactionState() == Transaction.State.e_Verifying)
         {
             yield return new WaitForSeconds(0.1f);
 
@@ -463,14 +463,14 @@ public class IAPManager : MonoBehaviour
             }
         }
 
-        if (Instance.GetTransactionState() == Transaction.State.VerifyFailed_GeneralError)
+        if (Instance.GetTransactionState() == Transaction.State.e_VerifyFailed)
         {
             TorchLogger.LogError("[IAP_LOG] verification failed - error " + Instance._errorString);
             showPurchaseIncompleted();
             
             yield break;
         }
-        else if (Instance.GetTransactionState() == Transaction.State.VerifyFailed_Hacked)
+        else if (Instance.GetTransactionState() == Transaction.State.e_VerifyHack)
         {
             TorchLogger.LogError("[IAP_LOG] verification hacked - error " + Instance._errorString);
             showPurchaseErrorPopup(Instance._errorString);
@@ -631,7 +631,7 @@ public class IAPManager : MonoBehaviour
 	void purchaseFailed(string error)
 	{
 		TorchLogger.Log("purchase failed with error: " + error);
-		_tr._state = Transaction.State.PurchaseFailed;
+		_tr._state = Transaction.State.e_PurchaseFailed;
 		_isSuccess = false;
 		_errorString = error;
 	}
@@ -640,7 +640,7 @@ public class IAPManager : MonoBehaviour
 	void purchaseCancelled(string error)
 	{
 		TorchLogger.Log("purchase cancelled with error: " + error);
-		_tr._state = Transaction.State.PurchaseCancelled;
+		_tr._state = Transaction.State.e_PurchaseCanceled;
 		_isSuccess = false;
 		_errorString = error;
 	}
@@ -659,7 +659,7 @@ public class IAPManager : MonoBehaviour
 
 		// The state moves straight to VerifyRequestSent, skipping any purchased state. This lets
 		// Process_IAP fall out of the PurchaseRequestSent loop and send verification in one step.
-		_tr._state = Transaction.State.VerifyRequestSent;
+		_tr._state = Transaction.State.e_Verifying;
 		_tr._productId = transaction.productIdentifier;
 		_tr._orderId = transaction.transactionIdentifier;
 		_tr._developerPayload = string.Empty;

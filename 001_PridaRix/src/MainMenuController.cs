@@ -112,7 +112,7 @@ public class MainMenuController : MonoBehaviour
 
 		// Tower and deathmatch set the room type and level index before switching to "login",
 		// because that menu reads them from JDConfig.
-		JDConfig.Instance._roomType = RoomType.ROOM_UNLIMITEDTOWER;
+		JDConfig.Instance._roomType = RoomType.Tower;
 		JDConfig.Instance._levelIndex = 901;
 		JDConfig.Instance._isNetworkPlay = false;
 		Network.Instance._offlineMode = true;
@@ -128,7 +128,7 @@ public class MainMenuController : MonoBehaviour
 			return;
 		}
 
-		JDConfig.Instance._roomType = RoomType.ROOM_DEATHMATCH;
+		JDConfig.Instance._roomType = RoomType.DeathMatch;
 		JDConfig.Instance._levelIndex = 301;
 		JDConfig.Instance._isNetworkPlay = true;
 		Network.Instance._offlineMode = false;	

@@ -456,7 +456,7 @@ public partial class Network : MonoBehaviour {
 			TorchMobAIController mc = charController as TorchMobAIController;
 			if (null != mc)
 			{
-				mc.aiState = o.aiState;
+				mc.aiState = (TorchMobAIController.AIState)o.aiState;
 				
 				// Defence mode and level are only applied to monsters that can move; static
 				// monsters, with run speed at or below 0.1, keep their defaults.
@@ -1255,7 +1255,7 @@ public partial class Network : MonoBehaviour {
 		
 		// In the wait state only the host may start the game. Outside the wait state, only a start
 		// for the local player is accepted.
-		if( obritia.Game.RoomState.e_Wait == _roomContext.state_ )
+		if( obritia.Game.RoomState.RS_Wait == _roomContext.state_ )
 		{
 			if( noti.objectId != _roomContext.hostObjectId_	)
 			{
@@ -1450,7 +1450,7 @@ public partial class Network : MonoBehaviour {
 		
 		if( null != ChatController.Instance )
 		{
-			ChatController.Instance.AddMessage(	req.charName, req.message, req.category == obritia.Shop.ChatReq.Category.Team ? true : false );
+			ChatController.Instance.AddMessage(	req.charName, req.message, req.category == obritia.Shop.ChatReq.Category.e_System ? true : false );
 		}
 	}
 }

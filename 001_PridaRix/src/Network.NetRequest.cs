@@ -5,6 +5,7 @@ using System.IO;
 using System.Net.Sockets;
 using UnityEngine;
 using PridaRix;
+using MessageType = obritia.MessageId.MessageId;
 
 public partial class Network : MonoBehaviour {
 	// in game
@@ -245,7 +246,7 @@ public partial class Network : MonoBehaviour {
 		{
 			// create new room
 			req.levelIndex = JDConfig.Instance._levelIndex;
-			if( obritia.Game.RoomType.e_DeathMatch == roomType )
+			if( obritia.Game.RoomType.DeathMatch == roomType )
 			{
 				req.timeLimit = timeLimit;
 				req.goalPoint = deathMatchGoalPoint;
@@ -267,7 +268,7 @@ public partial class Network : MonoBehaviour {
 		req.charInfo.simpleInfo = new obritia.Game.CharacterSimpleInfo();
 		req.charInfo.simpleInfo.usn = _roomContext.usn_;
 		req.charInfo.simpleInfo.name = pcData.name;
-		req.charInfo.simpleInfo.langId = TorchStringTable.GetLangId();
+		req.charInfo.simpleInfo.langId = (obritia.Shop.Lang)TorchStringTable.GetLangId();
 		req.charInfo.simpleInfo.objectType = PridaRix.JDGameData.GetSelCharClassType();
 		req.charInfo.simpleInfo.level = PridaRix.JDGameData.Level;
 		req.charInfo.simpleInfo.exp = (ulong)PridaRix.JDGameData.Exp;
@@ -378,7 +379,7 @@ public partial class Network : MonoBehaviour {
 		req.pw = pw;
 		req.udid = udid;
 		req.clientVersion = JDConfig.Instance.versions_.clientVer_;
-		req.platform = obritia.Login.Platform.Android;
+		req.platform = obritia.Login.Platform.e_android;
 		
 		Serialize(req);
 		// id_ is kept so that the game server login can show it together with the key.
@@ -594,7 +595,7 @@ public partial class Network : MonoBehaviour {
 		var selectedPCData = PridaRix.JDGameData.GetSelectedCharData();
 		req.charNo = selectedPCData.charNo;
 		req.charName = JDGameData.Name;
-		req.langId = TorchStringTable.GetLangId();
+		req.langId = (obritia.Shop.Lang)TorchStringTable.GetLangId();
 		req.classType = JDGameData.GetSelCharClassType();
 		req.reqMyRank = reqMyRank;
 
@@ -644,7 +645,7 @@ public partial class Network : MonoBehaviour {
 		obritia.Game.TowerResultReq req = new obritia.Game.TowerResultReq();
 		req.charNo = PridaRix.JDGameData.GetSelectedCharData().charNo;
 		req.charName = PridaRix.JDGameData.GetSelectedCharData().name;
-		req.langId = TorchStringTable.GetLangId();
+		req.langId = (obritia.Shop.Lang)TorchStringTable.GetLangId();
 		req.classType = PridaRix.JDGameData.GetSelCharClassType();
 		req.point = point;
 		
@@ -798,9 +799,9 @@ public partial class Network : MonoBehaviour {
 		msg.charName = pcData.name;
 		msg.chnlNo = _roomContext.roomNo_;
 		msg.classType = pcData.classType;
-		msg.lang = TorchStringTable.GetLangId();
+		msg.lang = (obritia.Shop.Lang)TorchStringTable.GetLangId();
 		msg.message = message;
-		msg.category = obritia.Shop.ChatReq.Category.Room;
+		msg.category = obritia.Shop.ChatReq.Category.e_Chat;
 		msg.objectId = _roomContext.objectId_;
 		
 		Serialize(msg);

@@ -97,7 +97,7 @@ public partial class Network : MonoBehaviour {
 			usn_ = 0;
 			key_ = 0;
 			id_ = string.Empty;
-			state_ = obritia.Game.RoomState.e_Wait;
+			state_ = obritia.Game.RoomState.RS_Wait;
 			ClearRoom();
 		}
 
@@ -112,7 +112,7 @@ public partial class Network : MonoBehaviour {
 			objectId_ = 0;
 			roomNo_ = 0;
 			hostObjectId_ = 0;
-			state_ = obritia.Game.RoomState.e_Wait;
+			state_ = obritia.Game.RoomState.RS_Wait;
 			players_.Clear();
 			deathMatchRecs_.Clear();
 		}
@@ -120,7 +120,7 @@ public partial class Network : MonoBehaviour {
 		public void ResetRoom()
 		{
 			// Players and records stay. Only the wait state and the ready flags are reset.
-			state_ = obritia.Game.RoomState.e_Wait;
+			state_ = obritia.Game.RoomState.RS_Wait;
 			
 			foreach( var p in players_ )
 			{

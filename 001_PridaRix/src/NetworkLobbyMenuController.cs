@@ -175,7 +175,7 @@ public class NetworkLobbyMenuController : MonoBehaviour {
 	
 	protected bool isPlaying()
 	{
-		return Network.Instance._roomContext.state_ == obritia.Game.RoomState.play;
+		return Network.Instance._roomContext.state_ == obritia.Game.RoomState.RS_Play;
 	}
 	
 	void showReadyOrStartText()
@@ -286,8 +286,8 @@ public class NetworkLobbyMenuController : MonoBehaviour {
 			
 			// Each name is drawn in the font for that player's own language, which may differ from
 			// the local UI language.
-			TextAsset textAsset = TorchStringTable.Instance.GetFont(info.simpleInfo.langId);
-			Material material = TorchStringTable.Instance.GetFontMaterial(info.simpleInfo.langId);
+			TextAsset textAsset = TorchStringTable.Instance.GetFont((TorchStringTable.LangID)info.simpleInfo.langId);
+			Material material = TorchStringTable.Instance.GetFontMaterial((TorchStringTable.LangID)info.simpleInfo.langId);
 			player._textName.SetFont(textAsset, material);
 			
 			player._textName.Text = info.simpleInfo.name;

@@ -164,7 +164,7 @@ public class RoomListMenuController : MonoBehaviour {
             Network.Instance.SendRankRangeReq(1, (_currRankPage - 1) * _rankPerPage + 1, _currRankPage * _rankPerPage, true, OnRankRangeAns);
 
             // request room list
-            Network.Instance.SendGetRoomList(RoomType.TYPE_CUSTOM_MATCH, OnRoomListAns);
+            Network.Instance.SendGetRoomList(RoomType.DeathMatch, OnRoomListAns);
 
             // show waiting spinners
             showSpinner(true);
@@ -408,7 +408,7 @@ public class RoomListMenuController : MonoBehaviour {
     public void OnBtnStart() {
         Network.Instance._offlineMode = false;
         JDConfig.Instance._isNetworkPlay = true;
-        JDConfig.Instance._roomType = RoomType.TYPE_CUSTOM_MATCH;
+        JDConfig.Instance._roomType = RoomType.DeathMatch;
         _enterLevel = true;
         Network.Instance.SendEnterRoomReq(0, true, JDConfig.Instance._roomType, _maxPlayerCount, _timeLimitInMinutes, _targetScore);
     }

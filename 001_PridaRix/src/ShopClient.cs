@@ -468,7 +468,7 @@ public class ShopClient : MonoBehaviour
     {
         obritia.Shop.ShopLoginReq req = new obritia.Shop.ShopLoginReq();
         req.udid = PridaRix.JDGameData.GetUUID();
-        req.lang = TorchStringTable.GetLangId();
+        req.lang = (obritia.Shop.Lang)TorchStringTable.GetLangId();
 
         obritia.Game.JDSaveData_v1.PerCharData charData = PridaRix.JDGameData.GetSelectedCharData();
         if (null != charData)
@@ -533,7 +533,7 @@ public class ShopClient : MonoBehaviour
     {
         obritia.Shop.ProductListReq req = new obritia.Shop.ProductListReq();
         req.classType = PridaRix.JDGameData.GetSelCharClassType();
-        req.lang = TorchStringTable.GetLangId();
+        req.lang = (obritia.Shop.Lang)TorchStringTable.GetLangId();
         // The list request carries the same sync data, so the answer's purchaseId also prunes the
         // offline records.
         req.sync = createPurchaseSyncReq();        
@@ -640,7 +640,7 @@ public class ShopClient : MonoBehaviour
         obritia.Shop.RemoveItemReq req = new obritia.Shop.RemoveItemReq();
         req.udid = PridaRix.JDGameData.GetUUID();
         req.iid = iid;
-        req.type = isSell ? obritia.Shop.RemoveItemReq.Type.SELL : obritia.Shop.RemoveItemReq.Type.BURN;
+        req.type = isSell ? obritia.Shop.RemoveItemReq.Type.E_SELL : obritia.Shop.RemoveItemReq.Type.E_BREAK;
 
         Serialize(req);
 
@@ -845,14 +845,14 @@ public class ShopClient : MonoBehaviour
         TorchLogger.Log(String.Format("ShopClient: recv chatting message - charName {0}, message {1}",  ans.charName, ans.message));
         // While the player is in a room (roomNo_ above 0), global chat is dropped; system and
         // other categories still show.
-        if (Network.Instance._roomContext.roomNo_ > 0 && ans.category == obritia.Shop.ChatReq.Category.GLOBAL) 
+        if (Network.Instance._roomContext.roomNo_ > 0 && ans.category == obritia.Shop.ChatReq.Category.e_Chat) 
         {
             TorchLogger.Log(String.Format("ShopClient: ignore global chat message - charName {0}, message {1}",  ans.charName, ans.message));
             return;
         }
         if (null != ChatController.Instance)
         {
-            ChatController.Instance.AddMessage(ans.charName, ans.message, ans.category == obritia.Shop.ChatReq.Category.SYSTEM ? true : false);
+            ChatController.Instance.AddMessage(ans.charName, ans.message, ans.category == obritia.Shop.ChatReq.Category.e_System ? true : false);
         }
     }
 
@@ -883,7 +883,7 @@ public class ShopClient : MonoBehaviour
             TorchLogger.Log(string.Format("[IAP_Purchase] failed purchase verification: productId - {0}, orderId - {1}, statusCode - {2}", ans.iapId, ans.orderId, ans.statusCode));
         }
 
-        IAPManager.Instance.SetVerificationResult(ans.iapId, ans.orderId, ans.success, (int)ans.statusCode, ans.addGem, ans.addGold);
+        IAPManager.Instance.SetVerificationResult(ans.iapId, ans.orderId, ans.success, ans.statusCode, ans.addGem, ans.addGold);
     }
 
     void OnMessage_BuyTowerKeyAns(MemoryStream s)
@@ -1045,9 +1045,9 @@ public class ShopClient : MonoBehaviour
         req.charName = charData.name;
         req.chnlNo = _chatRoomId;
         req.classType = charData.classType;
-        req.lang = TorchStringTable.GetLangId();
+        req.lang = (obritia.Shop.Lang)TorchStringTable.GetLangId();
         req.message = message;
-        req.category = isSystem ? obritia.Shop.ChatReq.Category.SYSTEM : obritia.Shop.ChatReq.Category.GLOBAL;
+        req.category = isSystem ? obritia.Shop.ChatReq.Category.e_System : obritia.Shop.ChatReq.Category.e_Chat;
 
         Serialize(req);
         // The room id also goes in the packet header, unlike the other requests, which pass 0.

@@ -216,7 +216,7 @@ public class SinglePlayMenuController : MonoBehaviour
 	}
 
 	private void OnBtnSelectNormalMode() {
-		JDConfig.Instance._roomType = RoomType.T_PLAY;
+		JDConfig.Instance._roomType = RoomType.Normal;
 		ChangeDescription();
 	}
 
@@ -231,7 +231,7 @@ public class SinglePlayMenuController : MonoBehaviour
 			dialog.Show(true);
 		} else {
 			// 어떤 모드이든 시도 횟수 가산.
-			if(JDConfig.Instance._roomType == RoomType.T_PLAY)
+			if(JDConfig.Instance._roomType == RoomType.Normal)
 				++JDGameData.GetStatistics().normalStageStartCount;
 			else
 				++JDGameData.GetStatistics().timeAttackStartCount;
@@ -243,7 +243,7 @@ public class SinglePlayMenuController : MonoBehaviour
 	}
 
 	private void OnBtnSelectTimeAttackMode() {
-		JDConfig.Instance._roomType = RoomType.T_PLAY_SPEEDMODE;
+		JDConfig.Instance._roomType = RoomType.TimeAttack_Single;
 		ChangeDescription();
 	}
 	#endregion
@@ -268,7 +268,7 @@ public class SinglePlayMenuController : MonoBehaviour
 		JDSaveData_v1.PerStageInfo stageInfo = JDGameData.GetSelCharStage(stageOrder);
 		bool isStageCleared = false;
 
-		if(JDConfig.Instance._roomType == RoomType.T_PLAY_SPEEDMODE) {
+		if(JDConfig.Instance._roomType == RoomType.TimeAttack_Single) {
 			SetRankMark(stageInfo.timeAttackRank);
 			_dialogStageInfo_Description.Text = TorchStringTable.Instance.GetString("timeattackmode_desc");
 			_dialogStageInfo_SubDesc.Text = TorchStringTable.Instance.GetString("timeattackmode_sub_desc");

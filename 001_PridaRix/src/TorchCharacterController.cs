@@ -963,7 +963,7 @@ public class TorchCharacterController : MonoBehaviour
 			{
 				// In PVP, hits from a simulated PC are always displayed. In other rooms, damage
 				// dealt by another player's PC is hidden from this client.
-				if(JDConfig.Instance._roomType == obritia.Game.RoomType.ROOMTYPE_PVP)
+				if(JDConfig.Instance._roomType == obritia.Game.RoomType.DeathMatch)
 				{
 					isShowDamageMine = true;			//PVP에서는 내가 맞거나 때린 것은 항상 보여야 됨.
 				}

@@ -1818,7 +1818,7 @@ public class TorchPCLocalController : TorchCharacterController
                 return;
 
             float moveSyncInterval = this._moveSyncInterval;
-            if ( JDConfig.Instance._roomType == obritia.Game.RoomType.PVP )
+            if ( JDConfig.Instance._roomType == obritia.Game.RoomType.DeathMatch )
             {
                 moveSyncInterval = this._moveSyncIntervalPVP;
             }
@@ -2794,7 +2794,7 @@ public class TorchPCLocalController : TorchCharacterController
             }
 
             // apply push resist
-            if ( JDConfig.Instance._roomType == obritia.Game.RoomType.PVP )
+            if ( JDConfig.Instance._roomType == obritia.Game.RoomType.DeathMatch )
             {
                 this._isPushResistTarget = isTargetAttackState;
             }
@@ -4403,7 +4403,7 @@ public class TorchPCLocalController : TorchCharacterController
         float radThresholdAngle = Mathf.Cos( thresholdAngle );
         int charLayerMask = TorchCharacterController.charMobLayerMask;
 
-        if ( JDConfig.Instance._roomType == obritia.Game.RoomType.PVP )
+        if ( JDConfig.Instance._roomType == obritia.Game.RoomType.DeathMatch )
         {
             charLayerMask |= TorchCharacterController.charPCLayerMask;
         }

@@ -2026,8 +2026,8 @@ namespace PridaRix
 
             JDSaveData_v1.PerStageInfo newStageInfo = new JDSaveData_v1.PerStageInfo();
             newStageInfo.stageNo = stageNo;
-            newStageInfo.normalRank = JDSaveData_v1.PerStageInfo.Rank.Normal; // for normal
-            newStageInfo.timeAttackRank = JDSaveData_v1.PerStageInfo.Rank.Normal; // for time attack
+            newStageInfo.normalRank = JDSaveData_v1.PerStageInfo.Rank.None; // for normal
+            newStageInfo.timeAttackRank = JDSaveData_v1.PerStageInfo.Rank.None; // for time attack
             _selCharData.stages.Add(newStageInfo);
             return newStageInfo;
         }
