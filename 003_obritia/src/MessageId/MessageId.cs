@@ -1,5 +1,8 @@
 namespace obritia.MessageId
 {
+	/// <summary>
+	/// Message ids of the login and game server, sent in the packet header. The client calls it MessageType.
+	/// </summary>
 	public enum MessageId
 	{
 		[global::ProtoBuf.ProtoEnum(Name = @"LoginReq", Value = 1)]

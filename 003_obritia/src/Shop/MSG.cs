@@ -1,5 +1,8 @@
 namespace obritia.Shop
 {
+	/// <summary>
+	/// Message ids of the shop server, sent in the packet header.
+	/// </summary>
 	public enum MSG
 	{
 		SHOP_LOGIN_REQ = 1,
