@@ -56,7 +56,7 @@ public class CharCreateMenuController : MonoBehaviour {
 		
 		// During the character select tutorial the back button is hidden and the Select button
 		// blinks.
-		if (PridaRix.JDGameData.GetTutorialPhase() == PridaRix.TUTORIAL_PHASE.CharSelect ) {
+		if (PridaRix.JDGameData.GetTutorialPhase() == PridaRix.JDGameData.TutorialPhase.e_CharCreate ) {
 			MenuManager.Instance.ShowMenuBackButton(false);
 			StartCoroutine("Process_Flicker", _btnSelect);
 		}
@@ -269,7 +269,7 @@ public class CharCreateMenuController : MonoBehaviour {
 	
 	void 		OnFocusName(UITextField textName, bool gotFocus)
 	{
-		if (PridaRix.JDGameData.GetTutorialPhase() == PridaRix.TUTORIAL_PHASE.CharSelect ) {
+		if (PridaRix.JDGameData.GetTutorialPhase() == PridaRix.JDGameData.TutorialPhase.e_CharCreate ) {
 			if (!gotFocus) {
 				StopCoroutine("Process_Flicker");
 				StartCoroutine("Process_Flicker", _btnCreate);

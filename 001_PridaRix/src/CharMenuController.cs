@@ -101,7 +101,7 @@ public class CharMenuController : MonoBehaviour {
 			iSlotNo++;
 		}
 		
-		if (PridaRix.JDGameData.GetTutorialPhase() == PridaRix.TUTORIAL_PHASE.CharSelect ) {
+		if (PridaRix.JDGameData.GetTutorialPhase() == PridaRix.JDGameData.TutorialPhase.e_CharCreate ) {
 			MenuManager.Instance.ShowMenuBackButton(false);
 			StartCoroutine("Process_Flicker", _btnSelect);
 		}
@@ -381,7 +381,7 @@ public class CharMenuController : MonoBehaviour {
 		
 		_selectCharacter = true;
 
-		if (PridaRix.JDGameData.GetTutorialPhase() == PridaRix.TUTORIAL_PHASE.CharSelect ) {
+		if (PridaRix.JDGameData.GetTutorialPhase() == PridaRix.JDGameData.TutorialPhase.e_CharCreate ) {
 			PridaRix.JDGameData.AdvanceTutorial();
 		}
 

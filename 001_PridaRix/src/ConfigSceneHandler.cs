@@ -14,7 +14,7 @@ public class ConfigSceneHandler : MonoBehaviour
 		
 		// A second load is attempted only after the first fails; defaults are restored only if
 		// both attempts fail, yet the first error is what gets recorded.
-		if(loadError != PridaRix.JDGameData.GameDataError.Success && PridaRix.JDGameData.LoadGameData() != PridaRix.JDGameData.GameDataError.Success)
+		if(loadError != PridaRix.JDGameData.GameDataError.e_OK && PridaRix.JDGameData.LoadGameData() != PridaRix.JDGameData.GameDataError.e_OK)
 			PridaRix.JDGameData.ResetGameData();
 		
 		PridaRix.JDGameData.SetGameDataError(loadError);

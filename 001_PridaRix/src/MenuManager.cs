@@ -141,7 +141,7 @@ public class MenuManager : MonoBehaviour
 				CreateLocalPC(JDGameData.GetSelCharClassType());
 			}
 		}
-		else if (TutorialPhase.NONE == JDGameData.GetTutorialPhase())
+		else if (JDGameData.TutorialPhase.e_CharCreate == JDGameData.GetTutorialPhase())
 		{
 			// With no characters and no tutorial running, main and char are pushed first, so Back
 			// from charcreate returns through them.
@@ -208,7 +208,7 @@ public class MenuManager : MonoBehaviour
 		
 		_chatController = _chatDialog.transform.GetComponent<ChatController>();
 
-		if (TutorialPhase.NONE != JDGameData.GetTutorialPhase())
+		if (JDGameData.TutorialPhase.e_CharCreate != JDGameData.GetTutorialPhase())
 		{
 			_noticeDialog.ShowNotice();
 		}

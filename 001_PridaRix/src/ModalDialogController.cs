@@ -91,7 +91,7 @@ public class ModalDialogController : MonoBehaviour
 	}
 	
 	#region block
-	public void Show(bool isShow)
+	public void Show(bool isShow = true)
 	{
 		// Also runs ShowButtons here because _flag is often set after creation, once OnEnable has
 		// already run.

@@ -174,7 +174,7 @@ public partial class Network : MonoBehaviour {
 				var status = new TorchCharacterController.HitStatusAttr();
 				status.isStunned = false;
 				status.pushBackDist = 0f;
-				simPCController.HitEffect( pc, -1, status, 0f );
+				simPCController.HitEffect( pc, -1, status, 0f, false );
 			}
 			
 			// The player starts toward destPos, so a late spawn resumes the movement that is in
@@ -536,7 +536,7 @@ public partial class Network : MonoBehaviour {
 				mc.SetChaseSync(sync);
 			}
 			
-			mc.EngageTarget(target);
+			mc.EngageTarget(target, 0);
 		}
 	}
 

@@ -277,7 +277,7 @@ public class NetworkLobbyMenuController : MonoBehaviour {
 				
 				TorchPCLocalController controller = ObjectManager.Instance.GetLocalPC().GetComponent<TorchPCLocalController>();
 				controller._OwnerNetId = info.simpleInfo.name;
-				controller.SetTeamID(info.redTeam ? TorchCharacterController.TeamID.Red : TorchCharacterController.TeamID.Blue);
+				controller.SetTeamID(info.redTeam ? TorchCharacterController.TeamID.e_RedTeam : TorchCharacterController.TeamID.e_BlueTeam);
 			}
 			
 			player._textName.gameObject.active = true;
@@ -388,7 +388,7 @@ public class NetworkLobbyMenuController : MonoBehaviour {
 			TorchCharacterController pc = controller.GetComponent<TorchCharacterController>();
 			if ( null != pc && pc._isPC == true )
 			{
-				pc.SetTeamID(redTeam?TorchCharacterController.TeamID.Red:TorchCharacterController.TeamID.Blue);
+				pc.SetTeamID(redTeam?TorchCharacterController.TeamID.e_RedTeam:TorchCharacterController.TeamID.e_BlueTeam);
 			}				
 		}
 	}

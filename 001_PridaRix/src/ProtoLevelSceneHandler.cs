@@ -209,7 +209,7 @@ public class ProtoLevelSceneHandler : MonoBehaviour
 		}
 
 		// Low quality keeps two pooled objects per gold type; other settings keep four.
-		uint initAmount = (uint)(TorchQualitySetting.Instance.GetCurrSetting() == TorchQualitySetting.Quality.eLow ? 2 : 4);
+		uint initAmount = (uint)(TorchQualitySetting.Instance.GetCurrSetting() == TorchQualitySetting.Quality.Low ? 2 : 4);
 
 		foreach(TorchItemDef.ItemDropGroup itemGroup in dropGroups)
 		{
@@ -251,7 +251,7 @@ public class ProtoLevelSceneHandler : MonoBehaviour
 	{
 		TorchQualitySetting.Quality currSetting = TorchQualitySetting.Instance.GetCurrSetting();
 		
-		if (TorchQualitySetting.Quality.eLow == currSetting)
+		if (TorchQualitySetting.Quality.Low == currSetting)
 		{
 			return;
 		}
@@ -297,7 +297,7 @@ public class ProtoLevelSceneHandler : MonoBehaviour
 							continue;
 						}
 
-						if (spawner._spawnContext._mobRace == TorchMobJsonDef.MobRace.NONE)
+						if (spawner._spawnContext._mobRace == TorchRaceContext.eRaceID.e_None)
 						{
 							continue;
 						}

@@ -713,7 +713,7 @@ public class TorchCharacterController : MonoBehaviour
 					TorchLogger.LogError(string.Format("DamageNoti: not exist skill - skillIndex {0}", skillIndex));
 					return	false;
 				}
-				if(attackerSkill._skillCategory == TorchPCSkillTable.Skill.eSkillCategory.e_Melee)
+				if(attackerSkill._skillCategory == TorchPCSkillTable.SkillCategory.e_Melee)
 				{
 					if(comboIndex >= attackerSkill._meleeContext._combos.Length)
 					{
@@ -771,7 +771,7 @@ public class TorchCharacterController : MonoBehaviour
 			{
 				return	false;
 			}
-			if(attackContext.attackType == TorchMobAIController.AttackContext.eAttackType.e_Melee)
+			if(attackContext.attackType == TorchMobAIController.AIAttackType.Melee)
 			{
 				hitAttr				= attackContext.hitDetects[hitDetectIndex].applyAttr;
 			}

@@ -41,7 +41,7 @@ public class TorchLightSetting : MonoBehaviour
         RenderSettings.ambientLight = _ambientColor;
 
         // The low-end branch is empty, so every quality setting gets the same values.
-        if ( TorchQualitySetting.Instance.GetCurrSetting() == TorchQualitySetting.eSetting.e_LowEnd )
+        if ( TorchQualitySetting.Instance.GetCurrSetting() == TorchQualitySetting.Quality.Low )
         {
         }
     }

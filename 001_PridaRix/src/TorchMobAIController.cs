@@ -403,7 +403,7 @@ public class TorchMobAIController : TorchCharacterController
 
         // On the low quality setting the move and spawn effects are destroyed outright, so every
         // later use of them has to tolerate null.
-        if (TorchQualitySetting.Instance.GetCurrSetting() == TorchQualitySetting.Setting.Low)
+        if (TorchQualitySetting.Instance.GetCurrSetting() == TorchQualitySetting.Quality.Low)
         {
             if (null != _moveEffect)
             {
@@ -1921,7 +1921,7 @@ public class TorchMobAIController : TorchCharacterController
 	            }
             }
 
-            if (!_isLastAttackBlocked && attr._elementalType != eElementalType.e_None)
+            if (!_isLastAttackBlocked && attr._elementalType != ElementalType.Elemental_None)
             {
                 if (attr._isStartElemental)
                     SetElementalAttr(attacker, attr);

@@ -853,6 +853,6 @@ public partial class TorchMobLevelTable : MonoBehaviour
         // The array is built from the list only after all forty rows have been added, so it holds
         // exactly levels 1–40 in order. Because the list is cleared again by the next builder,
         // this call has to come last in the method.
-        _table.Add(MobType.HellAvenger_champion,_mobLevelDataList.ToArray());
+        _table.Add(21,_mobLevelDataList.ToArray());
     }
 }

@@ -524,7 +524,7 @@ public class TorchPCLocalController : TorchCharacterController
 
         replaceInputUIBtns();
         _camController.SetGameCamera();
-        if ( TeamID.e_None == _teamID )
+        if ( TeamID.e_NoTeam == _teamID )
         {
             _teamID = TorchCharacterController.TeamID.e_SingleTeam;
         }

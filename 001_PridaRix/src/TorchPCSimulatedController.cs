@@ -98,7 +98,7 @@ public class TorchPCSimulatedController : TorchCharacterController
 		if ( null != _rightWeaponTrail ) _rightWeaponTrail.Initialize();
 		
 		base.Start();
-		if ( TeamID.e_NonTeam == _teamID ) _teamID = TeamID.e_SingleTeam;
+		if ( TeamID.e_NoTeam == _teamID ) _teamID = TeamID.e_SingleTeam;
 		
 		_uiController.ShowPartyPCName ( transform, _info.simpleInfo.langId );
 		
@@ -300,7 +300,7 @@ public class TorchPCSimulatedController : TorchCharacterController
 	
 	void UpdateIllusions()
 	{
-		if( eQualitySetting.Low == TorchQualitySetting.Instance.GetCurrSetting() )
+		if( TorchQualitySetting.Quality.Low == TorchQualitySetting.Instance.GetCurrSetting() )
 			return;
 		
 		// Entries are dequeued from the front by count after the loop. This assumes finished

@@ -1747,22 +1747,22 @@ namespace PridaRix
 		{
 			if (TorchStringTable.GetLangId () == TorchStringTable.LangID.e_Korean) {
 				// for local zone
-				Settings_Server = (int)ServerState.eServer_Local;
+				Settings_Server = (int)Network.ServerInfo.Location.e_Korea;
 				return;
 			}
 
 			int relativeTimeDiff_Hours = TimeZone.CurrentTimeZone.GetUtcOffset (DateTime.Now).Hours;
 
-			int nearestZone = (int)ServerState.eServer_Ireland;
+			int nearestZone = (int)Network.ServerInfo.Location.e_Europe;
 			if (relativeTimeDiff_Hours >= 0 && relativeTimeDiff_Hours <= 5) {
 				// for US East
-				nearestZone = (int)ServerState.eServer_Virginia;
+				nearestZone = (int)Network.ServerInfo.Location.e_NorthAmeria;
 			} else if (relativeTimeDiff_Hours > 5 && relativeTimeDiff_Hours <= 12) {
 				// for US West
-				nearestZone = (int)ServerState.eServer_Oregon;
+				nearestZone = (int)Network.ServerInfo.Location.e_Asia;
 			} else {
 				// for EU
-				nearestZone = (int)ServerState.eServer_Ireland;
+				nearestZone = (int)Network.ServerInfo.Location.e_Europe;
 			}
 			Settings_Server = nearestZone;
 		}

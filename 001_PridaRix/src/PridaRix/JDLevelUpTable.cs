@@ -161,7 +161,7 @@ namespace PridaRix
 
             switch (objectType)
             {
-                case TorchRaceContext.eRaceID.RACE_HUMAN:
+                case TorchRaceContext.eRaceID.e_Assassin:
                     {
                         baseStat.hpUnit = 40;
                         baseStat.mpUnit = 10;
@@ -197,7 +197,7 @@ namespace PridaRix
                     }
                     break;
             
-                case TorchRaceContext.eRaceID.RACE_ARCHER:
+                case TorchRaceContext.eRaceID.e_Vanquisher:
                     {
                         baseStat.hpUnit = 5;
                         baseStat.mpUnit = 15;
