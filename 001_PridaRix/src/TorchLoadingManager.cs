@@ -34,12 +34,11 @@ public class TorchLoadingManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Reads the tips of the current language; e_None reads the English ones.
+	/// Reads the tips of the current language.
 	/// </summary>
 	public void LoadTips()
 	{
-		TorchStringTable.LangID langId = TorchStringTable.GetLangId();
-		int column = (TorchStringTable.LangID.e_None == langId) ? 1 : (int)langId - 1;
+		int column = (int)TorchStringTable.GetLangId() - 1;
 
 		PridaRix.CSVTableReader reader = new PridaRix.CSVTableReader(_assetTips.text);
 		readTips(reader.GetTable("LoadingTip"), column, _loadingTips);
