@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Loader;
 using PridaRix;
 using Xunit;
 
@@ -29,5 +32,31 @@ public class InfraTests
 			Assert.Equal(gold, enc.Decode(held));
 		}
 		Assert.NotEqual(500u, enc.Encode(500));
+	}
+
+	[Fact]
+	public void PrefsSurviveFlushAndRestart()
+	{
+		CustomPlayerPrefs.SetBool("bg_sound", false);
+		CustomPlayerPrefs.SetInt("server_id", 2);
+		string installId = System.Guid.NewGuid().ToString("N");
+		CustomPlayerPrefs.SetString("install_id", installId);
+		CustomPlayerPrefs.Flush();
+
+		// A second run: the game and engine assemblies loaded afresh read the prefs file.
+		Assembly game = new RestartContext().LoadFromAssemblyPath(typeof(CustomPlayerPrefs).Assembly.Location);
+		System.Type prefs = game.GetType("PridaRix.CustomPlayerPrefs");
+		Assert.Equal(false, prefs.GetMethod("GetBool").Invoke(null, new object[] { "bg_sound", true }));
+		Assert.Equal(2, prefs.GetMethod("GetInt").Invoke(null, new object[] { "server_id", -1 }));
+		Assert.Equal(installId, prefs.GetMethod("GetString").Invoke(null, new object[] { "install_id" }));
+	}
+
+	class RestartContext : AssemblyLoadContext
+	{
+		protected override Assembly Load(AssemblyName name)
+		{
+			string path = Path.Combine(Path.GetDirectoryName(typeof(CustomPlayerPrefs).Assembly.Location), name.Name + ".dll");
+			return (name.Name == "PridaRix" || name.Name == "Stubs") ? LoadFromAssemblyPath(path) : null;
+		}
 	}
 }
