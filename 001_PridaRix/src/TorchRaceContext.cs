@@ -15,8 +15,6 @@ public class TorchRaceContext : MonoBehaviour
 		e_Assassin = 1,
 		e_Vanquisher = 2,
 		RACE_WIZARD = 3,
-		RACE_HUMAN = e_Assassin,
-		RACE_ARCHER = e_Vanquisher,
 
 		e_TheInfernal = 10,
 		e_HellAvenger = 20,
