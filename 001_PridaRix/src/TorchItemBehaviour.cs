@@ -35,7 +35,7 @@ public class TorchItemBehaviour : MonoBehaviour
 		{
 			// fly to the picker, then leave
 			_flyTime += Time.deltaTime;
-			transform.position = Vector3.Lerp(transform.position, _picker.position, Mathf.Min(1f, _flyTime / FLY_TIME));
+			transform.position += (_picker.position - transform.position) * Mathf.Min(1f, _flyTime / FLY_TIME);
 			if (_flyTime >= FLY_TIME)
 			{
 				_picker = null;
