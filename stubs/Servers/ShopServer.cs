@@ -1,0 +1,314 @@
+// Stands in for the game's shop server: shop login with a chat room and a notice, chat, purchase
+// sync, product list and buys, enchant, compose, tower keys and gifts. Purchase verification
+// always refuses: a stand-in cannot check a store receipt.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using obritia.Shop;
+
+namespace Servers
+{
+	public class ShopServer : IHandler
+	{
+		class Account
+		{
+			public uint purchaseId;
+			public long gem = -1;
+			public HashSet<string> gifts = new HashSet<string>();
+			public OpGiftNoti.GiftInfo opGift;
+			public bool opGiftSent;
+		}
+
+		class Session
+		{
+			public Conn conn;
+			public Account account;
+			public uint chatRoom;
+		}
+
+		const int ChatRoomSize = 50;
+		const uint MaxEnchantLevel = 7;
+		const uint CpiGiftGem = 10;
+
+		private readonly object _lock = new object();
+		private Random _random;
+		private Dictionary<uint, string> _iapIds = new Dictionary<uint, string>();
+		private List<ItemInfo> _welcomeGift = new List<ItemInfo>();
+		private Dictionary<string, Account> _accounts = new Dictionary<string, Account>();
+		private List<Session> _sessions = new List<Session>();
+		private uint _nextTrid = 1, _nextGiftId = 1;
+		private ulong _nextIid = 1;
+
+		public ShopServer(Settings s)
+		{
+			_random = new Random(s.seed);
+			PridaRix.CSVTableReader reader = new PridaRix.CSVTableReader(File.ReadAllText(s.productTable));
+			Dictionary<uint, string> iap = new Dictionary<uint, string>();
+			foreach (List<object> row in reader.GetTable("IAPIDTable"))
+			{
+				iap[uint.Parse("" + row[0])] = "" + row[1];
+			}
+			foreach (List<object> row in reader.GetTable("ProductTable"))
+			{
+				if ("1" == "" + row[2])
+				{
+					continue;
+				}
+				uint code = uint.Parse("" + row[0]);
+				string iapId;
+				_iapIds[code] = iap.TryGetValue(code, out iapId) ? iapId : string.Empty;
+				// the first product's items make the welcome gift
+				for (int i = 8; i <= 12 && 0 == _welcomeGift.Count && i < row.Count; i++)
+				{
+					string[] cell = ("" + row[i]).Split('*');
+					uint itemType;
+					if (uint.TryParse(cell[0], out itemType))
+					{
+						ItemInfo item = new ItemInfo();
+						item.itemType = itemType;
+						item.stackCount = 1 < cell.Length ? uint.Parse(cell[1]) : 1;
+						_welcomeGift.Add(item);
+					}
+				}
+			}
+		}
+
+		public void OnPacket(Conn c, ushort id, uint room, byte[] payload)
+		{
+			lock (_lock)
+			{
+				Session s = c.session as Session;
+				if (null == s)
+				{
+					s = new Session();
+					s.conn = c;
+					c.session = s;
+					_sessions.Add(s);
+				}
+				Handle(s, (MSG)id, room, payload);
+			}
+		}
+
+		public void OnClosed(Conn c)
+		{
+			lock (_lock)
+			{
+				_sessions.Remove(c.session as Session);
+			}
+		}
+
+		void Send(Session s, MSG id, object msg)
+		{
+			s.conn.Send((ushort)id, 0, msg);
+		}
+
+		uint Sync(Account a, PurchaseSyncReq sync)
+		{
+			if (null != sync)
+			{
+				a.gem = sync.nowGem;
+				foreach (PurchaseInfo info in sync.infos)
+				{
+					a.purchaseId = Math.Max(a.purchaseId, info.purchaseId);
+				}
+			}
+			return a.purchaseId;
+		}
+
+		void Handle(Session s, MSG id, uint room, byte[] payload)
+		{
+			if (MSG.SHOP_LOGIN_REQ == id)
+			{
+				OnLogin(s, Conn.Read<ShopLoginReq>(payload));
+				return;
+			}
+
+			Account a = s.account;
+			if (null == a)
+			{
+				return;
+			}
+
+			switch (id)
+			{
+				case MSG.PURCHASE_SYNC_REQ:
+				{
+					PurchaseSyncAns ans = new PurchaseSyncAns();
+					ans.purchaseId = Sync(a, Conn.Read<PurchaseSyncReq>(payload));
+					Send(s, MSG.PURCHASE_SYNC_ANS, ans);
+					break;
+				}
+				case MSG.PRODUCT_LIST_REQ:
+				{
+					ProductListAns ans = new ProductListAns();
+					ans.purchaseId = Sync(a, Conn.Read<ProductListReq>(payload).sync);
+					Send(s, MSG.PRODUCT_LIST_ANS, ans);
+					break;
+				}
+				case MSG.PRODUCT_BUY_REQ: OnProductBuy(s, Conn.Read<ProductBuyReq>(payload)); break;
+				case MSG.ENCHANT_ITEM_REQ: OnEnchant(s, Conn.Read<EnchantItemReq>(payload)); break;
+				case MSG.COMPOSE_ITEM_REQ:
+				{
+					ComposeItemReq req = Conn.Read<ComposeItemReq>(payload);
+					ComposeItemAns ans = new ComposeItemAns();
+					ans.itemIndex = req.itemIndex;
+					ans.itemType = req.itemType;
+					ans.useGem = req.useGem;
+					ans.errorCode = 0 == req.itemType ? ComposeItemAns.Error.E_INVALID_ITEM
+						: _random.Next(100) < 50 ? ComposeItemAns.Error.E_OK : ComposeItemAns.Error.E_FAILED;
+					Send(s, MSG.COMPOSE_ITEM_ANS, ans);
+					break;
+				}
+				case MSG.CHAT_REQ:
+				{
+					if (room != s.chatRoom)
+					{
+						break;
+					}
+					foreach (Session other in _sessions.Where(x => x.chatRoom == room))
+					{
+						other.conn.Send(Conn.Frame((ushort)MSG.CHAT_REQ, room, payload, 0));
+					}
+					break;
+				}
+				case MSG.CHECK_GIFT_REQ:
+				{
+					CheckGiftReq req = Conn.Read<CheckGiftReq>(payload);
+					CheckGiftAns ans = new CheckGiftAns();
+					ans.success = false == string.IsNullOrEmpty(req.jsonData) && a.gifts.Add(req.jsonData);
+					ans.giftGem = ans.success ? CpiGiftGem : 0;
+					Send(s, MSG.CHECK_GIFT_ANS, ans);
+					break;
+				}
+				case MSG.PURCHASE_VERIFICATION_REQ:
+				{
+					PurchaseVerificationReq req = Conn.Read<PurchaseVerificationReq>(payload);
+					PurchaseVerificationAns ans = new PurchaseVerificationAns();
+					ans.iapId = req.iapId;
+					ans.orderId = req.orderId;
+					ans.success = false;
+					ans.statusCode = 0;
+					Send(s, MSG.PURCHASE_VERIFICATION_ANS, ans);
+					break;
+				}
+				case MSG.BUY_TOWER_KEY_REQ:
+				{
+					BuyTowerKeyReq req = Conn.Read<BuyTowerKeyReq>(payload);
+					BuyTowerKeyAns ans = new BuyTowerKeyAns();
+					// the client checks its gems first; eSuccess is the only answer the protocol declares
+					ans.errorCode = BuyTowerKeyAns.Error.eSuccess;
+					if (0 <= a.gem)
+					{
+						a.gem = Math.Max(0, a.gem - req.useGem);
+					}
+					Send(s, MSG.BUY_TOWER_KEY_ANS, ans);
+					break;
+				}
+				case MSG.OP_RECV_GIFT_REQ:
+				{
+					OpRecvGiftReq req = Conn.Read<OpRecvGiftReq>(payload);
+					OpRecvGiftAns ans = new OpRecvGiftAns();
+					ans.success = null != a.opGift && a.opGift.giftId == req.giftId;
+					if (ans.success)
+					{
+						ans.items.AddRange(a.opGift.items);
+						a.opGift = null;
+					}
+					Send(s, MSG.OP_RECV_GIFT_ANS, ans);
+					break;
+				}
+			}
+		}
+
+		void OnLogin(Session s, ShopLoginReq req)
+		{
+			Account a;
+			if (false == _accounts.TryGetValue("" + req.udid, out a))
+			{
+				a = new Account();
+				_accounts["" + req.udid] = a;
+			}
+			s.account = a;
+
+			// the first chat room with a free seat
+			uint chatRoom = 1;
+			while (_sessions.Count(x => x.chatRoom == chatRoom) >= ChatRoomSize)
+			{
+				chatRoom++;
+			}
+			s.chatRoom = chatRoom;
+
+			ShopLoginAns ans = new ShopLoginAns();
+			ans.chatRoomNo = chatRoom;
+			ans.notice.Add(string.Format("Welcome, {0}. {1} player(s) in chat room {2}.", req.charName, _sessions.Count(x => x.chatRoom == chatRoom), chatRoom));
+			Send(s, MSG.SHOP_LOGIN_ANS, ans);
+
+			if (false == a.opGiftSent && 0 < _welcomeGift.Count)
+			{
+				a.opGiftSent = true;
+				a.opGift = new OpGiftNoti.GiftInfo();
+				a.opGift.giftId = _nextGiftId++;
+				a.opGift.desc = "Welcome gift";
+				a.opGift.items.AddRange(_welcomeGift);
+				OpGiftNoti noti = new OpGiftNoti();
+				noti.gifts.Add(a.opGift);
+				Send(s, MSG.OP_GIFT_NOTI, noti);
+			}
+		}
+
+		void OnProductBuy(Session s, ProductBuyReq req)
+		{
+			string iapId;
+			if (false == _iapIds.TryGetValue(req.productCode, out iapId) || 0 == iapId.Length)
+			{
+				// only the store purchase is declared as an answer: other buys go unanswered
+				Console.Error.WriteLine("product {0} is not sold through the store", req.productCode);
+				return;
+			}
+			ProductBuyAns ans = new ProductBuyAns();
+			ans.errorCode = ProductBuyAns.Error.CartridgeStoreKit;
+			ans.trid = _nextTrid++;
+			Send(s, MSG.PRODUCT_BUY_ANS, ans);
+		}
+
+		// success falls with the level: 100, 70, 50, then 30 percent; each level adds 4 to the values
+		void OnEnchant(Session s, EnchantItemReq req)
+		{
+			EnchantItemAns ans = new EnchantItemAns();
+			ans.itemIndex = req.itemIndex;
+			ans.itemType = req.itemType;
+			ans.useGem = req.useGem;
+			ans.enchantLevel = req.enchantLevel + 1;
+			ans.minVal = req.minVal;
+			ans.maxVal = req.maxVal;
+			ans.iid = req.iid;
+			int[] successProb = { 100, 70, 50, 30 };
+			if (0 == req.itemType)
+			{
+				ans.errorCode = EnchantItemAns.Error.E_INVALID_ITEM;
+				ans.enchantLevel = req.enchantLevel;
+			}
+			else if (ans.enchantLevel > MaxEnchantLevel)
+			{
+				ans.errorCode = EnchantItemAns.Error.E_MAX_LEVEL;
+				ans.enchantLevel = req.enchantLevel;
+			}
+			else if (_random.Next(100) < successProb[Math.Min(req.enchantLevel, 3u)])
+			{
+				ans.errorCode = EnchantItemAns.Error.E_OK;
+				ans.minVal = req.minVal + 4;
+				ans.maxVal = req.maxVal + 4;
+				if (0 == ans.iid)
+				{
+					ans.iid = _nextIid++;
+				}
+			}
+			else
+			{
+				ans.errorCode = EnchantItemAns.Error.E_FAILED;
+			}
+			Send(s, MSG.ENCHANT_ITEM_ANS, ans);
+		}
+	}
+}
