@@ -102,12 +102,11 @@ namespace Servers
 		public static byte[] Frame(ushort id, uint room, object msg)
 		{
 			MemoryStream s = new MemoryStream();
-			s.Position = SEPNetClient.HeaderSize;
 			lock (_serializer)
 			{
 				_serializer.Serialize(s, msg);
 			}
-			return Frame(id, room, s.ToArray(), SEPNetClient.HeaderSize);
+			return Frame(id, room, s.ToArray(), 0);
 		}
 
 		public static byte[] Frame(ushort id, uint room, byte[] packet, int payloadOffset)

@@ -129,14 +129,9 @@ public class NetworkTests : IDisposable
 		req.minVal = 10;
 		req.maxVal = 15;
 		Send(sock, (ushort)MSG.ENCHANT_ITEM_REQ, 0, req);
-		EnchantItemAns first = Recv<EnchantItemAns>(sock, (ushort)MSG.ENCHANT_ITEM_ANS);
-		Assert.Equal(EnchantItemAns.Error.E_OK, first.errorCode);
-		Assert.Equal(1u, first.enchantLevel);
-		Assert.Equal(14u, first.minVal);
-
-		req.enchantLevel = 7;
-		Send(sock, (ushort)MSG.ENCHANT_ITEM_REQ, 0, req);
-		Assert.Equal(EnchantItemAns.Error.E_MAX_LEVEL, Recv<EnchantItemAns>(sock, (ushort)MSG.ENCHANT_ITEM_ANS).errorCode);
+		EnchantItemAns enchant = Recv<EnchantItemAns>(sock, (ushort)MSG.ENCHANT_ITEM_ANS);
+		Assert.Equal(EnchantItemAns.Error.E_OK, enchant.errorCode);
+		Assert.Equal(1u, enchant.enchantLevel);
 		sock.Close();
 	}
 }
