@@ -21,8 +21,8 @@ public class SEPNetClient
 	}
 
 	private Socket _tcp = null;
-	private Socket _udp = null;
-	private bool _connected = false;
+	private volatile Socket _udp = null;
+	private volatile bool _connected = false;
 	private OnClosed _onClosed = null;
 	private string _errorMessage = string.Empty;
 	private Queue<Packet> _recvQueue = new Queue<Packet>();
@@ -32,12 +32,6 @@ public class SEPNetClient
 
 	public bool AsyncConnect(string ip, ushort port, OnConnected onConnected, OnClosed onClosed)
 	{
-		if (null != _tcp)
-		{
-			_errorMessage = "already connecting or connected";
-			return false;
-		}
-
 		IPAddress address;
 		if (false == IPAddress.TryParse(ip, out address))
 		{
@@ -47,8 +41,17 @@ public class SEPNetClient
 
 		Socket tcp = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 		tcp.NoDelay = true;
-		_tcp = tcp;
-		_onClosed = onClosed;
+		lock (_sendLock)
+		{
+			if (null != _tcp)
+			{
+				_errorMessage = "already connecting or connected";
+				tcp.Close();
+				return false;
+			}
+			_tcp = tcp;
+			_onClosed = onClosed;
+		}
 		lock (_recvQueue)
 		{
 			_recvQueue.Clear();
