@@ -130,7 +130,7 @@ public class LevelRuntimeTests
 	public void GateOpensOnlyWhenPCComesWithinRange()
 	{
 		GameObject gateObj = new GameObject("Gate");
-		gateObj.AddComponent<Collider>();
+		Collider gateCollider = gateObj.AddComponent<Collider>();
 		GateBehaviour gate = gateObj.AddComponent<GateBehaviour>();
 		GameObject pc = new GameObject("PC");
 		pc.transform.position = new Vector3(6f, 0f, 0f);
@@ -138,10 +138,10 @@ public class LevelRuntimeTests
 		// as TorchLevelConfig does for an opening gate when its trigger ends
 		gate.Process_WhenApproached(pc.transform, 4f, true);
 		UnityHost.RunFrames(3);
-		Assert.True(gateObj.collider.enabled);
+		Assert.True(gateCollider.enabled);
 
 		pc.transform.position = new Vector3(3f, 0f, 1f);
 		UnityHost.RunFrames(1);
-		Assert.False(gateObj.collider.enabled);
+		Assert.False(gateCollider.enabled);
 	}
 }
