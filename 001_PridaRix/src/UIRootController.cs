@@ -129,7 +129,10 @@ public class UIRootController : MonoBehaviour
 		removeFollower(_mobHPBars, mob);
 	}
 	
-	public void ShowPartyPCName(Transform pc, TorchStringTable.LangID langId)
+	/// <summary>
+	/// The name is drawn in the font of the player's own language.
+	/// </summary>
+	public void ShowPartyPCName(Transform pc, obritia.Shop.Lang lang)
 	{
 		if (_pcNames.ContainsKey(pc))
 		{
@@ -138,6 +141,7 @@ public class UIRootController : MonoBehaviour
 		
 		Transform nameObj = createFollower(_pcNamePrefab);
 		SpriteText text = nameObj.GetComponent<SpriteText>();
+		TorchStringTable.LangID langId = (TorchStringTable.LangID)lang;
 		text.SetFont(TorchStringTable.Instance.GetFont(langId), TorchStringTable.Instance.GetFontMaterial(langId));
 		text.Text = pc.GetComponent<TorchPCSimulatedController>()._info.simpleInfo.name;
 		_pcNames.Add(pc, nameObj);

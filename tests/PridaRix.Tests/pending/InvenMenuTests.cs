@@ -1,0 +1,233 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+using PridaRix;
+using obritia.Game;
+using obritia.Shop;
+
+// The "inven" and "shop" menus as MenuManager opens them, on the stand-ins; the shop talks to the
+// stand-in shop server on ShopClient's port. One world serves both tests.
+public class InvenMenuTests
+{
+	static Servers.StandInServers _servers;
+
+	static string DataFile(string name)
+	{
+		string dir = AppContext.BaseDirectory;
+		while (!File.Exists(Path.Combine(dir, "PridaRix.csproj")))
+		{
+			dir = Path.GetDirectoryName(dir);
+		}
+		return File.ReadAllText(Path.Combine(dir, "001_PridaRix", "data", name));
+	}
+
+	static GameObject Child(Transform parent, string name)
+	{
+		GameObject o = new GameObject(name);
+		o.transform.parent = parent;
+		return o;
+	}
+
+	// Fills a component's unset inspector fields with blank objects named after the field, as the
+	// start does; the game's own components get theirs filled too.
+	static void Fill(Component c)
+	{
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			if (null != f.GetValue(c))
+			{
+				continue;
+			}
+			if (typeof(GameObject) == f.FieldType)
+			{
+				f.SetValue(c, Child(c.transform, f.Name));
+			}
+			else if (typeof(Transform) == f.FieldType)
+			{
+				f.SetValue(c, Child(c.transform, f.Name).transform);
+			}
+			else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
+			{
+				Component added = Child(c.transform, f.Name).AddComponent(f.FieldType);
+				f.SetValue(c, added);
+				if (added is PriceController)
+				{
+					Child(added.transform, "img_unit").AddComponent<UIButton>();
+				}
+				if (f.FieldType.Assembly == typeof(MenuManager).Assembly)
+				{
+					Fill(added);
+				}
+			}
+		}
+	}
+
+	static T Spawn<T>(Action<T> setup) where T : Component
+	{
+		T proto = UnityHost.BuildAsset(() =>
+		{
+			T c = new GameObject(typeof(T).Name).AddComponent<T>();
+			setup(c);
+			return c;
+		});
+		return ((GameObject)UnityEngine.Object.Instantiate(proto.gameObject)).GetComponent<T>();
+	}
+
+	static GameObject Template(Action<GameObject> setup)
+	{
+		return UnityHost.BuildAsset(() =>
+		{
+			GameObject o = new GameObject("template");
+			setup(o);
+			return o;
+		});
+	}
+
+	static void World()
+	{
+		if (null != _servers)
+		{
+			return;
+		}
+		Servers.Settings s = new Servers.Settings();
+		s.loginPort = s.gamePort = s.udpPort = 0;
+		s.seed = 1;
+		_servers = Servers.StandInServers.Start(s);
+
+		new GameObject("Ralratia").AddComponent<RalratiaManager>();
+		new GameObject("Cfg").AddComponent<JDConfig>();
+		JDGameData.GetInstallId();
+		JDGameData.LoadGameData();
+		new GameObject("Strings").AddComponent<TorchStringTable>();
+		JDGameData.CreateChar(1, TorchItemDef.CharClass.Assassin, "tester");
+		JDGameData.SelectChar(1);
+		JDGameData.Settings_Server = 0;
+
+		UIManager ui = new GameObject("UI").AddComponent<UIManager>();
+		ui.uiCameras = new EZCameraSettings[] { new EZCameraSettings() };
+		ui.uiCameras[0].camera = new GameObject("UICamera").AddComponent<Camera>();
+		UnityHost.RegisterResource("Dialog_SimpleModal", () =>
+		{
+			GameObject o = new GameObject("Dialog_SimpleModal");
+			Fill(o.AddComponent<ModalDialogController>());
+			return o;
+		});
+
+		Spawn<TorchSpinner>(Fill);
+		Spawn<Network>(n => n._assetServerList = new TextAsset { text = DataFile("ServerList.txt") });
+		Spawn<IAPManager>(Fill);
+		Spawn<ShopClient>(c => c._assetShopProductTable = new TextAsset { text = DataFile("ShopProductTable.txt") });
+
+		GameObject invenRow = Template(o =>
+		{
+			o.AddComponent<UIRadioBtn>().height = 100f;
+			Fill(o.AddComponent<InvenItemController>());
+		});
+		GameObject shopRow = Template(o =>
+		{
+			o.AddComponent<UIListItemContainer>();
+			Fill(o.AddComponent<ShopItemController>());
+		});
+		GameObject menu = Template(o =>
+		{
+			InvenMenuController c = o.AddComponent<InvenMenuController>();
+			c._invenItemPrefab = invenRow;
+			c._shopItemPrefab = shopRow;
+			Fill(c);
+		});
+		Spawn<MenuManager>(m =>
+		{
+			Fill(m);
+			m._menus = new MenuManager.MenuContext[3];
+			string[] names = { "main", "inven", "shop" };
+			for (int i = 0; i < 3; i++)
+			{
+				m._menus[i] = new MenuManager.MenuContext();
+				m._menus[i]._menuName = names[i];
+				m._menus[i]._prefab = 0 == i ? Template(o => { }) : menu;
+			}
+			GameObject notice = Child(m.transform, "UI_NoticeMessage");
+			notice.AddComponent<UIButton>();
+			Child(notice.transform, "control_text").AddComponent<SpriteText>();
+			notice.AddComponent<NoticeMessageController>();
+			// Start would build the main menu and the character; the tests open their menu directly.
+			m.enabled = false;
+		});
+		MenuManager.Instance.ChangeMenu("main");
+		UnityHost.RunFrames(2);
+	}
+
+	static void Tap(AutoSpriteControlBase control)
+	{
+		POINTER_INFO ptr = new POINTER_INFO();
+		ptr.evt = POINTER_INFO.INPUT_EVENT.TAP;
+		control.OnInput(ref ptr);
+	}
+
+	[Fact]
+	public void InventoryEquipsTheSelectedWeapon()
+	{
+		World();
+		JDSaveData_v1.PerItemInfo weapon = new JDSaveData_v1.PerItemInfo();
+		weapon.itemType = 100002;
+		weapon.stackCount = 1;
+		weapon.minVal = 20;
+		weapon.maxVal = 30;
+		JDGameData.AddSelCharItem(weapon);
+
+		MenuManager.Instance.ChangeMenu("inven");
+		UnityHost.RunFrames(2);
+		// The menu shows the character without a PC of its own; equipping changes the PC's parts.
+		typeof(ObjectManager).GetField("_localPC", BindingFlags.NonPublic | BindingFlags.Instance)
+			.SetValue(ObjectManager.Instance, new GameObject("pc").transform);
+
+		InvenMenuController menu = InvenMenuController.Instance;
+		foreach (InvenItemController row in menu._invenListRoot.GetComponentsInChildren<InvenItemController>())
+		{
+			if (weapon == row.GetComponent<UIRadioBtn>().Data)
+			{
+				Tap(row.GetComponent<UIRadioBtn>());
+			}
+		}
+		menu.SendMessage("OnInvenEquipItem");
+
+		Assert.True(weapon.equiped);
+		Assert.Same(weapon, JDGameData.GetSelCharEquipedItem(TorchItemDef.ItemCategory.Weapon));
+		MenuManager.Instance.MenuBack();
+		UnityHost.RunFrames(1);
+	}
+
+	[Fact]
+	public void ShopBuysTheGemPackThroughTheStore()
+	{
+		World();
+		uint gem = JDGameData.Gem;
+		MenuManager.Instance.ChangeMenu("shop");
+		ShopItemController row = null;
+		for (int i = 0; i < 500 && null == row; i++)
+		{
+			UnityHost.RunFrames(1);
+			Thread.Sleep(10);
+			row = InvenMenuController.Instance._shopListRoot.GetComponentInChildren<ShopItemController>();
+		}
+		Assert.NotNull(row);
+
+		Tap(row._btnItem);
+		((ModalDialogController)UnityEngine.Object.FindObjectOfType(typeof(ModalDialogController))).SendMessage("OnBtnOK");
+		// The shop server answers that the pack is sold through the store, whose stand-in refuses
+		// payment.
+		for (int i = 0; i < 500 && Transaction.State.e_PurchaseFailed != IAPManager.Instance.GetTransactionState(); i++)
+		{
+			UnityHost.RunFrames(1);
+			Thread.Sleep(10);
+		}
+
+		Assert.Equal(Transaction.State.e_PurchaseFailed, IAPManager.Instance.GetTransactionState());
+		Assert.Equal(gem, JDGameData.Gem);
+		MenuManager.Instance.MenuBack();
+		UnityHost.RunFrames(1);
+	}
+}
