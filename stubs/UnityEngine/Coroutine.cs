@@ -3,11 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-	public class YieldInstruction
-	{
-	}
-
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal readonly MonoBehaviour _owner;
 		internal readonly IEnumerator _routine;
@@ -25,7 +21,7 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float _seconds;
 
@@ -35,7 +31,7 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class AsyncOperation : YieldInstruction
+	public sealed class AsyncOperation
 	{
 		internal bool _done;
 		internal bool _additive;

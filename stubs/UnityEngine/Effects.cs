@@ -49,13 +49,29 @@ namespace UnityEngine
 
 	public sealed class AudioClip : Object
 	{
+		public float length { get { return 0f; } }
 	}
 
 	public sealed class AudioSource : Behaviour
 	{
+		public AudioClip clip { get; set; }
+		public float volume { get; set; }
+		public float pitch { get; set; }
+		public bool loop { get; set; }
+		public bool mute { get; set; }
+
+		// delay in samples at 44.1 kHz.
+		public void Play(ulong delay = 0)
+		{
+		}
+
+		public void Stop()
+		{
+		}
 	}
 
 	public sealed class AudioListener : Behaviour
 	{
+		public static bool pause { get; set; }
 	}
 }

@@ -73,9 +73,14 @@ namespace UnityEngine
 			Console.Error.WriteLine(message);
 		}
 
-		internal static void LogWarning(object message)
+		public static void LogWarning(object message)
 		{
 			Console.Error.WriteLine("Warning: " + message);
+		}
+
+		public static void LogError(object message)
+		{
+			Console.Error.WriteLine("Error: " + message);
 		}
 
 		internal static void LogException(Exception e)
