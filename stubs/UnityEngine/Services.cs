@@ -73,9 +73,14 @@ namespace UnityEngine
 			Console.Error.WriteLine(message);
 		}
 
-		internal static void LogWarning(object message)
+		public static void LogWarning(object message)
 		{
 			Console.Error.WriteLine("Warning: " + message);
+		}
+
+		public static void LogError(object message)
+		{
+			Console.Error.WriteLine("Error: " + message);
 		}
 
 		internal static void LogException(Exception e)
@@ -276,10 +281,10 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
-		public Vector2 position { get; set; }
-		public TouchPhase phase { get; set; }
-		public float deltaTime { get; set; }
+		public int fingerId { get; }
+		public Vector2 position { get; }
+		public TouchPhase phase { get; }
+		public float deltaTime { get; }
 	}
 
 	public enum TouchPhase
@@ -293,7 +298,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		Escape
 	}
 
