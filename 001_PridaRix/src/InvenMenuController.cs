@@ -8,7 +8,7 @@ using PridaRix;
 /// Controller of the "inven" and "shop" menus; the menu name it was opened under picks the mode.
 /// The inventory lists the selected character's items and equips, sells, burns or enchants the
 /// selected one. The shop lists the products of the character's class and buys them through the
-/// shop server, which decides what a random box holds.
+/// shop server.
 /// </summary>
 public class InvenMenuController : MonoBehaviour
 {
@@ -18,7 +18,6 @@ public class InvenMenuController : MonoBehaviour
 	public Transform _shopListRoot;
 	public GameObject _shopItemPrefab;
 	public EnchantItemDialog _enchantItemDialog;
-	public GachaResultDialog _gachaResultDialog;
 	public RandomBoxDetailPopupDialog _randomBoxDetailPopup;
 	
 	public SpriteText _textLevel;
@@ -421,38 +420,9 @@ public class InvenMenuController : MonoBehaviour
 		showConfirm(string.Format(TorchStringTable.Instance.GetString("buy_confirm_a"), product.name), OnBuyProduct_OK);
 	}
 	
-	/// <summary>
-	/// Store products go to the platform purchase. The others are paid with the one price the row
-	/// shows (gem, then BP, then gold), checked here and charged when the server grants them.
-	/// </summary>
 	void OnBuyProduct_OK(ModalDialogController dialog)
 	{
 		ProductInfo product = (ProductInfo)_selectedShopItem.Data;
-		if (0 == product.iapId.Length)
-		{
-			if (product.gemPrice > 0)
-			{
-				if (JDGameData.Gem < product.gemPrice)
-				{
-					ShowNotEnoughModal(PriceController.PriceType.e_Gem);
-					return;
-				}
-			}
-			else if (product.bpPrice > 0)
-			{
-				if (JDGameData.BP < product.bpPrice)
-				{
-					ShowNotEnoughModal(PriceController.PriceType.e_BP);
-					return;
-				}
-			}
-			else if (JDGameData.Gold < product.goldPrice)
-			{
-				ShowNotEnoughModal(PriceController.PriceType.e_Gold);
-				return;
-			}
-		}
-		
 		if (false == ShopClient.Instance.SendProductBuyReq(product.productCode, OnProductBuyAns))
 		{
 			ShowShopDisconnectedNotice();
@@ -462,83 +432,19 @@ public class InvenMenuController : MonoBehaviour
 		TorchSpinner.Instance.ShowSpinner(true);
 	}
 	
+	/// <summary>
+	/// The store answer starts the platform purchase, and the spinner stays until it ends.
+	/// </summary>
 	void OnProductBuyAns(ProductBuyAns ans)
 	{
 		ProductInfo product = (ProductInfo)_selectedShopItem.Data;
-		
-		// The spinner stays until the platform purchase ends.
 		if (ProductBuyAns.Error.CartridgeStoreKit == ans.errorCode)
 		{
 			IAPManager.Instance.StartPurchaseTransaction(product.iapId, ans.trid.ToString(), product.name);
-			return;
-		}
-		
-		TorchSpinner.Instance.ShowSpinner(false);
-		
-		if (ProductBuyAns.Error.E_OK != ans.errorCode)
-		{
-			ModalDialogController dialog = UIRootController.CreateSimpleModalDialog(null, 0.5f);
-			dialog._btnBackground.Text = TorchStringTable.Instance.GetString("error");
-			dialog._textMessage.Text = TorchStringTable.Instance.GetString(ans.errorCode.ToString());
-			dialog._btnOK.Text = TorchStringTable.Instance.GetString("ok");
-			dialog._flag = ModalDialogController.MB_OK;
-			dialog.Show(true);
-			return;
-		}
-		
-		if (product.gemPrice > 0)
-		{
-			JDGameData.Gem -= product.gemPrice;
-		}
-		else if (product.bpPrice > 0)
-		{
-			JDGameData.BP -= product.bpPrice;
 		}
 		else
 		{
-			JDGameData.Gold -= product.goldPrice;
+			TorchSpinner.Instance.ShowSpinner(false);
 		}
-		
-		foreach (obritia.Shop.ItemInfo item in ans.items)
-		{
-			if ((uint)TorchItemDef.ItemType.Gold == item.itemType)
-			{
-				JDGameData.Gold += item.stackCount;
-			}
-			else if ((uint)TorchItemDef.ItemType.Gem == item.itemType)
-			{
-				JDGameData.Gem += item.stackCount;
-			}
-			else
-			{
-				JDSaveData_v1.PerItemInfo itemInfo = new JDSaveData_v1.PerItemInfo();
-				itemInfo.itemType = item.itemType;
-				itemInfo.stackCount = item.stackCount;
-				itemInfo.iid = item.iid;
-				JDGameData.AddSelCharItem(itemInfo, true);
-			}
-		}
-		JDGameData.Flush();
-		
-		MenuManager.Instance.UpdateUI_Gold();
-		MenuManager.Instance.UpdateUI_Gem();
-		MenuManager.Instance.UpdateUI_BP();
-		
-		// A random box product holds the box; the answer holds what was in it.
-		TorchItemDef.ItemData boxData = JDItemTable.GetItemData((TorchItemDef.ItemType)product.items[0].itemType);
-		if (1 == product.items.Count && 1 == ans.items.Count && null != boxData && boxData.name.EndsWith("RandomBox"))
-		{
-			_gachaResultDialog.Show(boxData.displayName, "RareRandomBox" == boxData.name, ans.items[0], OnGachaBuyMore);
-		}
-		else
-		{
-			NoticeMessageController.Instance.Show(
-				string.Format(TorchStringTable.Instance.GetString("buy_complete_a", true), product.name), 2f);
-		}
-	}
-	
-	void OnGachaBuyMore()
-	{
-		OnBuyProduct_OK(null);
 	}
 }
