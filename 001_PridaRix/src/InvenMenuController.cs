@@ -374,6 +374,10 @@ public class InvenMenuController : MonoBehaviour
 				continue;
 			}
 			
+			// Store products show the store's own price; the others show their gem, BP or gold price.
+			IAPManager.Product iapProduct = IAPManager.Instance.GetProduct(product.iapId);
+			product.cashPrice = (null == iapProduct) ? string.Empty : iapProduct._price;
+			
 			GameObject row = createRow(_shopItemPrefab, _shopListRoot);
 			UIListItemContainer listItem = row.GetComponent<UIListItemContainer>();
 			listItem.Data = product;

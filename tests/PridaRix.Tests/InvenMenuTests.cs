@@ -101,6 +101,7 @@ public class InvenMenuTests
 		new GameObject("Cfg").AddComponent<JDConfig>();
 		JDGameData.GetInstallId();
 		JDGameData.LoadGameData();
+		JDGameData.ResetGameData();
 		new GameObject("Strings").AddComponent<TorchStringTable>();
 		JDGameData.CreateChar(1, TorchItemDef.CharClass.Assassin, "tester");
 		JDGameData.SelectChar(1);
@@ -172,17 +173,18 @@ public class InvenMenuTests
 	{
 		World();
 		JDSaveData_v1.PerItemInfo weapon = new JDSaveData_v1.PerItemInfo();
-		weapon.itemType = 100002;
+		weapon.itemType = 100001;
 		weapon.stackCount = 1;
 		weapon.minVal = 20;
 		weapon.maxVal = 30;
 		JDGameData.AddSelCharItem(weapon);
+		JDGameData.Level = 5;
 
 		MenuManager.Instance.ChangeMenu("inven");
 		UnityHost.RunFrames(2);
-		// The menu shows the character without a PC of its own; equipping changes the PC's parts.
-		typeof(ObjectManager).GetField("_localPC", BindingFlags.NonPublic | BindingFlags.Instance)
-			.SetValue(ObjectManager.Instance, new GameObject("pc").transform);
+		// Equipping changes the parts of the PC the menu shows; a blank one has none to change.
+		FieldInfo localPC = typeof(ObjectManager).GetField("_localPC", BindingFlags.NonPublic | BindingFlags.Instance);
+		localPC.SetValue(ObjectManager.Instance, new GameObject("pc").transform);
 
 		InvenMenuController menu = InvenMenuController.Instance;
 		foreach (InvenItemController row in menu._invenListRoot.GetComponentsInChildren<InvenItemController>())
@@ -196,6 +198,7 @@ public class InvenMenuTests
 
 		Assert.True(weapon.equiped);
 		Assert.Same(weapon, JDGameData.GetSelCharEquipedItem(TorchItemDef.ItemCategory.Weapon));
+		localPC.SetValue(ObjectManager.Instance, null);
 		MenuManager.Instance.MenuBack();
 		UnityHost.RunFrames(1);
 	}
