@@ -1,0 +1,268 @@
+// The player's typed commands: tap a button, type into a text field, show the screen's texts, run
+// frames, send a device SDK callback, quit.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace Example
+{
+	static class Commands
+	{
+		const string Help =
+			"  tap <name>          tap the button named <name> (a control's object name, or the handler it calls)\n" +
+			"  type <name> <text>  type <text> into the text field <name> and press Return\n" +
+			"  texts               show the texts and buttons of the active screen\n" +
+			"  frames <n>          run n frames\n" +
+			"  sdk <object> <method> [arg]  send a device SDK callback (UnitySendMessage) to a scene object\n" +
+			"  quit                leave\n" +
+			"Every command but texts and quit also runs 10 frames.";
+
+		static readonly Assembly Game = typeof(MenuManager).Assembly;
+
+		public static bool RunsFrames(string line)
+		{
+			string verb = line.Split(' ')[0];
+			return verb == "tap" || verb == "type" || verb == "sdk";
+		}
+
+		// false to leave
+		public static bool Run(string line)
+		{
+			if (line.Length == 0 || line.StartsWith("#"))
+			{
+				return true;
+			}
+			string[] parts = line.Split(new char[] { ' ' }, 2);
+			string verb = parts[0];
+			string rest = parts.Length > 1 ? parts[1].Trim() : "";
+			try
+			{
+				switch (verb)
+				{
+					case "quit":
+					case "exit":
+						return false;
+					case "help":
+						Console.WriteLine(Help);
+						break;
+					case "texts":
+						ShowScreen();
+						break;
+					case "frames":
+						int n;
+						if (!int.TryParse(rest, out n) || n < 0)
+						{
+							Console.WriteLine("frames takes a number");
+							break;
+						}
+						UnityHost.RunFrames(n);
+						break;
+					case "tap":
+						Tap(rest);
+						break;
+					case "type":
+						string[] args = rest.Split(new char[] { ' ' }, 2);
+						TypeText(args[0], args.Length > 1 ? args[1] : "");
+						break;
+					case "sdk":
+						string[] a = rest.Split(new char[] { ' ' }, 3);
+						if (a.Length < 2)
+						{
+							Console.WriteLine("sdk takes an object and a method");
+							break;
+						}
+						SendSdk(a[0], a[1], a.Length > 2 ? a[2] : "");
+						break;
+					default:
+						Console.WriteLine("unknown command '" + verb + "'; type help");
+						break;
+				}
+			}
+			catch (Exception e)
+			{
+				Exception inner = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
+				Console.WriteLine("the game threw " + inner.GetType().Name + ": " + inner.Message);
+				Console.Error.WriteLine(inner.StackTrace);
+			}
+			return true;
+		}
+
+		// --- the scene ---
+
+		// Active, with every parent active: what the screen shows.
+		static bool Shown(GameObject go)
+		{
+			for (Transform t = go.transform; t != null; t = t.parent)
+			{
+				if (!t.gameObject.active)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		static List<T> ShownObjects<T>() where T : Component
+		{
+			List<T> list = new List<T>();
+			foreach (Object o in Object.FindObjectsOfType(typeof(T)))
+			{
+				T c = (T)o;
+				if (Shown(c.gameObject))
+				{
+					list.Add(c);
+				}
+			}
+			return list;
+		}
+
+		static string Path(Transform t)
+		{
+			string path = t.name;
+			for (Transform p = t.parent; p != null; p = p.parent)
+			{
+				path = p.name + "/" + path;
+			}
+			return path;
+		}
+
+		public static void ShowScreen()
+		{
+			StringBuilder sb = new StringBuilder();
+			string menu = JDConfig.Instance != null ? JDConfig.Instance._menuName : "";
+			sb.AppendLine("[scene " + Application.loadedLevelName + (menu.Length > 0 ? ", menu " + menu : "") + "]");
+			foreach (SpriteText text in ShownObjects<SpriteText>())
+			{
+				if (!string.IsNullOrEmpty(text.Text))
+				{
+					Transform t = text.transform;
+					// A control's own text sits on its "<name>_text" child.
+					if (t.parent != null && t.parent.GetComponent<AutoSpriteControlBase>() != null && t.name == t.parent.name + "_text")
+					{
+						t = t.parent;
+					}
+					sb.AppendLine("  " + Path(t) + ": " + text.Text.Replace("\n", " | ").Replace("\r", ""));
+				}
+			}
+			List<string> buttons = new List<string>();
+			foreach (AutoSpriteControlBase c in ShownObjects<AutoSpriteControlBase>())
+			{
+				UIButton b = c as UIButton;
+				string name = c.name;
+				if (b != null && b.scriptWithMethodToInvoke != null && b.methodToInvoke.Length > 0)
+				{
+					name += "(" + b.methodToInvoke + ")";
+				}
+				else if (c is UITextField)
+				{
+					name += "(text field)";
+				}
+				buttons.Add(name);
+			}
+			sb.AppendLine("  buttons: " + string.Join(", ", buttons.ToArray()));
+			Console.Write(sb.ToString());
+		}
+
+		static void Touch(AutoSpriteControlBase c)
+		{
+			POINTER_INFO p = new POINTER_INFO();
+			p.evt = POINTER_INFO.INPUT_EVENT.PRESS;
+			c.OnInput(ref p);
+			p = new POINTER_INFO();
+			p.evt = POINTER_INFO.INPUT_EVENT.TAP;
+			c.OnInput(ref p);
+		}
+
+		// The shown control named name (the newest if several: the screen on top), else the shown button
+		// whose handler is name, else a shown script's handler name called as its button would call it.
+		static void Tap(string name)
+		{
+			AutoSpriteControlBase found = null;
+			foreach (AutoSpriteControlBase c in ShownObjects<AutoSpriteControlBase>())
+			{
+				if (c.name == name)
+				{
+					found = c;
+				}
+			}
+			if (found == null)
+			{
+				foreach (UIButton b in ShownObjects<UIButton>())
+				{
+					if (b.scriptWithMethodToInvoke != null && b.methodToInvoke == name)
+					{
+						found = b;
+					}
+				}
+			}
+			if (found != null)
+			{
+				Console.WriteLine("tap " + Path(found.transform));
+				Touch(found);
+				return;
+			}
+			MonoBehaviour script = null;
+			MethodInfo handler = null;
+			foreach (MonoBehaviour b in ShownObjects<MonoBehaviour>())
+			{
+				if (b.GetType().Assembly != Game)
+				{
+					continue;
+				}
+				for (Type t = b.GetType(); t != null && t.Assembly == Game; t = t.BaseType)
+				{
+					MethodInfo m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+					if (m != null && name.StartsWith("On"))
+					{
+						script = b;
+						handler = m;
+						break;
+					}
+				}
+			}
+			if (handler == null)
+			{
+				Console.WriteLine("no button named '" + name + "' on the screen; type texts to see them");
+				return;
+			}
+			Console.WriteLine("tap " + Path(script.transform) + " -> " + script.GetType().Name + "." + name);
+			handler.Invoke(script, null);
+		}
+
+		static void TypeText(string name, string text)
+		{
+			UITextField field = null;
+			foreach (UITextField f in ShownObjects<UITextField>())
+			{
+				if (f.name == name)
+				{
+					field = f;
+				}
+			}
+			if (field == null)
+			{
+				Console.WriteLine("no text field named '" + name + "' on the screen; type texts to see them");
+				return;
+			}
+			Touch(field);
+			field.Text = text;
+			field.Commit();
+			Console.WriteLine("typed '" + text + "' into " + Path(field.transform));
+		}
+
+		// What the native SDK does with UnitySendMessage(object, method, arg).
+		public static void SendSdk(string objectName, string method, string arg)
+		{
+			GameObject go = GameObject.Find(objectName);
+			if (go == null)
+			{
+				Console.WriteLine("no object named '" + objectName + "'");
+				return;
+			}
+			go.SendMessage(method, arg, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+}

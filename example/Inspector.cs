@@ -1,0 +1,560 @@
+// Plays the Inspector: what a scene or a prefab holds in a component's serialized fields. A field the
+// host left unset gets what Unity's serializer gives (an empty string, a new [Serializable] object,
+// an empty list) or, for a UnityEngine.Object type, a blank object named after the field: a child
+// GameObject (with the field's component) or a blank asset. Arrays and lists of objects are sized
+// to the highest constant index the game's code reads from them (IL scan), else to DefaultLength.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Reflection.Emit;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace Example
+{
+	static class Inspector
+	{
+		// Enough for the ranking pages (5 and 6 rows) and the slot and team lists.
+		const int DefaultLength = 6;
+		const int MaxDepth = 4;
+
+		static readonly Assembly Game = typeof(MenuManager).Assembly;
+		static Dictionary<FieldInfo, int> _indexed;
+
+		// Children the game finds by name under a filled object ("Type.field" of the object -> child name,
+		// component type or null). The code reads them with UnityUtil.FindChild / Transform.Find.
+		static readonly Dictionary<string, KeyValuePair<string, Type>[]> Children = new Dictionary<string, KeyValuePair<string, Type>[]>
+		{
+			{ "CharMenuController._listSlot", Kids("Btn_Add", typeof(UIButton), "Btn_Delete", typeof(UIButton), "Text_Lv", typeof(SpriteText), "img_active", null) },
+			{ "CharCreateMenuController._btnAssasin", Kids("img_active", null) },
+			{ "CharCreateMenuController._btnArcher", Kids("img_active", null) },
+			{ "RoomListMenuController._rankingRewards", Kids("UI_Price", typeof(PriceController)) },
+			{ "UnlimitedTowerMenuController._rankingRewards", Kids("UI_Price", typeof(PriceController)) },
+			{ "ChatController._btnChatting", Kids("UI_NewAnim", null) },
+			{ "SkillMenuController._btnTabActive", Kids("UI_NewAnim", null) },
+			{ "SkillMenuController._btnTabPassive", Kids("UI_NewAnim", null) },
+			{ "SkillMenuController._btnTabRelocation", Kids("UI_NewAnim", null) },
+			{ "SkillMenuController._panelActive", Kids("UI_Emphas_Circle", null) },
+			{ "SkillMenuController._panelPassive", Kids("UI_Emphas_Circle", null) },
+			{ "SkillMenuController._panelRelocation", Kids("UI_Emphas_Circle", null) },
+		};
+
+		// Components the scene puts beside a field's own one, which the code looks up on that object.
+		static readonly Dictionary<string, Type[]> Components = new Dictionary<string, Type[]>
+		{
+			{ "MenuManager._chatDialog", new Type[] { typeof(ChatController), typeof(MessageManager) } },
+			{ "ChatController._btnRecentChatMessage", new Type[] { typeof(RecentChatMessageController) } },
+		};
+
+		static KeyValuePair<string, Type>[] Kids(params object[] pairs)
+		{
+			KeyValuePair<string, Type>[] kids = new KeyValuePair<string, Type>[pairs.Length / 2];
+			for (int i = 0; i < kids.Length; i++)
+			{
+				kids[i] = new KeyValuePair<string, Type>((string)pairs[2 * i], (Type)pairs[2 * i + 1]);
+			}
+			return kids;
+		}
+
+		// Adds a component of type to go and fills its unset fields.
+		public static Component Add(GameObject go, Type type)
+		{
+			Component c = go.AddComponent(type);
+			Fill(c);
+			return c;
+		}
+
+		public static T Add<T>(GameObject go) where T : Component
+		{
+			return (T)Add(go, typeof(T));
+		}
+
+		public static void Fill(Component c)
+		{
+			Fill(c, 0);
+		}
+
+		static void Fill(Component c, int depth)
+		{
+			FillObject(c, c.GetType(), c.gameObject, depth);
+		}
+
+		static void FillObject(object target, Type type, GameObject owner, int depth)
+		{
+			foreach (FieldInfo f in SerializedFields(type))
+			{
+				object value = f.GetValue(target);
+				object filled = FillValue(value, f.FieldType, f, owner, f.Name, depth);
+				if (!ReferenceEquals(filled, value))
+				{
+					f.SetValue(target, filled);
+				}
+			}
+		}
+
+		static IEnumerable<FieldInfo> SerializedFields(Type type)
+		{
+			for (Type t = type; t != null && t.Assembly == Game; t = t.BaseType)
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					bool serialized = (f.IsPublic && !f.IsNotSerialized) || f.GetCustomAttributes(false).Length > 0 && HasAttribute(f, "SerializeField");
+					if (serialized && !f.IsInitOnly && !f.IsLiteral && !HasAttribute(f, "HideInInspector"))
+					{
+						yield return f;
+					}
+				}
+			}
+		}
+
+		static bool HasAttribute(FieldInfo f, string name)
+		{
+			foreach (object a in f.GetCustomAttributes(false))
+			{
+				if (a.GetType().Name == name || a.GetType().Name == name + "Attribute")
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		static object FillValue(object value, Type type, FieldInfo f, GameObject owner, string name, int depth)
+		{
+			if (typeof(Object).IsAssignableFrom(type))
+			{
+				if (!ReferenceEquals(value, null))
+				{
+					return value;
+				}
+				return Blank(type, f, owner, name, depth);
+			}
+			if (type == typeof(string))
+			{
+				return value ?? "";
+			}
+			if (type.IsArray && type.GetArrayRank() == 1)
+			{
+				Type e = type.GetElementType();
+				Array array = (Array)value;
+				if (array == null)
+				{
+					array = Array.CreateInstance(e, Fillable(e) ? Length(f) : 0);
+				}
+				for (int i = 0; i < array.Length; i++)
+				{
+					array.SetValue(FillValue(array.GetValue(i), e, f, owner, name + "[" + i + "]", depth), i);
+				}
+				return array;
+			}
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				Type e = type.GetGenericArguments()[0];
+				IList list = (IList)value;
+				if (list == null)
+				{
+					list = (IList)Activator.CreateInstance(type);
+					if (Fillable(e))
+					{
+						for (int i = 0; i < Length(f); i++)
+						{
+							list.Add(e.IsValueType ? Activator.CreateInstance(e) : null);
+						}
+					}
+				}
+				for (int i = 0; i < list.Count; i++)
+				{
+					list[i] = FillValue(list[i], e, f, owner, name + "[" + i + "]", depth);
+				}
+				return list;
+			}
+			if (IsSerializableClass(type) && depth < MaxDepth)
+			{
+				if (value == null)
+				{
+					value = Activator.CreateInstance(type, true);
+				}
+				FillObject(value, type, owner, depth + 1);
+				return value;
+			}
+			return value;
+		}
+
+		static bool Fillable(Type e)
+		{
+			return typeof(Object).IsAssignableFrom(e) || IsSerializableClass(e);
+		}
+
+		static bool IsSerializableClass(Type t)
+		{
+			return t.IsClass && !typeof(Object).IsAssignableFrom(t) && t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t)
+				&& t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+		}
+
+		// A blank object for a field: a child GameObject named after it (with the field's component), or
+		// a blank asset (Material, TextAsset, AudioClip, ...).
+		static Object Blank(Type type, FieldInfo f, GameObject owner, string name, int depth)
+		{
+			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+			{
+				if (type.IsAbstract || depth >= MaxDepth)
+				{
+					return null;
+				}
+				GameObject go = new GameObject(name);
+				go.transform.parent = owner.transform;
+				string key = f.DeclaringType.Name + "." + f.Name;
+				Component made = null;
+				List<Component> added = new List<Component>();
+				if (type != typeof(GameObject) && type != typeof(Transform))
+				{
+					made = go.AddComponent(type);
+					added.Add(made);
+				}
+				Type[] extra;
+				if (Components.TryGetValue(key, out extra))
+				{
+					foreach (Type x in extra)
+					{
+						added.Add(go.AddComponent(x));
+					}
+				}
+				if (type == typeof(GameObject) && extra == null && LooksLikeButton(name))
+				{
+					added.Add(go.AddComponent(typeof(UIButton)));
+				}
+				KeyValuePair<string, Type>[] kids;
+				if (Children.TryGetValue(key, out kids))
+				{
+					foreach (KeyValuePair<string, Type> kid in kids)
+					{
+						GameObject k = new GameObject(kid.Key);
+						k.transform.parent = go.transform;
+						if (kid.Value != null)
+						{
+							Fill(k.AddComponent(kid.Value), depth + 1);
+						}
+					}
+				}
+				foreach (Component c in added)
+				{
+					if (c.GetType().Assembly == Game)
+					{
+						Fill(c, depth + 1);
+					}
+				}
+				Wire(go, owner);
+				if (type == typeof(GameObject))
+				{
+					return go;
+				}
+				if (type == typeof(Transform))
+				{
+					return go.transform;
+				}
+				return made;
+			}
+			ConstructorInfo ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+			if (type.IsAbstract || ctor == null)
+			{
+				return null;
+			}
+			Object asset = (Object)ctor.Invoke(null);
+			asset.name = name;
+			return asset;
+		}
+
+		static bool LooksLikeButton(string name)
+		{
+			string n = name.ToLowerInvariant();
+			return n.Contains("btn") || n.Contains("button");
+		}
+
+		// A blank button calls the owner's handler that its name points at (as the prefab's
+		// methodToInvoke would): the On* method sharing the most words with the field name, if only one does.
+		static void Wire(GameObject go, GameObject owner)
+		{
+			UIButton button = go.GetComponent<UIButton>();
+			if (button == null || button.scriptWithMethodToInvoke != null)
+			{
+				return;
+			}
+			string[] words = Words(go.name);
+			MonoBehaviour bestScript = null;
+			string best = null;
+			int bestScore = 0;
+			bool tie = false;
+			foreach (MonoBehaviour script in owner.GetComponentsInChildren<MonoBehaviour>())
+			{
+				Component c = script;
+				if (script.gameObject != owner || c.GetType().Assembly != Game)
+				{
+					continue;
+				}
+				foreach (MethodInfo m in Handlers(c.GetType()))
+				{
+					int score = 0;
+					string[] mw = Words(m.Name);
+					foreach (string w in words)
+					{
+						foreach (string x in mw)
+						{
+							if (Similar(w, x))
+							{
+								score += 2;
+								break;
+							}
+						}
+					}
+					if (score == 0)
+					{
+						continue;
+					}
+					score -= mw.Length;
+					if (best == null || score > bestScore)
+					{
+						best = m.Name;
+						bestScript = script;
+						bestScore = score;
+						tie = false;
+					}
+					else if (score == bestScore && m.Name != best)
+					{
+						tie = true;
+					}
+				}
+			}
+			if (best != null && !tie)
+			{
+				button.scriptWithMethodToInvoke = bestScript;
+				button.methodToInvoke = best;
+			}
+		}
+
+		static IEnumerable<MethodInfo> Handlers(Type type)
+		{
+			for (Type t = type; t != null && t.Assembly == Game; t = t.BaseType)
+			{
+				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (m.Name.StartsWith("On") && m.GetParameters().Length == 0 && !IsMessage(m.Name))
+					{
+						yield return m;
+					}
+				}
+			}
+		}
+
+		static bool IsMessage(string name)
+		{
+			return name == "OnEnable" || name == "OnDisable" || name == "OnDestroy" || name == "OnApplicationQuit" || name == "OnGUI" || name == "OnMenuBack";
+		}
+
+		// Lower-case words of a field or method name, without the "_", "On", "btn"/"button" parts.
+		static string[] Words(string name)
+		{
+			List<string> words = new List<string>();
+			string cur = "";
+			foreach (char ch in name)
+			{
+				if (!char.IsLetter(ch) || char.IsUpper(ch))
+				{
+					if (cur.Length > 0)
+					{
+						words.Add(cur.ToLowerInvariant());
+					}
+					cur = char.IsLetter(ch) ? ch.ToString() : "";
+				}
+				else
+				{
+					cur += ch;
+				}
+			}
+			if (cur.Length > 0)
+			{
+				words.Add(cur.ToLowerInvariant());
+			}
+			words.RemoveAll(w => w == "on" || w == "btn" || w == "button");
+			return words.ToArray();
+		}
+
+		// Equal, or sharing a four-letter start (the code spells "Assasin" and "Assassin").
+		static bool Similar(string a, string b)
+		{
+			if (a == b)
+			{
+				return true;
+			}
+			int n = 0;
+			while (n < a.Length && n < b.Length && a[n] == b[n])
+			{
+				n++;
+			}
+			return n >= 4;
+		}
+
+		// --- array sizes ---
+
+		static int Length(FieldInfo f)
+		{
+			if (_indexed == null)
+			{
+				_indexed = ScanConstantIndices();
+			}
+			int n;
+			return _indexed.TryGetValue(f, out n) ? Math.Max(n, DefaultLength) : DefaultLength;
+		}
+
+		// For each field holding an array or a List: 1 + the highest constant index the game's code reads
+		// (ldfld f; ldc.i4 k; ldelem / get_Item).
+		static Dictionary<FieldInfo, int> ScanConstantIndices()
+		{
+			Dictionary<short, OpCode> codes = new Dictionary<short, OpCode>();
+			foreach (FieldInfo fi in typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static))
+			{
+				OpCode op = (OpCode)fi.GetValue(null);
+				codes[op.Value] = op;
+			}
+			Dictionary<FieldInfo, int> found = new Dictionary<FieldInfo, int>();
+			Type[] types;
+			try
+			{
+				types = Game.GetTypes();
+			}
+			catch (ReflectionTypeLoadException e)
+			{
+				types = e.Types;
+			}
+			foreach (Type t in types)
+			{
+				if (t == null)
+				{
+					continue;
+				}
+				foreach (MethodBase m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					ScanMethod(m, codes, found);
+				}
+			}
+			return found;
+		}
+
+		static void ScanMethod(MethodBase m, Dictionary<short, OpCode> codes, Dictionary<FieldInfo, int> found)
+		{
+			MethodBody body;
+			try
+			{
+				body = m.GetMethodBody();
+			}
+			catch (Exception)
+			{
+				return;
+			}
+			if (body == null)
+			{
+				return;
+			}
+			byte[] il = body.GetILAsByteArray();
+			List<KeyValuePair<OpCode, long>> ops = new List<KeyValuePair<OpCode, long>>();
+			int pos = 0;
+			while (pos < il.Length)
+			{
+				short value = il[pos] == 0xFE && pos + 1 < il.Length ? (short)(0xFE00 | il[pos + 1]) : il[pos];
+				OpCode op;
+				if (!codes.TryGetValue(value, out op))
+				{
+					return;
+				}
+				pos += op.Size;
+				long arg = 0;
+				int size = OperandSize(op, il, pos);
+				for (int i = 0; i < Math.Min(size, 8); i++)
+				{
+					arg |= (long)il[pos + i] << (8 * i);
+				}
+				if (op.OperandType == OperandType.ShortInlineI)
+				{
+					arg = (sbyte)il[pos];
+				}
+				pos += size;
+				ops.Add(new KeyValuePair<OpCode, long>(op, arg));
+			}
+			for (int i = 0; i + 2 < ops.Count; i++)
+			{
+				if (ops[i].Key != OpCodes.Ldfld)
+				{
+					continue;
+				}
+				int k = ConstantOf(ops[i + 1]);
+				if (k < 0 || !ReadsElement(ops[i + 2], m.Module))
+				{
+					continue;
+				}
+				FieldInfo f;
+				try
+				{
+					f = m.Module.ResolveField((int)ops[i].Value, m.DeclaringType.IsGenericType ? m.DeclaringType.GetGenericArguments() : null, null);
+				}
+				catch (Exception)
+				{
+					continue;
+				}
+				int n;
+				found.TryGetValue(f, out n);
+				found[f] = Math.Max(n, k + 1);
+			}
+		}
+
+		static int OperandSize(OpCode op, byte[] il, int pos)
+		{
+			switch (op.OperandType)
+			{
+				case OperandType.InlineNone: return 0;
+				case OperandType.ShortInlineBrTarget:
+				case OperandType.ShortInlineI:
+				case OperandType.ShortInlineVar: return 1;
+				case OperandType.InlineVar: return 2;
+				case OperandType.InlineI8:
+				case OperandType.InlineR: return 8;
+				case OperandType.InlineSwitch: return 4 + 4 * BitConverter.ToInt32(il, pos);
+				default: return 4;
+			}
+		}
+
+		static int ConstantOf(KeyValuePair<OpCode, long> op)
+		{
+			short v = op.Key.Value;
+			if (v >= OpCodes.Ldc_I4_0.Value && v <= OpCodes.Ldc_I4_8.Value)
+			{
+				return v - OpCodes.Ldc_I4_0.Value;
+			}
+			if (op.Key == OpCodes.Ldc_I4_S || op.Key == OpCodes.Ldc_I4)
+			{
+				return (int)op.Value;
+			}
+			return -1;
+		}
+
+		static bool ReadsElement(KeyValuePair<OpCode, long> op, Module module)
+		{
+			if (op.Key.Name.StartsWith("ldelem"))
+			{
+				return true;
+			}
+			if (op.Key == OpCodes.Callvirt || op.Key == OpCodes.Call)
+			{
+				try
+				{
+					MethodBase called = module.ResolveMethod((int)op.Value);
+					return called.Name == "get_Item";
+				}
+				catch (Exception)
+				{
+					return false;
+				}
+			}
+			return false;
+		}
+	}
+}

@@ -1,0 +1,178 @@
+// The scenes and Resources the game loads by name, as the Unity project would hold them: each builder
+// creates a scene's objects in the order their Awake must run, sets what the scene's inspector holds,
+// and leaves the rest to Inspector (blank objects named after the fields).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace Example
+{
+	static class Scenes
+	{
+		// menu name (as MenuManager and its callers use it) -> controller; "shop" is InvenMenuController in
+		// shop mode, "bossraid" has no screen (its button only shows a notice).
+		static readonly string[] MenuNames = { "main", "char", "charcreate", "stage", "login", "roomlist", "lobby", "unlimitedtower", "shop", "inven", "skill", "settings", "bossraid" };
+		static readonly Type[] MenuControllers = { typeof(MainMenuController), typeof(CharMenuController), typeof(CharCreateMenuController), typeof(SinglePlayMenuController), typeof(LoginMenuController), typeof(RoomListMenuController), typeof(NetworkLobbyMenuController), typeof(UnlimitedTowerMenuController), typeof(InvenMenuController), typeof(InvenMenuController), typeof(SkillMenuController), typeof(SettingsMenuController), null };
+
+		// Resources path -> the component its prefab carries.
+		static readonly Dictionary<string, Type> Prefabs = new Dictionary<string, Type>
+		{
+			{ "Dialog_SimpleModal", typeof(ModalDialogController) },
+			{ "Dialog_Help", typeof(HelpDialog) },
+			{ "Dialog_Support", typeof(SupportDialog) },
+			{ "Dialog_OpGift", typeof(OpGiftNoticeDialog) },
+			{ "Dialog_RankingReward", typeof(RankingRewardDialog) },
+			{ "Dialog_BuyTowerKey", typeof(BuyTowerKeyDialog) },
+			{ "Dialog_BuyGem", typeof(NotEnoughGemBuyDialog) },
+			{ "Dialog_DeathMatchResult", typeof(DeathMatchResultMenuController) },
+			{ "UI_TowerResultMenu", typeof(TowerResultMenuController) },
+			{ "UI_TitleMessage", typeof(SpriteText) },
+			{ "UI_NewAnim", null },
+			{ "UI_SkillDisableCap", null },
+			{ "UI_Assassin_InputBtns", null },
+			{ "UI_Archer_InputBtns", null },
+			{ "GainedItem", typeof(UIButton) },
+		};
+
+		public static string DataFolder
+		{
+			get { return Path.Combine(AppContext.BaseDirectory, "data"); }
+		}
+
+		public static void Register()
+		{
+			UnityHost.RegisterScene("JawDropper_Start", BuildStart);
+			UnityHost.RegisterScene("JawDropper_Menu", BuildMenu);
+			foreach (KeyValuePair<string, Type> p in Prefabs)
+			{
+				Type type = p.Value;
+				string name = p.Key;
+				UnityHost.RegisterResource(name, () => Template(name, type));
+			}
+			for (int i = 0; i < MenuNames.Length; i++)
+			{
+				Type type = MenuControllers[i];
+				string name = MenuNames[i];
+				UnityHost.RegisterResource("Menu_" + name, () => Template("Menu_" + name, type));
+			}
+		}
+
+		// A prefab: one object with its component, the fields filled.
+		static GameObject Template(string name, Type component)
+		{
+			GameObject go = new GameObject(name);
+			if (component != null)
+			{
+				Inspector.Add(go, component);
+			}
+			return go;
+		}
+
+		static TextAsset Text(string name, string file)
+		{
+			TextAsset asset = new TextAsset();
+			asset.name = name;
+			asset.text = File.ReadAllText(Path.Combine(DataFolder, file));
+			return asset;
+		}
+
+		static GameObject Make(string name, params Type[] components)
+		{
+			GameObject go = new GameObject(name);
+			foreach (Type t in components)
+			{
+				go.AddComponent(t);
+			}
+			return go;
+		}
+
+		// Fills every component of go the host has not set by hand.
+		static GameObject Filled(GameObject go)
+		{
+			foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>())
+			{
+				if (b.gameObject == go)
+				{
+					Inspector.Fill(b);
+				}
+			}
+			return go;
+		}
+
+		// JawDropper_Start: the persistent singletons, in the order their Awake relies on (jobs.md §5):
+		// the SDK manager, the config, the save (ConfigSceneHandler), the strings, purchases, network, shop.
+		static void BuildStart()
+		{
+			Filled(Make("RalratiaManager", typeof(RalratiaManager)));
+			Make("RalratiaiOSListener", typeof(RalratiaiOSListener));
+			Make("AndroidToUnity", typeof(AndroidToUnity));
+			Filled(Make("JDConfig", typeof(JDConfig)));
+			Make("ConfigSceneHandler", typeof(ConfigSceneHandler));
+			Filled(Make("TorchStringTable", typeof(TorchStringTable)));
+			Filled(Make("IAPManager", typeof(IAPManager)));
+			GameObject net = Make("Network", typeof(Network));
+			net.GetComponent<Network>()._assetServerList = Text("ServerList", "ServerList.txt");
+			Filled(net);
+			GameObject shop = Make("ShopClient", typeof(ShopClient));
+			shop.GetComponent<ShopClient>()._assetShopProductTable = Text("ShopProductTable", "ShopProductTable.txt");
+			Filled(shop);
+			Filled(Make("AudioManager", typeof(AudioManager)));
+			Filled(Make("TorchQualitySetting", typeof(TorchQualitySetting)));
+			Filled(Make("TorchMobLevelTable", typeof(TorchMobLevelTable)));
+			Filled(Make("TorchPCSkillTable", typeof(TorchPCSkillTable)));
+			Filled(Make("TorchGlobalPrefabs", typeof(TorchGlobalPrefabs)));
+			Filled(Make("TorchEffectPrefabs", typeof(TorchEffectPrefabs)));
+			Filled(Make("TorchItemManager", typeof(TorchItemManager)));
+			Filled(Make("TorchRaceContext", typeof(TorchRaceContext)));
+			GameObject loading = Make("TorchLoadingManager", typeof(TorchLoadingManager));
+			loading.GetComponent<TorchLoadingManager>()._assetTips = Text("TipTable", "TipTable.txt");
+			Filled(loading);
+			Filled(Make("TorchSpinner", typeof(TorchSpinner)));
+		}
+
+		// A UI camera with EZ GUI's UIManager, as each of the game's UI scenes has.
+		static GameObject UICamera()
+		{
+			GameObject cam = Make("UICamera", typeof(Camera), typeof(UIManager));
+			EZCameraSettings settings = new EZCameraSettings();
+			settings.camera = cam.GetComponent<Camera>();
+			cam.GetComponent<UIManager>().uiCameras = new EZCameraSettings[] { settings };
+			return cam;
+		}
+
+		static GameObject MainCamera()
+		{
+			GameObject cam = Make("Main Camera", typeof(Camera), typeof(AudioListener));
+			cam.tag = "MainCamera";
+			return cam;
+		}
+
+		// JawDropper_Menu: the cameras and MenuManager with every menu the code names; each menu's prefab
+		// is the Resources template "Menu_<name>" (MenuBack drops the prefab and reloads it by name).
+		static void BuildMenu()
+		{
+			MainCamera();
+			GameObject ui = UICamera();
+			GameObject menu = Make("MenuManager", typeof(MenuManager));
+			menu.transform.parent = ui.transform;
+			MenuManager mm = menu.GetComponent<MenuManager>();
+			mm._menus = new MenuManager.MenuContext[MenuNames.Length];
+			for (int i = 0; i < MenuNames.Length; i++)
+			{
+				MenuManager.MenuContext c = new MenuManager.MenuContext();
+				c._menuName = MenuNames[i];
+				c._prefabName = "Menu_" + MenuNames[i];
+				c._prefab = Resources.Load(c._prefabName) as GameObject;
+				mm._menus[i] = c;
+			}
+			GameObject notice = Make("UI_NoticeMessage", typeof(UIButton), typeof(NoticeMessageController));
+			notice.transform.parent = menu.transform;
+			new GameObject("control_text").transform.parent = notice.transform;
+			Filled(notice);
+			Filled(menu);
+		}
+	}
+}
