@@ -266,6 +266,8 @@ namespace UnityEngine
 
 	public static class Input
 	{
+		internal static KeyCode? _keyDown;
+
 		public static int touchCount { get { return 0; } }
 
 		public static Touch GetTouch(int index)
@@ -273,9 +275,10 @@ namespace UnityEngine
 			throw new IndexOutOfRangeException("No touch " + index);
 		}
 
+		// True during the frame after UnityHost.PressKey(key).
 		public static bool GetKeyDown(KeyCode key)
 		{
-			return false;
+			return _keyDown == key;
 		}
 	}
 

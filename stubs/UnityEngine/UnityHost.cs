@@ -25,6 +25,7 @@ namespace UnityEngine
 		static int _assetDepth;
 		static int _deferDepth;
 		static int _frame;
+		static KeyCode? _pressed;
 
 		// --- the start program's API ---
 
@@ -70,6 +71,12 @@ namespace UnityEngine
 			}
 		}
 
+		// Makes Input.GetKeyDown(key) true during the next frame.
+		public static void PressKey(KeyCode key)
+		{
+			_pressed = key;
+		}
+
 		// Set once Application.Quit has been called.
 		public static bool quitRequested { get; private set; }
 
@@ -89,6 +96,8 @@ namespace UnityEngine
 		{
 			_frame++;
 			Time.Advance(FrameTime);
+			Input._keyDown = _pressed;
+			_pressed = null;
 			foreach (MonoBehaviour b in Behaviours())
 			{
 				if (!b._started && Runs(b))
