@@ -205,7 +205,7 @@ namespace UnityEngine
 				_enabled = value;
 				if (_awoken && !_destroyed && _gameObject.active && this is MonoBehaviour)
 				{
-					UnityHost.Send(this, value ? "OnEnable" : "OnDisable");
+					UnityHost.Enable((MonoBehaviour)this, value);
 				}
 			}
 		}
@@ -214,6 +214,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool _started;
+		internal bool _onEnabled;
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{

@@ -83,9 +83,18 @@ namespace UnityEngine
 			Console.Error.WriteLine("Error: " + message);
 		}
 
+		// The stack down to the engine's reflective call.
 		internal static void LogException(Exception e)
 		{
-			Console.Error.WriteLine(e.GetType().Name + ": " + e.Message + Environment.NewLine + e.StackTrace);
+			Console.Error.WriteLine(e.GetType().Name + ": " + e.Message);
+			foreach (string line in (e.StackTrace ?? "").Split('\n'))
+			{
+				if (line.Contains("InvokeStub_") || line.Contains(" System.Reflection."))
+				{
+					break;
+				}
+				Console.Error.WriteLine(line.TrimEnd());
+			}
 		}
 	}
 

@@ -174,6 +174,11 @@ namespace UnityEngine
 
 		internal static Component AddComponent(GameObject go, Type type)
 		{
+			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
+			{
+				Debug.LogError("AddComponent asking for invalid type " + type.Name);
+				return null;
+			}
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c._gameObject = go;
 			go._components.Add(c);
@@ -205,7 +210,7 @@ namespace UnityEngine
 					Send(c, "Awake");
 					if (((MonoBehaviour)c).enabled && c._gameObject.active && !c._destroyed)
 					{
-						Send(c, "OnEnable");
+						Enable((MonoBehaviour)c, true);
 					}
 				}
 			}
@@ -217,14 +222,19 @@ namespace UnityEngine
 			{
 				return;
 			}
+			bool active = go.active;
 			foreach (Component c in go._components.ToArray())
 			{
 				MonoBehaviour b = c as MonoBehaviour;
+				if (go.active != active)
+				{
+					break;
+				}
 				if (b == null || b._destroyed)
 				{
 					continue;
 				}
-				if (go.active)
+				if (active)
 				{
 					if (!b._awoken)
 					{
@@ -232,17 +242,24 @@ namespace UnityEngine
 					}
 					else if (b.enabled)
 					{
-						Send(b, "OnEnable");
+						Enable(b, true);
 					}
 				}
 				else if (b._awoken)
 				{
 					StopCoroutines(b, null);
-					if (b.enabled)
-					{
-						Send(b, "OnDisable");
-					}
+					Enable(b, false);
 				}
+			}
+		}
+
+		// OnEnable and OnDisable alternate: OnDisable only follows an OnEnable.
+		internal static void Enable(MonoBehaviour b, bool on)
+		{
+			if (b._onEnabled != on)
+			{
+				b._onEnabled = on;
+				Send(b, on ? "OnEnable" : "OnDisable");
 			}
 		}
 
@@ -491,10 +508,7 @@ namespace UnityEngine
 			if (b != null && b._awoken && !b._destroyed)
 			{
 				StopCoroutines(b, null);
-				if (b.enabled && b._gameObject.active)
-				{
-					Send(b, "OnDisable");
-				}
+				Enable(b, false);
 				Send(b, "OnDestroy");
 			}
 			c._destroyed = true;
