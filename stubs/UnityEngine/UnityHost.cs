@@ -472,6 +472,12 @@ namespace UnityEngine
 			}
 			GameObject go = obj as GameObject;
 			Component comp = obj as Component;
+			GameObject owner = (object)go != null ? go : ((object)comp != null ? comp._gameObject : null);
+			if ((object)owner != null && owner._isAsset)
+			{
+				Debug.LogError("Destroying assets is not permitted: " + obj.name);
+				return;
+			}
 			if (go != null)
 			{
 				go.transform.Detach();
@@ -518,13 +524,17 @@ namespace UnityEngine
 
 		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
+			if (original == null)
+			{
+				throw new ArgumentException("The Object you want to instantiate is null.");
+			}
 			GameObject srcGo = original as GameObject;
 			Component srcComp = original as Component;
-			if (srcComp != null)
+			if ((object)srcComp != null)
 			{
 				srcGo = srcComp._gameObject;
 			}
-			if (srcGo == null)
+			if ((object)srcGo == null)
 			{
 				return ObjectCopier.CopyAsset(original);
 			}
@@ -557,7 +567,7 @@ namespace UnityEngine
 			{
 				WakeDeferred(from);
 			}
-			if (srcComp != null)
+			if ((object)srcComp != null)
 			{
 				return map[srcComp];
 			}
