@@ -83,9 +83,18 @@ namespace UnityEngine
 			Console.Error.WriteLine("Error: " + message);
 		}
 
+		// The stack down to the engine's reflective call.
 		internal static void LogException(Exception e)
 		{
-			Console.Error.WriteLine(e.GetType().Name + ": " + e.Message + Environment.NewLine + e.StackTrace);
+			Console.Error.WriteLine(e.GetType().Name + ": " + e.Message);
+			foreach (string line in (e.StackTrace ?? "").Split('\n'))
+			{
+				if (line.Contains("InvokeStub_") || line.Contains(" System.Reflection."))
+				{
+					break;
+				}
+				Console.Error.WriteLine(line.TrimEnd());
+			}
 		}
 	}
 
@@ -266,6 +275,8 @@ namespace UnityEngine
 
 	public static class Input
 	{
+		internal static KeyCode? _keyDown;
+
 		public static int touchCount { get { return 0; } }
 
 		public static Touch GetTouch(int index)
@@ -273,9 +284,10 @@ namespace UnityEngine
 			throw new IndexOutOfRangeException("No touch " + index);
 		}
 
+		// True during the frame after UnityHost.PressKey(key).
 		public static bool GetKeyDown(KeyCode key)
 		{
-			return false;
+			return _keyDown == key;
 		}
 	}
 

@@ -25,6 +25,7 @@ namespace UnityEngine
 		static int _assetDepth;
 		static int _deferDepth;
 		static int _frame;
+		static KeyCode? _pressed;
 
 		// --- the start program's API ---
 
@@ -70,6 +71,12 @@ namespace UnityEngine
 			}
 		}
 
+		// Makes Input.GetKeyDown(key) true during the next frame.
+		public static void PressKey(KeyCode key)
+		{
+			_pressed = key;
+		}
+
 		// Set once Application.Quit has been called.
 		public static bool quitRequested { get; private set; }
 
@@ -89,6 +96,8 @@ namespace UnityEngine
 		{
 			_frame++;
 			Time.Advance(FrameTime);
+			Input._keyDown = _pressed;
+			_pressed = null;
 			foreach (MonoBehaviour b in Behaviours())
 			{
 				if (!b._started && Runs(b))
@@ -165,6 +174,11 @@ namespace UnityEngine
 
 		internal static Component AddComponent(GameObject go, Type type)
 		{
+			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
+			{
+				Debug.LogError("AddComponent asking for invalid type " + type.Name);
+				return null;
+			}
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c._gameObject = go;
 			go._components.Add(c);
@@ -196,7 +210,7 @@ namespace UnityEngine
 					Send(c, "Awake");
 					if (((MonoBehaviour)c).enabled && c._gameObject.active && !c._destroyed)
 					{
-						Send(c, "OnEnable");
+						Enable((MonoBehaviour)c, true);
 					}
 				}
 			}
@@ -208,14 +222,19 @@ namespace UnityEngine
 			{
 				return;
 			}
+			bool active = go.active;
 			foreach (Component c in go._components.ToArray())
 			{
 				MonoBehaviour b = c as MonoBehaviour;
+				if (go.active != active)
+				{
+					break;
+				}
 				if (b == null || b._destroyed)
 				{
 					continue;
 				}
-				if (go.active)
+				if (active)
 				{
 					if (!b._awoken)
 					{
@@ -223,17 +242,24 @@ namespace UnityEngine
 					}
 					else if (b.enabled)
 					{
-						Send(b, "OnEnable");
+						Enable(b, true);
 					}
 				}
 				else if (b._awoken)
 				{
 					StopCoroutines(b, null);
-					if (b.enabled)
-					{
-						Send(b, "OnDisable");
-					}
+					Enable(b, false);
 				}
+			}
+		}
+
+		// OnEnable and OnDisable alternate: OnDisable only follows an OnEnable.
+		internal static void Enable(MonoBehaviour b, bool on)
+		{
+			if (b._onEnabled != on)
+			{
+				b._onEnabled = on;
+				Send(b, on ? "OnEnable" : "OnDisable");
 			}
 		}
 
@@ -446,6 +472,12 @@ namespace UnityEngine
 			}
 			GameObject go = obj as GameObject;
 			Component comp = obj as Component;
+			GameObject owner = (object)go != null ? go : ((object)comp != null ? comp._gameObject : null);
+			if ((object)owner != null && owner._isAsset)
+			{
+				Debug.LogError("Destroying assets is not permitted: " + obj.name);
+				return;
+			}
 			if (go != null)
 			{
 				go.transform.Detach();
@@ -482,10 +514,7 @@ namespace UnityEngine
 			if (b != null && b._awoken && !b._destroyed)
 			{
 				StopCoroutines(b, null);
-				if (b.enabled && b._gameObject.active)
-				{
-					Send(b, "OnDisable");
-				}
+				Enable(b, false);
 				Send(b, "OnDestroy");
 			}
 			c._destroyed = true;
@@ -495,13 +524,17 @@ namespace UnityEngine
 
 		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
+			if (original == null)
+			{
+				throw new ArgumentException("The Object you want to instantiate is null.");
+			}
 			GameObject srcGo = original as GameObject;
 			Component srcComp = original as Component;
-			if (srcComp != null)
+			if ((object)srcComp != null)
 			{
 				srcGo = srcComp._gameObject;
 			}
-			if (srcGo == null)
+			if ((object)srcGo == null)
 			{
 				return ObjectCopier.CopyAsset(original);
 			}
@@ -534,7 +567,7 @@ namespace UnityEngine
 			{
 				WakeDeferred(from);
 			}
-			if (srcComp != null)
+			if ((object)srcComp != null)
 			{
 				return map[srcComp];
 			}
