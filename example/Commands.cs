@@ -12,10 +12,12 @@ namespace Example
 	static class Commands
 	{
 		const string Help =
-			"  tap <name>          tap the button named <name> (a control's object name, or the handler it calls)\n" +
+			"  tap <name>          tap the button named <name> (its object name or the end of its path, e.g.\n" +
+			"                      _listSlot[1]/Btn_Add; or the handler it calls, e.g. OnBtnOption)\n" +
 			"  type <name> <text>  type <text> into the text field <name> and press Return\n" +
 			"  texts               show the texts and buttons of the active screen\n" +
 			"  frames <n>          run n frames\n" +
+			"  back                press the device's back key\n" +
 			"  sdk <object> <method> [arg]  send a device SDK callback (UnitySendMessage) to a scene object\n" +
 			"  quit                leave\n" +
 			"Every command but texts and quit also runs 10 frames.";
@@ -25,7 +27,7 @@ namespace Example
 		public static bool RunsFrames(string line)
 		{
 			string verb = line.Split(' ')[0];
-			return verb == "tap" || verb == "type" || verb == "sdk";
+			return verb == "tap" || verb == "type" || verb == "sdk" || verb == "back";
 		}
 
 		// false to leave
@@ -62,6 +64,9 @@ namespace Example
 						break;
 					case "tap":
 						Tap(rest);
+						break;
+					case "back":
+						UnityHost.PressKey(KeyCode.Escape);
 						break;
 					case "type":
 						string[] args = rest.Split(new char[] { ' ' }, 2);
@@ -166,6 +171,12 @@ namespace Example
 			Console.Write(sb.ToString());
 		}
 
+		// By its name, or by the end of its path ("_listSlot[1]/Btn_Add").
+		static bool Named(Component c, string name)
+		{
+			return c.name == name || (name.Contains("/") && Path(c.transform).EndsWith("/" + name));
+		}
+
 		static void Touch(AutoSpriteControlBase c)
 		{
 			POINTER_INFO p = new POINTER_INFO();
@@ -183,7 +194,7 @@ namespace Example
 			AutoSpriteControlBase found = null;
 			foreach (AutoSpriteControlBase c in ShownObjects<AutoSpriteControlBase>())
 			{
-				if (c.name == name)
+				if (Named(c, name))
 				{
 					found = c;
 				}
@@ -237,7 +248,7 @@ namespace Example
 			UITextField field = null;
 			foreach (UITextField f in ShownObjects<UITextField>())
 			{
-				if (f.name == name)
+				if (Named(f, name))
 				{
 					field = f;
 				}

@@ -28,6 +28,7 @@ namespace Example
 		{
 			{ "CharMenuController._listSlot", Kids("Btn_Add", typeof(UIButton), "Btn_Delete", typeof(UIButton), "Text_Lv", typeof(SpriteText), "img_active", null) },
 			{ "CharCreateMenuController._btnAssasin", Kids("img_active", null) },
+			{ "UIRootController._noticeMessage", Kids("control_text", typeof(SpriteText)) },
 			{ "CharCreateMenuController._btnArcher", Kids("img_active", null) },
 			{ "RoomListMenuController._rankingRewards", Kids("UI_Price", typeof(PriceController)) },
 			{ "UnlimitedTowerMenuController._rankingRewards", Kids("UI_Price", typeof(PriceController)) },
@@ -45,6 +46,8 @@ namespace Example
 		{
 			{ "MenuManager._chatDialog", new Type[] { typeof(ChatController), typeof(MessageManager) } },
 			{ "ChatController._btnRecentChatMessage", new Type[] { typeof(RecentChatMessageController) } },
+			{ "UIRootController._noticeMessage", new Type[] { typeof(UIButton) } },
+			{ "TorchPCLocalController._moveDestIndicator", new Type[] { typeof(ParticleEmitter) } },
 		};
 
 		static KeyValuePair<string, Type>[] Kids(params object[] pairs)
@@ -72,8 +75,21 @@ namespace Example
 
 		public static void Fill(Component c)
 		{
-			Fill(c, 0);
+			List<KeyValuePair<GameObject, GameObject>> outer = _pending;
+			_pending = new List<KeyValuePair<GameObject, GameObject>>();
+			try
+			{
+				Fill(c, 0);
+				WireAll(_pending);
+			}
+			finally
+			{
+				_pending = outer;
+			}
 		}
+
+		// blank buttons made by the current Fill, with the object whose handlers they may call
+		static List<KeyValuePair<GameObject, GameObject>> _pending = new List<KeyValuePair<GameObject, GameObject>>();
 
 		static void Fill(Component c, int depth)
 		{
@@ -244,7 +260,7 @@ namespace Example
 						Fill(c, depth + 1);
 					}
 				}
-				Wire(go, owner);
+				_pending.Add(new KeyValuePair<GameObject, GameObject>(go, owner));
 				if (type == typeof(GameObject))
 				{
 					return go;
@@ -272,13 +288,31 @@ namespace Example
 		}
 
 		// A blank button calls the owner's handler that its name points at (as the prefab's
-		// methodToInvoke would): the On* method sharing the most words with the field name, if only one does.
-		static void Wire(GameObject go, GameObject owner)
+		// methodToInvoke would): the On* method sharing the most words with the field name, if only one
+		// does; on a tie, handlers another button already calls drop out.
+		static void WireAll(List<KeyValuePair<GameObject, GameObject>> buttons)
+		{
+			HashSet<string> used = new HashSet<string>();
+			List<KeyValuePair<GameObject, GameObject>> open = new List<KeyValuePair<GameObject, GameObject>>();
+			foreach (KeyValuePair<GameObject, GameObject> b in buttons)
+			{
+				if (!Wire(b.Key, b.Value, used, false))
+				{
+					open.Add(b);
+				}
+			}
+			foreach (KeyValuePair<GameObject, GameObject> b in open)
+			{
+				Wire(b.Key, b.Value, used, true);
+			}
+		}
+
+		static bool Wire(GameObject go, GameObject owner, HashSet<string> used, bool skipUsed)
 		{
 			UIButton button = go.GetComponent<UIButton>();
 			if (button == null || button.scriptWithMethodToInvoke != null)
 			{
-				return;
+				return true;
 			}
 			string[] words = Words(go.name);
 			MonoBehaviour bestScript = null;
@@ -287,13 +321,17 @@ namespace Example
 			bool tie = false;
 			foreach (MonoBehaviour script in owner.GetComponentsInChildren<MonoBehaviour>())
 			{
-				Component c = script;
-				if (script.gameObject != owner || c.GetType().Assembly != Game)
+				if (script.gameObject != owner || script.GetType().Assembly != Game)
 				{
 					continue;
 				}
-				foreach (MethodInfo m in Handlers(c.GetType()))
+				foreach (MethodInfo m in Handlers(script.GetType()))
 				{
+					string key = System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(script) + ":" + m.Name;
+					if (skipUsed && used.Contains(key))
+					{
+						continue;
+					}
 					int score = 0;
 					string[] mw = Words(m.Name);
 					foreach (string w in words)
@@ -325,11 +363,14 @@ namespace Example
 					}
 				}
 			}
-			if (best != null && !tie)
+			if (best == null || tie)
 			{
-				button.scriptWithMethodToInvoke = bestScript;
-				button.methodToInvoke = best;
+				return false;
 			}
+			button.scriptWithMethodToInvoke = bestScript;
+			button.methodToInvoke = best;
+			used.Add(System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(bestScript) + ":" + best);
+			return true;
 		}
 
 		static IEnumerable<MethodInfo> Handlers(Type type)

@@ -52,12 +52,56 @@ namespace Example
 				string name = p.Key;
 				UnityHost.RegisterResource(name, () => Template(name, type));
 			}
+			RegisterRaces();
 			for (int i = 0; i < MenuNames.Length; i++)
 			{
 				Type type = MenuControllers[i];
 				string name = MenuNames[i];
 				UnityHost.RegisterResource("Menu_" + name, () => Template("Menu_" + name, type));
 			}
+		}
+
+		// The race prefabs under the paths TorchRaceContext loads: the player's own character (local), the
+		// other players' (simulated) and the mobs.
+		static void RegisterRaces()
+		{
+			FieldInfo f = typeof(TorchRaceContext).GetField("_prefabPaths", BindingFlags.Static | BindingFlags.NonPublic);
+			foreach (KeyValuePair<TorchRaceContext.eRaceID, string[]> race in (Dictionary<TorchRaceContext.eRaceID, string[]>)f.GetValue(null))
+			{
+				bool pc = race.Value[0] != null;
+				for (int i = 0; i < 2; i++)
+				{
+					string path = race.Value[i];
+					if (path == null)
+					{
+						continue;
+					}
+					Type controller = !pc ? typeof(TorchMobAIController) : i == 0 ? typeof(TorchPCLocalController) : typeof(TorchPCSimulatedController);
+					bool local = pc && i == 0;
+					UnityHost.RegisterResource(path, () => Race(path, controller, pc, local));
+				}
+			}
+		}
+
+		static GameObject Race(string path, Type controller, bool pc, bool local)
+		{
+			GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+			go.AddComponent(typeof(Animation));
+			go.AddComponent(typeof(CharacterController));
+			go.AddComponent(typeof(RootMotionComputer));
+			go.AddComponent(typeof(Seeker));
+			// The player's controller is off in the prefab; the level scene turns it on
+			// (ProtoLevelSceneHandler), so its Start runs there.
+			((Behaviour)Inspector.Add(go, controller)).enabled = !local;
+			if (pc)
+			{
+				Inspector.Add(go, typeof(TorchCharacterCustomizer));
+			}
+			if (local)
+			{
+				go.AddComponent(typeof(AudioListener));
+			}
+			return go;
 		}
 
 		// A prefab: one object with its component, the fields filled.
@@ -170,7 +214,7 @@ namespace Example
 			}
 			GameObject notice = Make("UI_NoticeMessage", typeof(UIButton), typeof(NoticeMessageController));
 			notice.transform.parent = menu.transform;
-			new GameObject("control_text").transform.parent = notice.transform;
+			Make("control_text", typeof(SpriteText)).transform.parent = notice.transform;
 			Filled(notice);
 			Filled(menu);
 		}
