@@ -29,6 +29,7 @@ namespace Example
 			{ "CharMenuController._listSlot", Kids("Btn_Add", typeof(UIButton), "Btn_Delete", typeof(UIButton), "Text_Lv", typeof(SpriteText), "img_active", null) },
 			{ "CharCreateMenuController._btnAssasin", Kids("img_active", null) },
 			{ "UIRootController._noticeMessage", Kids("control_text", typeof(SpriteText)) },
+			{ "SinglePlayMenuController._stageButtonParent", Numbered("Btn_Stage", 40, typeof(UIButton)) },
 			{ "CharCreateMenuController._btnArcher", Kids("img_active", null) },
 			{ "RoomListMenuController._rankingRewards", Kids("UI_Price", typeof(PriceController)) },
 			{ "UnlimitedTowerMenuController._rankingRewards", Kids("UI_Price", typeof(PriceController)) },
@@ -49,6 +50,16 @@ namespace Example
 			{ "UIRootController._noticeMessage", new Type[] { typeof(UIButton) } },
 			{ "TorchPCLocalController._moveDestIndicator", new Type[] { typeof(ParticleEmitter) } },
 		};
+
+		static KeyValuePair<string, Type>[] Numbered(string prefix, int count, Type type)
+		{
+			KeyValuePair<string, Type>[] kids = new KeyValuePair<string, Type>[count];
+			for (int i = 0; i < count; i++)
+			{
+				kids[i] = new KeyValuePair<string, Type>(prefix + (i + 1), type);
+			}
+			return kids;
+		}
 
 		static KeyValuePair<string, Type>[] Kids(params object[] pairs)
 		{
@@ -293,26 +304,48 @@ namespace Example
 		static void WireAll(List<KeyValuePair<GameObject, GameObject>> buttons)
 		{
 			HashSet<string> used = new HashSet<string>();
-			List<KeyValuePair<GameObject, GameObject>> open = new List<KeyValuePair<GameObject, GameObject>>();
-			foreach (KeyValuePair<GameObject, GameObject> b in buttons)
+			for (int pass = 0; pass < 2; pass++)
 			{
-				if (!Wire(b.Key, b.Value, used, false))
+				// each button's best handler; a handler best for several buttons goes to none of them
+				Dictionary<string, int> claims = new Dictionary<string, int>();
+				List<Choice> choices = new List<Choice>();
+				foreach (KeyValuePair<GameObject, GameObject> b in buttons)
 				{
-					open.Add(b);
+					Choice c = Best(b.Key, b.Value, used, pass == 1);
+					if (c != null)
+					{
+						choices.Add(c);
+						int n;
+						claims.TryGetValue(c.Key, out n);
+						claims[c.Key] = n + 1;
+					}
 				}
-			}
-			foreach (KeyValuePair<GameObject, GameObject> b in open)
-			{
-				Wire(b.Key, b.Value, used, true);
+				foreach (Choice c in choices)
+				{
+					if (claims[c.Key] == 1)
+					{
+						c.Button.scriptWithMethodToInvoke = c.Script;
+						c.Button.methodToInvoke = c.Method;
+						used.Add(c.Key);
+					}
+				}
 			}
 		}
 
-		static bool Wire(GameObject go, GameObject owner, HashSet<string> used, bool skipUsed)
+		class Choice
+		{
+			public UIButton Button;
+			public MonoBehaviour Script;
+			public string Method;
+			public string Key;
+		}
+
+		static Choice Best(GameObject go, GameObject owner, HashSet<string> used, bool skipUsed)
 		{
 			UIButton button = go.GetComponent<UIButton>();
 			if (button == null || button.scriptWithMethodToInvoke != null)
 			{
-				return true;
+				return null;
 			}
 			string[] words = Words(go.name);
 			MonoBehaviour bestScript = null;
@@ -365,12 +398,14 @@ namespace Example
 			}
 			if (best == null || tie)
 			{
-				return false;
+				return null;
 			}
-			button.scriptWithMethodToInvoke = bestScript;
-			button.methodToInvoke = best;
-			used.Add(System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(bestScript) + ":" + best);
-			return true;
+			Choice choice = new Choice();
+			choice.Button = button;
+			choice.Script = bestScript;
+			choice.Method = best;
+			choice.Key = System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(bestScript) + ":" + best;
+			return choice;
 		}
 
 		static IEnumerable<MethodInfo> Handlers(Type type)

@@ -46,6 +46,8 @@ namespace Example
 		{
 			UnityHost.RegisterScene("JawDropper_Start", BuildStart);
 			UnityHost.RegisterScene("JawDropper_Menu", BuildMenu);
+			UnityHost.RegisterScene("JawDropper_GameCommon", BuildGameCommon);
+			RegisterLevels();
 			foreach (KeyValuePair<string, Type> p in Prefabs)
 			{
 				Type type = p.Value;
@@ -217,6 +219,77 @@ namespace Example
 			Make("control_text", typeof(SpriteText)).transform.parent = notice.transform;
 			Filled(notice);
 			Filled(menu);
+		}
+	
+		// The in-game HUD parts the game finds by name under the UI camera (name -> component).
+		static readonly string[] HudParts = { "UI_PauseBtn", "UI_HPBar", "UI_ManaBar", "UI_PCHurt", "UI_AutoTarget", "UI_ExpGauge", "UI_CharLevel", "UI_RageGauge_FullAni", "UI_RageComboRoot" };
+
+		// JawDropper_GameCommon: the level loader and the in-game UI root on UI camera 0 with its HUD.
+		static void BuildGameCommon()
+		{
+			GameObject ui = UICamera();
+			Make("UI_PauseMenu", typeof(PauseMenuController)).transform.parent = ui.transform;
+			for (int i = 1; i <= 4; i++)
+			{
+				Make("UI_SkillBtn_" + i, typeof(UIButton)).transform.parent = ui.transform;
+			}
+			GameObject potions = Make("UI_PotionPanel");
+			potions.transform.parent = ui.transform;
+			Make("UI_Potion_HP", typeof(UIButton)).transform.parent = potions.transform;
+			Make("HPPotion_Cool", typeof(UIButton)).transform.parent = potions.transform.FindChild("UI_Potion_HP");
+			Make("UI_Potion_MP", typeof(UIButton)).transform.parent = potions.transform;
+			Make("MPPotion_Cool", typeof(UIButton)).transform.parent = potions.transform.FindChild("UI_Potion_MP");
+			GameObject rage = Make("UI_RageGauge", typeof(UIButton));
+			rage.transform.parent = ui.transform;
+			Make("Text_AttackRate", typeof(SpriteText)).transform.parent = rage.transform;
+			Make("UI_JoyStick", typeof(JoystickController)).transform.parent = ui.transform;
+			foreach (string part in HudParts)
+			{
+				Make(part, typeof(UIButton)).transform.parent = ui.transform;
+			}
+			foreach (Transform t in ui.GetComponentsInChildren<Transform>())
+			{
+				Filled(t.gameObject);
+			}
+			Inspector.Add(ui, typeof(UIRootController));
+			Make("TorchLevelLoader", typeof(TorchLevelLoader));
+		}
+
+		// One builder per scene TorchSceneLevelTable names: the camera, LevelRoot with a TorchLevelConfig
+		// child per level index the scene holds, the starting point and the scene handler.
+		static void RegisterLevels()
+		{
+			FieldInfo f = typeof(TorchSceneLevelTable).GetField("_stages", BindingFlags.Instance | BindingFlags.NonPublic);
+			Dictionary<string, List<int>> scenes = new Dictionary<string, List<int>>();
+			foreach (TorchSceneLevelTable.StageContext stage in (List<TorchSceneLevelTable.StageContext>)f.GetValue(TorchSceneLevelTable.Instance))
+			{
+				if (!scenes.ContainsKey(stage._sceneName))
+				{
+					scenes[stage._sceneName] = new List<int>();
+				}
+				scenes[stage._sceneName].Add(stage._stageIndex);
+			}
+			foreach (KeyValuePair<string, List<int>> scene in scenes)
+			{
+				List<int> levels = scene.Value;
+				UnityHost.RegisterScene(scene.Key, () => BuildLevel(levels));
+			}
+		}
+
+		static void BuildLevel(List<int> levels)
+		{
+			GameObject cam = MainCamera();
+			Inspector.Add(cam, typeof(IsometricCameraController));
+			GameObject root = Make("LevelRoot", typeof(TorchLightSetting));
+			Filled(root);
+			foreach (int level in levels)
+			{
+				GameObject config = Make(level.ToString());
+				config.transform.parent = root.transform;
+				Inspector.Add(config, typeof(TorchLevelConfig));
+			}
+			Make("starting_point");
+			Filled(Make("ProtoLevelSceneHandler", typeof(ProtoLevelSceneHandler)));
 		}
 	}
 }
