@@ -30,6 +30,8 @@ namespace Example
 			{ "CharCreateMenuController._btnAssasin", Kids("img_active", null) },
 			{ "UIRootController._noticeMessage", Kids("control_text", typeof(SpriteText)) },
 			{ "SinglePlayMenuController._stageButtonParent", Numbered("Btn_Stage", 40, typeof(UIButton)) },
+			// by the field's component type
+			{ "PriceController", Kids("img_unit", typeof(UIButton)) },
 			{ "CharCreateMenuController._btnArcher", Kids("img_active", null) },
 			{ "RoomListMenuController._rankingRewards", Kids("UI_Price", typeof(PriceController)) },
 			{ "UnlimitedTowerMenuController._rankingRewards", Kids("UI_Price", typeof(PriceController)) },
@@ -71,10 +73,20 @@ namespace Example
 			return kids;
 		}
 
+		// Adds a component as the editor does: EZ GUI's sprites and controls come with their MeshRenderer.
+		public static Component AddComponent(GameObject go, Type type)
+		{
+			if (typeof(SpriteRoot).IsAssignableFrom(type) && go.GetComponent<MeshRenderer>() == null)
+			{
+				go.AddComponent(typeof(MeshRenderer));
+			}
+			return go.AddComponent(type);
+		}
+
 		// Adds a component of type to go and fills its unset fields.
 		public static Component Add(GameObject go, Type type)
 		{
-			Component c = go.AddComponent(type);
+			Component c = AddComponent(go, type);
 			Fill(c);
 			return c;
 		}
@@ -236,7 +248,7 @@ namespace Example
 				List<Component> added = new List<Component>();
 				if (type != typeof(GameObject) && type != typeof(Transform))
 				{
-					made = go.AddComponent(type);
+					made = AddComponent(go, type);
 					added.Add(made);
 				}
 				Type[] extra;
@@ -244,15 +256,15 @@ namespace Example
 				{
 					foreach (Type x in extra)
 					{
-						added.Add(go.AddComponent(x));
+						added.Add(AddComponent(go, x));
 					}
 				}
 				if (type == typeof(GameObject) && extra == null && LooksLikeButton(name))
 				{
-					added.Add(go.AddComponent(typeof(UIButton)));
+					added.Add(AddComponent(go, typeof(UIButton)));
 				}
 				KeyValuePair<string, Type>[] kids;
-				if (Children.TryGetValue(key, out kids))
+				if (Children.TryGetValue(key, out kids) || Children.TryGetValue(type.Name, out kids))
 				{
 					foreach (KeyValuePair<string, Type> kid in kids)
 					{
@@ -260,7 +272,7 @@ namespace Example
 						k.transform.parent = go.transform;
 						if (kid.Value != null)
 						{
-							Fill(k.AddComponent(kid.Value), depth + 1);
+							Fill(AddComponent(k, kid.Value), depth + 1);
 						}
 					}
 				}

@@ -29,7 +29,7 @@ namespace Example
 			{ "Dialog_BuyGem", typeof(NotEnoughGemBuyDialog) },
 			{ "Dialog_DeathMatchResult", typeof(DeathMatchResultMenuController) },
 			{ "UI_TowerResultMenu", typeof(TowerResultMenuController) },
-			{ "UI_TitleMessage", typeof(SpriteText) },
+			{ "UI_TitleMessage", typeof(UIButton) },
 			{ "UI_NewAnim", null },
 			{ "UI_SkillDisableCap", null },
 			{ "UI_Assassin_InputBtns", null },
@@ -114,6 +114,10 @@ namespace Example
 			{
 				Inspector.Add(go, component);
 			}
+			if (name == "UI_TitleMessage")
+			{
+				Make("anim", typeof(SpriteAnimHandler)).transform.parent = go.transform;
+			}
 			return go;
 		}
 
@@ -130,7 +134,7 @@ namespace Example
 			GameObject go = new GameObject(name);
 			foreach (Type t in components)
 			{
-				go.AddComponent(t);
+				Inspector.AddComponent(go, t);
 			}
 			return go;
 		}
@@ -242,7 +246,7 @@ namespace Example
 			GameObject rage = Make("UI_RageGauge", typeof(UIButton));
 			rage.transform.parent = ui.transform;
 			Make("Text_AttackRate", typeof(SpriteText)).transform.parent = rage.transform;
-			Make("UI_JoyStick", typeof(JoystickController)).transform.parent = ui.transform;
+			Make("UI_JoyStick", typeof(SimpleSprite), typeof(JoystickController)).transform.parent = ui.transform;
 			foreach (string part in HudParts)
 			{
 				Make(part, typeof(UIButton)).transform.parent = ui.transform;
@@ -253,6 +257,7 @@ namespace Example
 			}
 			Inspector.Add(ui, typeof(UIRootController));
 			Make("TorchLevelLoader", typeof(TorchLevelLoader));
+			Filled(Make("DeathMatchContext", typeof(DeathMatchContext)));
 		}
 
 		// One builder per scene TorchSceneLevelTable names: the camera, LevelRoot with a TorchLevelConfig
