@@ -137,7 +137,19 @@ namespace Example
 		public static void ShowScreen()
 		{
 			StringBuilder sb = new StringBuilder();
-			string menu = JDConfig.Instance != null ? JDConfig.Instance._menuName : "";
+			string menu = "";
+			if (MenuManager.Instance != null)
+			{
+				Transform root = MenuManager.Instance.transform;
+				for (int i = 0; i < root.childCount; i++)
+				{
+					Transform t = root.GetChild(i);
+					if (t.gameObject.active && t.name.StartsWith("Menu_"))
+					{
+						menu = t.name.Substring(5).Replace("(Clone)", "");
+					}
+				}
+			}
 			sb.AppendLine("[scene " + Application.loadedLevelName + (menu.Length > 0 ? ", menu " + menu : "") + "]");
 			foreach (SpriteText text in ShownObjects<SpriteText>())
 			{
