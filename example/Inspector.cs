@@ -265,19 +265,7 @@ namespace Example
 				{
 					added.Add(AddComponent(go, typeof(UIButton)));
 				}
-				KeyValuePair<string, Type>[] kids;
-				if (Children.TryGetValue(key, out kids) || Children.TryGetValue(type.Name, out kids))
-				{
-					foreach (KeyValuePair<string, Type> kid in kids)
-					{
-						GameObject k = new GameObject(kid.Key);
-						k.transform.parent = go.transform;
-						if (kid.Value != null)
-						{
-							Fill(AddComponent(k, kid.Value), depth + 1);
-						}
-					}
-				}
+				AddChildren(go, key, type, depth);
 				foreach (Component c in added)
 				{
 					if (c.GetType().Assembly == Game)
@@ -304,6 +292,26 @@ namespace Example
 			Object asset = (Object)ctor.Invoke(null);
 			asset.name = name;
 			return asset;
+		}
+
+		// The named children the code finds under an object made for field key (or for its component type).
+		static void AddChildren(GameObject go, string key, Type type, int depth)
+		{
+			KeyValuePair<string, Type>[] kids;
+			if (!Children.TryGetValue(key, out kids) && !Children.TryGetValue(type.Name, out kids))
+			{
+				return;
+			}
+			foreach (KeyValuePair<string, Type> kid in kids)
+			{
+				GameObject k = new GameObject(kid.Key);
+				k.transform.parent = go.transform;
+				if (kid.Value != null)
+				{
+					AddChildren(k, "", kid.Value, depth + 1);
+					Fill(AddComponent(k, kid.Value), depth + 1);
+				}
+			}
 		}
 
 		static bool LooksLikeButton(string name)
