@@ -37,18 +37,23 @@ public class InfraTests
 	[Fact]
 	public void PrefsSurviveFlushAndRestart()
 	{
-		CustomPlayerPrefs.SetBool("bg_sound", false);
-		CustomPlayerPrefs.SetInt("server_id", 2);
+		// Keys the game writes, with values that leave the shared prefs as the game would.
+		string oldInstallId = CustomPlayerPrefs.GetString("install_id");
 		string installId = System.Guid.NewGuid().ToString("N");
+		CustomPlayerPrefs.SetBool("push_noti", false);
+		CustomPlayerPrefs.SetInt("data_ver", 1);
 		CustomPlayerPrefs.SetString("install_id", installId);
 		CustomPlayerPrefs.Flush();
 
 		// A second run: the game and engine assemblies loaded afresh read the prefs file.
 		Assembly game = new RestartContext().LoadFromAssemblyPath(typeof(CustomPlayerPrefs).Assembly.Location);
 		System.Type prefs = game.GetType("PridaRix.CustomPlayerPrefs");
-		Assert.Equal(false, prefs.GetMethod("GetBool").Invoke(null, new object[] { "bg_sound", true }));
-		Assert.Equal(2, prefs.GetMethod("GetInt").Invoke(null, new object[] { "server_id", -1 }));
+		Assert.Equal(false, prefs.GetMethod("GetBool").Invoke(null, new object[] { "push_noti", true }));
+		Assert.Equal(1, prefs.GetMethod("GetInt").Invoke(null, new object[] { "data_ver", 0 }));
 		Assert.Equal(installId, prefs.GetMethod("GetString").Invoke(null, new object[] { "install_id" }));
+
+		CustomPlayerPrefs.SetString("install_id", oldInstallId);
+		CustomPlayerPrefs.Flush();
 	}
 
 	class RestartContext : AssemblyLoadContext
