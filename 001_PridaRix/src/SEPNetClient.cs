@@ -97,7 +97,7 @@ public class SEPNetClient
 
 			if (null != onConnected)
 			{
-				onConnected(error);
+				Callback(() => onConnected(error));
 			}
 
 			if (SocketError.Success == error)
@@ -196,9 +196,23 @@ public class SEPNetClient
 		tcp.Close();
 		DisconnectUDP();
 
-		if (wasConnected && null != _onClosed)
+		OnClosed onClosed = _onClosed;
+		if (wasConnected && null != onClosed)
 		{
-			_onClosed();
+			Callback(() => onClosed());
+		}
+	}
+
+	// an exception in a callback on a socket thread ends only the callback, as in the Unity player
+	private void Callback(Action callback)
+	{
+		try
+		{
+			callback();
+		}
+		catch (Exception e)
+		{
+			_errorMessage = "callback failed: " + e.Message;
 		}
 	}
 
