@@ -76,12 +76,16 @@ public class InvenMenuController : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Detaches the PC so it is not destroyed with the menu, and ends the new marks of this visit.
+	/// Detaches the PC so it is not destroyed with the menu; leaving the inventory ends the new
+	/// marks of this visit.
 	/// </summary>
 	void OnDisable()
 	{
 		MenuManager.Instance.PositionLocalPC_Inven(null);
-		JDGameData.ClearNewItemMark();
+		if (false == _shopMode)
+		{
+			JDGameData.ClearNewItemMark();
+		}
 	}
 	
 	void OnDestroy()
