@@ -1,6 +1,9 @@
 using UnityEngine;
 using Xunit;
 
+// The stand-in engine is one static world: test classes running frames at once would race.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 // Offline level play on the stand-in engine: a triggered spawner, the AI manager's chase
 // decision, a gate waiting for the PC.
 public class LevelRuntimeTests
@@ -16,15 +19,17 @@ public class LevelRuntimeTests
 			return;
 		_levelReady = true;
 
-		GameObject net = new GameObject("Network");
-		net.active = false;
-		Network network = net.AddComponent<Network>();
-		network._assetServerList = new TextAsset();
-		network._assetServerList.text = "[ServerTable]\nLocation,Name,IP\n";
-		net.active = true;
+		if (null == Network.Instance)
+		{
+			GameObject net = new GameObject("Network");
+			net.active = false;
+			net.AddComponent<Network>()._assetServerList = new TextAsset { text = "[ServerTable]\nLocation,Name,IP\n" };
+			net.active = true;
+		}
 		Network.Instance._offlineMode = true;
 
-		new GameObject("TorchQualitySetting").AddComponent<TorchQualitySetting>();
+		if (null == TorchQualitySetting.Instance)
+			new GameObject("TorchQualitySetting").AddComponent<TorchQualitySetting>();
 
 		UnityHost.RegisterResource("Race/Skeleton_Soldier", () =>
 		{
