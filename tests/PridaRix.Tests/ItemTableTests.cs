@@ -2,9 +2,6 @@ using obritia.Game;
 using PridaRix;
 using Xunit;
 
-// The game's save, prefs and scene are static: test classes run one after another.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class ItemTableTests
 {
 	static void NewAssassin()
