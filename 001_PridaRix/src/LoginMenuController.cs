@@ -9,8 +9,6 @@ using PridaRix;
 /// </summary>
 public class LoginMenuController : MonoBehaviour
 {
-	public const ushort LoginServerPort = 9990;
-	
 	public ServerSelectMenuController _serverSelect;
 	public ConnectingDialog _connectingDialog;
 	
@@ -43,7 +41,7 @@ public class LoginMenuController : MonoBehaviour
 		_connectingDialog.gameObject.SetActiveRecursively(true);
 		
 		JDConfig.Instance._id = JDGameData.GetUUID();
-		Network.Instance.AsyncConnectLoginServer(Network.Instance.GetServerInfo()._serverIp, LoginServerPort);
+		Network.Instance.AsyncConnectLoginServer(Network.Instance.GetServerInfo()._serverIp, ShopClient.LoginServerPort);
 		
 		int count = 0;
 		while (false == Network.Instance.GetSocket().IsConnected())
