@@ -9,7 +9,7 @@ using obritia.Game;
 using obritia.Shop;
 
 // The "inven" and "shop" menus as MenuManager opens them, on the stand-ins; the shop talks to the
-// stand-in shop server on ShopClient's port. One world serves both tests.
+// stand-in shop server on a free port. One world serves both tests.
 public class InvenMenuTests
 {
 	static Servers.StandInServers _servers;
@@ -93,7 +93,7 @@ public class InvenMenuTests
 			return;
 		}
 		Servers.Settings s = new Servers.Settings();
-		s.loginPort = s.gamePort = s.udpPort = 0;
+		s.loginPort = s.gamePort = s.udpPort = s.shopPort = 0;
 		s.seed = 1;
 		_servers = Servers.StandInServers.Start(s);
 
@@ -120,7 +120,11 @@ public class InvenMenuTests
 		Spawn<TorchSpinner>(Fill);
 		Spawn<Network>(n => n._assetServerList = new TextAsset { text = DataFile("ServerList.txt") });
 		Spawn<IAPManager>(Fill);
-		Spawn<ShopClient>(c => c._assetShopProductTable = new TextAsset { text = DataFile("ShopProductTable.txt") });
+		Spawn<ShopClient>(c =>
+		{
+			c._assetShopProductTable = new TextAsset { text = DataFile("ShopProductTable.txt") };
+			typeof(ShopClient).GetField("port_", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(c, (ushort)_servers.ShopPort);
+		});
 
 		GameObject invenRow = Template(o =>
 		{

@@ -9,9 +9,6 @@ using PridaRix;
 using obritia.Game;
 using obritia.Shop;
 
-// The engine stand-in is one static world: its tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 // Network and ShopClient as the game calls them, against the stand-in servers started here. The
 // objects these tests add to the world are destroyed afterwards; ones another test left are used.
 public class NetworkGameTests : IDisposable
