@@ -11,7 +11,7 @@ namespace UnityEngine
 		readonly Dictionary<string, AnimationState> _states = new Dictionary<string, AnimationState>();
 		readonly List<AnimationState> _order = new List<AnimationState>();
 
-		public Animation()
+		internal Animation()
 		{
 			_all.Add(this);
 		}

@@ -160,7 +160,7 @@ namespace UnityEngine
 		public float x;
 		public float y;
 		public float z;
-		public float w;
+		internal float w;
 
 		internal Quaternion(float x, float y, float z, float w)
 		{

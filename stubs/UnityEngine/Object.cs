@@ -129,7 +129,7 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return _gameObject; } }
 		public Transform transform { get { return _gameObject.transform; } }
-		public Animation animation { get { return _gameObject.animation; } }
+		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Renderer renderer { get { return _gameObject.renderer; } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
@@ -297,7 +297,6 @@ namespace UnityEngine
 		public Transform transform { get { return _transform; } }
 		public GameObject gameObject { get { return this; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 
 		public int layer { get; set; }
 

@@ -8,7 +8,7 @@ namespace UnityEngine
 	{
 		static readonly List<Camera> _cameras = new List<Camera>();
 
-		public Camera()
+		internal Camera()
 		{
 			_cameras.Add(this);
 		}
@@ -115,7 +115,7 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, object> _props = new Dictionary<string, object>();
 
-		public Color color { get; set; }
+		public Color color { get; set; } = Color.white;
 		public Texture mainTexture { get; set; }
 		public Vector2 mainTextureOffset { get; set; }
 		public Vector2 mainTextureScale { get; set; }
