@@ -1,5 +1,6 @@
 // Stands in for Unity's legacy animation: Animation, AnimationState, AnimationClip, AnimationEvent.
 // Nothing is sampled; a playing state's time advances by speed * deltaTime each frame.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -27,7 +28,7 @@ namespace UnityEngine
 				AnimationState s;
 				if (!_states.TryGetValue(name, out s))
 				{
-					s = new AnimationState(name, clip != null && clip.name == name ? clip.length : AnimationClip.DefaultLength);
+					s = new AnimationState(name, clip != null && clip.name == name ? clip : AnimationClip.Find(name));
 					_states[name] = s;
 					_order.Add(s);
 				}
@@ -110,24 +111,31 @@ namespace UnityEngine
 	public sealed class AnimationState
 	{
 		readonly string _name;
-		readonly float _length;
+		readonly AnimationClip _clip;
+		WrapMode? _wrapMode;
 		internal bool _playing;
 
-		internal AnimationState(string name, float length)
+		internal AnimationState(string name, AnimationClip clip)
 		{
 			_name = name;
-			_length = length;
+			_clip = clip;
 			speed = 1f;
 			weight = 1f;
 		}
 
 		public string name { get { return _name; } }
-		public float length { get { return _length; } }
+		public float length { get { return _clip != null ? _clip.length : AnimationClip.DefaultLength; } }
 		public float time { get; set; }
 		public float speed { get; set; }
 		public float weight { get; set; }
 		public int layer { get; set; }
-		public WrapMode wrapMode { get; set; }
+
+		// Unless set on the state, the clip's.
+		public WrapMode wrapMode
+		{
+			get { return _wrapMode ?? (_clip != null ? _clip.wrapMode : 0); }
+			set { _wrapMode = value; }
+		}
 
 		public void AddMixingTransform(Transform mix)
 		{
@@ -147,7 +155,7 @@ namespace UnityEngine
 				return;
 			}
 			time += deltaTime * speed;
-			if (time >= _length && wrapMode != WrapMode.Loop && wrapMode != WrapMode.ClampForever)
+			if (time >= length && wrapMode != WrapMode.Loop && wrapMode != WrapMode.ClampForever)
 			{
 				Stop();
 			}
@@ -157,7 +165,28 @@ namespace UnityEngine
 	public sealed class AnimationClip : Object
 	{
 		internal const float DefaultLength = 1f;
+		static readonly List<WeakReference<AnimationClip>> _all = new List<WeakReference<AnimationClip>>();
 		readonly List<AnimationEvent> _events = new List<AnimationEvent>();
+
+		public AnimationClip()
+		{
+			_all.Add(new WeakReference<AnimationClip>(this));
+		}
+
+		// A clip of that name, as the Inspector would have put on the Animation.
+		internal static AnimationClip Find(string name)
+		{
+			_all.RemoveAll(w => { AnimationClip c; return !w.TryGetTarget(out c); });
+			foreach (WeakReference<AnimationClip> w in _all)
+			{
+				AnimationClip found;
+				if (w.TryGetTarget(out found) && found.name == name)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
 
 		public float length { get { return DefaultLength; } }
 		public WrapMode wrapMode { get; set; }
