@@ -16,7 +16,7 @@ namespace Example
 			"                      _listSlot[1]/Btn_Add; or the handler it calls, e.g. OnBtnOption)\n" +
 			"  type <name> <text>  type <text> into the text field <name> and press Return\n" +
 			"  texts               show the texts and buttons of the active screen\n" +
-			"  frames <n>          run n frames\n" +
+			"  frames <n>          run n frames (30 a second)\n" +
 			"  back                press the device's back key\n" +
 			"  sdk <object> <method> [arg]  send a device SDK callback (UnitySendMessage) to a scene object\n" +
 			"  quit                leave\n" +
@@ -60,7 +60,7 @@ namespace Example
 							Console.WriteLine("frames takes a number");
 							break;
 						}
-						UnityHost.RunFrames(n);
+						Program.Frames(n);
 						break;
 					case "tap":
 						Tap(rest);

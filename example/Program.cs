@@ -1,10 +1,10 @@
 // The start: plays the Unity player for the game. It builds JawDropper_Start (the logo scene needs the
 // device SDK and is skipped), sends the SDK's init callback, runs frames, and reads typed commands.
 //
-//   dotnet run --project example [-- --data <folder>] [--frames <n>]
+//   dotnet run --project example [-- --data <folder>] [--frames <n>] [--fast]
 //
 // --data sets persistentDataPath (the save, the prefs); --frames boots, runs n frames, prints the
-// screen and exits.
+// screen and exits; --fast runs frames without waiting for real time.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,8 +20,16 @@ namespace Example
 		static int Main(string[] args)
 		{
 			int headlessFrames = -1;
-			for (int i = 0; i + 1 < args.Length; i++)
+			for (int i = 0; i < args.Length; i++)
 			{
+				if (args[i] == "--fast")
+				{
+					Fast = true;
+				}
+				if (i + 1 == args.Length)
+				{
+					break;
+				}
 				if (args[i] == "--data")
 				{
 					Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.GetFullPath(args[i + 1]));
@@ -34,16 +42,16 @@ namespace Example
 			Console.WriteLine("persistentDataPath: " + Application.persistentDataPath);
 			Scenes.Register();
 			Application.LoadLevel("JawDropper_Start");
-			UnityHost.RunFrames(1);
+			Frames(1);
 			// The device SDK's profile callback, which marks RalratiaManager inited.
 			Commands.SendSdk("RalratiaiOSListener", "OnProfilePass", "");
 			if (headlessFrames >= 0)
 			{
-				UnityHost.RunFrames(headlessFrames);
+				Frames(headlessFrames);
 				Commands.ShowScreen();
 				return 0;
 			}
-			UnityHost.RunFrames(FramesPerCommand);
+			Frames(FramesPerCommand);
 			Commands.ShowScreen();
 			Console.WriteLine("Type help for the commands.");
 			string line;
@@ -55,10 +63,29 @@ namespace Example
 				}
 				if (!UnityHost.quitRequested && Commands.RunsFrames(line))
 				{
-					UnityHost.RunFrames(FramesPerCommand);
+					Frames(FramesPerCommand);
 				}
 			}
 			return 0;
+		}
+
+		// Frames at the player's pace, one per 1/30 s of real time (the game time each frame advances),
+		// so that waits on the network (sockets answer in real time) last as long as on a device.
+		// --fast runs them back to back.
+		public static bool Fast;
+
+		public static void Frames(int count)
+		{
+			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+			for (int i = 0; i < count && !UnityHost.quitRequested; i++)
+			{
+				UnityHost.RunFrames(1);
+				int wait = (int)((i + 1) * 1000L / 30 - clock.ElapsedMilliseconds);
+				if (!Fast && wait > 0)
+				{
+					System.Threading.Thread.Sleep(wait);
+				}
+			}
 		}
 
 		static string ReadLine()
