@@ -16,27 +16,25 @@ namespace Example
 			"                      _listSlot[1]/Btn_Add; or the handler it calls, e.g. OnBtnOption)\n" +
 			"  type <name> <text>  type <text> into the text field <name> and press Return\n" +
 			"  texts               show the texts and buttons of the active screen\n" +
-			"  frames <n>          run n frames (30 a second)\n" +
+			"  frames <n>          let n frames run before the next command (30 a second)\n" +
 			"  back                press the device's back key\n" +
 			"  sdk <object> <method> [arg]  send a device SDK callback (UnitySendMessage) to a scene object\n" +
 			"  quit                leave\n" +
-			"Every command but texts and quit also runs 10 frames.";
+			"The game runs on between commands; after tap, type, back and sdk the next command waits 10 frames.";
 
 		static readonly Assembly Game = typeof(MenuManager).Assembly;
 
-		public static bool RunsFrames(string line)
-		{
-			string verb = line.Split(' ')[0];
-			return verb == "tap" || verb == "type" || verb == "sdk" || verb == "back";
-		}
+		// Frames the next command waits for, so this one's effects (Start, Destroy, scene loads) land.
+		const int FramesPerAction = 10;
 
-		// false to leave
-		public static bool Run(string line)
+		// The frames the next command waits for; -1 to leave.
+		public static int Run(string line)
 		{
 			if (line.Length == 0 || line.StartsWith("#"))
 			{
-				return true;
+				return 0;
 			}
+			int wait = 0;
 			string[] parts = line.Split(new char[] { ' ' }, 2);
 			string verb = parts[0];
 			string rest = parts.Length > 1 ? parts[1].Trim() : "";
@@ -46,7 +44,7 @@ namespace Example
 				{
 					case "quit":
 					case "exit":
-						return false;
+						return -1;
 					case "help":
 						Console.WriteLine(Help);
 						break;
@@ -60,17 +58,20 @@ namespace Example
 							Console.WriteLine("frames takes a number");
 							break;
 						}
-						Program.Frames(n);
+						wait = n;
 						break;
 					case "tap":
 						Tap(rest);
+						wait = FramesPerAction;
 						break;
 					case "back":
 						UnityHost.PressKey(KeyCode.Escape);
+						wait = FramesPerAction;
 						break;
 					case "type":
 						string[] args = rest.Split(new char[] { ' ' }, 2);
 						TypeText(args[0], args.Length > 1 ? args[1] : "");
+						wait = FramesPerAction;
 						break;
 					case "sdk":
 						string[] a = rest.Split(new char[] { ' ' }, 3);
@@ -80,6 +81,7 @@ namespace Example
 							break;
 						}
 						SendSdk(a[0], a[1], a.Length > 2 ? a[2] : "");
+						wait = FramesPerAction;
 						break;
 					default:
 						Console.WriteLine("unknown command '" + verb + "'; type help");
@@ -92,7 +94,7 @@ namespace Example
 				Console.WriteLine("the game threw " + inner.GetType().Name + ": " + inner.Message);
 				Console.Error.WriteLine(inner.StackTrace);
 			}
-			return true;
+			return wait;
 		}
 
 		// --- the scene ---

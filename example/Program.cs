@@ -54,16 +54,55 @@ namespace Example
 			Frames(FramesPerCommand);
 			Commands.ShowScreen();
 			Console.WriteLine("Type help for the commands.");
-			string line;
-			while (!UnityHost.quitRequested && (line = ReadLine()) != null)
+			// The game runs on while the player types, as on a device; a command is taken between two
+			// frames, and the next one waits for the frames it asked for.
+			System.Collections.Concurrent.BlockingCollection<string> lines = new System.Collections.Concurrent.BlockingCollection<string>();
+			System.Threading.Thread reader = new System.Threading.Thread(() =>
 			{
-				if (!Commands.Run(line.Trim()))
+				string l;
+				while ((l = Console.ReadLine()) != null)
+				{
+					lines.Add(l);
+				}
+				lines.CompleteAdding();
+			});
+			reader.IsBackground = true;
+			reader.Start();
+			int wait = 0;
+			bool prompted = false;
+			while (!UnityHost.quitRequested)
+			{
+				if (wait > 0)
+				{
+					Frames(1);
+					wait--;
+					continue;
+				}
+				if (!prompted)
+				{
+					Console.Write("> ");
+					Console.Out.Flush();
+					prompted = true;
+				}
+				string line;
+				if (!lines.TryTake(out line))
+				{
+					if (lines.IsCompleted)
+					{
+						break;
+					}
+					Frames(1);
+					continue;
+				}
+				prompted = false;
+				if (Console.IsInputRedirected)
+				{
+					Console.WriteLine(line);
+				}
+				wait = Commands.Run(line.Trim());
+				if (wait < 0)
 				{
 					break;
-				}
-				if (!UnityHost.quitRequested && Commands.RunsFrames(line))
-				{
-					Frames(FramesPerCommand);
 				}
 			}
 			return 0;
@@ -74,30 +113,26 @@ namespace Example
 		// --fast runs them back to back.
 		public static bool Fast;
 
+		static readonly System.Diagnostics.Stopwatch Clock = System.Diagnostics.Stopwatch.StartNew();
+		static long _frames;
+
 		public static void Frames(int count)
 		{
-			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 			for (int i = 0; i < count && !UnityHost.quitRequested; i++)
 			{
 				UnityHost.RunFrames(1);
-				int wait = (int)((i + 1) * 1000L / 30 - clock.ElapsedMilliseconds);
-				if (!Fast && wait > 0)
+				_frames++;
+				long wait = _frames * 1000L / 30 - Clock.ElapsedMilliseconds;
+				if (Fast || wait < -1000)
 				{
-					System.Threading.Thread.Sleep(wait);
+					// behind by more than a second (a long command): the pace starts again from now
+					_frames = Clock.ElapsedMilliseconds * 30 / 1000;
+				}
+				else if (wait > 0)
+				{
+					System.Threading.Thread.Sleep((int)wait);
 				}
 			}
-		}
-
-		static string ReadLine()
-		{
-			Console.Write("> ");
-			Console.Out.Flush();
-			string line = Console.ReadLine();
-			if (line != null && Console.IsInputRedirected)
-			{
-				Console.WriteLine(line);
-			}
-			return line;
 		}
 	}
 }
