@@ -53,6 +53,7 @@ namespace Example
 			{ "InvenMenuController._invenItemPrefab", new Type[] { typeof(UIRadioBtn), typeof(InvenItemController) } },
 			{ "InvenMenuController._shopItemPrefab", new Type[] { typeof(UIListItemContainer), typeof(ShopItemController) } },
 			{ "TorchPCLocalController._moveDestIndicator", new Type[] { typeof(ParticleEmitter) } },
+			{ "JoystickController._joystickDir", new Type[] { typeof(SimpleSprite) } },
 		};
 
 		static KeyValuePair<string, Type>[] Numbered(string prefix, int count, Type type)

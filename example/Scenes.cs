@@ -55,6 +55,12 @@ namespace Example
 				UnityHost.RegisterResource(name, () => Template(name, type));
 			}
 			RegisterRaces();
+			// the dropped items' meshes, one per category (TorchItemManager.LoadPath_ItemDropPrefab)
+			foreach (TorchItemDef.ItemCategory category in Enum.GetValues(typeof(TorchItemDef.ItemCategory)))
+			{
+				string path = "ItemDrop/" + category;
+				UnityHost.RegisterResource(path, () => Make(path.Substring(9), typeof(MeshRenderer)));
+			}
 			for (int i = 0; i < MenuNames.Length; i++)
 			{
 				Type type = MenuControllers[i];
@@ -116,7 +122,7 @@ namespace Example
 			}
 			if (name == "UI_TitleMessage")
 			{
-				Make("anim", typeof(SpriteAnimHandler)).transform.parent = go.transform;
+				Make("anim", typeof(MeshRenderer), typeof(SpriteAnimHandler)).transform.parent = go.transform;
 			}
 			return go;
 		}
@@ -225,8 +231,8 @@ namespace Example
 			Filled(menu);
 		}
 	
-		// The in-game HUD parts the game finds by name under the UI camera (name -> component).
-		static readonly string[] HudParts = { "UI_PauseBtn", "UI_HPBar", "UI_ManaBar", "UI_PCHurt", "UI_AutoTarget", "UI_ExpGauge", "UI_CharLevel", "UI_RageGauge_FullAni", "UI_RageComboRoot" };
+		// The in-game HUD parts the game finds by name under the UI camera, with the component it reads.
+		static readonly string[] HudParts = { "UI_PauseBtn", "UI_HPBar", "UI_ManaBar", "UI_PCHurt", "UI_AutoTarget", "UI_ExpGauge", "UI_RageComboRoot" };
 
 		// JawDropper_GameCommon: the level loader and the in-game UI root on UI camera 0 with its HUD.
 		static void BuildGameCommon()
@@ -251,6 +257,8 @@ namespace Example
 			{
 				Make(part, typeof(UIButton)).transform.parent = ui.transform;
 			}
+			Make("UI_CharLevel", typeof(SpriteText)).transform.parent = ui.transform;
+			Make("UI_RageGauge_FullAni", typeof(MeshRenderer), typeof(SpriteAnimHandler)).transform.parent = ui.transform;
 			foreach (Transform t in ui.GetComponentsInChildren<Transform>())
 			{
 				Filled(t.gameObject);
