@@ -22,17 +22,15 @@ namespace Example
 		static readonly Assembly Game = typeof(MenuManager).Assembly;
 		static Dictionary<FieldInfo, int> _indexed;
 
-		// Children the game finds by name under a filled object ("Type.field" of the object -> child name,
-		// component type or null). The code reads them with UnityUtil.FindChild / Transform.Find.
+		// Children the game finds by name under an object made for a field ("Type.field", or the field's
+		// component type) -> child name and its component (or none). The code reads them with
+		// UnityUtil.FindChild / Transform.Find.
 		static readonly Dictionary<string, KeyValuePair<string, Type>[]> Children = new Dictionary<string, KeyValuePair<string, Type>[]>
 		{
 			{ "CharMenuController._listSlot", Kids("Btn_Add", typeof(UIButton), "Btn_Delete", typeof(UIButton), "Text_Lv", typeof(SpriteText), "img_active", null) },
 			{ "CharCreateMenuController._btnAssasin", Kids("img_active", null) },
-			{ "UIRootController._noticeMessage", Kids("control_text", typeof(SpriteText)) },
-			{ "SinglePlayMenuController._stageButtonParent", Numbered("Btn_Stage", 40, typeof(UIButton)) },
-			// by the field's component type
-			{ "PriceController", Kids("img_unit", typeof(UIButton)) },
 			{ "CharCreateMenuController._btnArcher", Kids("img_active", null) },
+			{ "SinglePlayMenuController._stageButtonParent", Numbered("Btn_Stage", 40, typeof(UIButton)) },
 			{ "RoomListMenuController._rankingRewards", Kids("UI_Price", typeof(PriceController)) },
 			{ "UnlimitedTowerMenuController._rankingRewards", Kids("UI_Price", typeof(PriceController)) },
 			{ "ChatController._btnChatting", Kids("UI_NewAnim", null) },
@@ -42,6 +40,8 @@ namespace Example
 			{ "SkillMenuController._panelActive", Kids("UI_Emphas_Circle", null) },
 			{ "SkillMenuController._panelPassive", Kids("UI_Emphas_Circle", null) },
 			{ "SkillMenuController._panelRelocation", Kids("UI_Emphas_Circle", null) },
+			{ "UIRootController._noticeMessage", Kids("control_text", typeof(SpriteText)) },
+			{ "PriceController", Kids("img_unit", typeof(UIButton)) },
 		};
 
 		// Components the scene puts beside a field's own one, which the code looks up on that object.
@@ -94,11 +94,6 @@ namespace Example
 			return c;
 		}
 
-		public static T Add<T>(GameObject go) where T : Component
-		{
-			return (T)Add(go, typeof(T));
-		}
-
 		public static void Fill(Component c)
 		{
 			List<KeyValuePair<GameObject, GameObject>> outer = _pending;
@@ -141,7 +136,7 @@ namespace Example
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					bool serialized = (f.IsPublic && !f.IsNotSerialized) || f.GetCustomAttributes(false).Length > 0 && HasAttribute(f, "SerializeField");
+					bool serialized = (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false)) || HasAttribute(f, "SerializeField");
 					if (serialized && !f.IsInitOnly && !f.IsLiteral && !HasAttribute(f, "HideInInspector"))
 					{
 						yield return f;
@@ -230,7 +225,7 @@ namespace Example
 
 		static bool IsSerializableClass(Type t)
 		{
-			return t.IsClass && !typeof(Object).IsAssignableFrom(t) && t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t)
+			return t.IsClass && !typeof(Object).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t)
 				&& t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
 		}
 
