@@ -43,16 +43,6 @@ namespace UnityEngine
 			return (object)o != null && !o._destroyed;
 		}
 
-		public override bool Equals(object other)
-		{
-			return base.Equals(other);
-		}
-
-		public override int GetHashCode()
-		{
-			return base.GetHashCode();
-		}
-
 		public override string ToString()
 		{
 			return name + " (" + GetType().FullName + ")";

@@ -41,7 +41,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if ((f.IsPublic || ownAssembly) && !f.IsInitOnly && !f.IsNotSerialized && Serializable(f.FieldType))
+					if ((f.IsPublic || ownAssembly) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && Serializable(f.FieldType))
 					{
 						list.Add(f);
 					}
@@ -73,7 +73,7 @@ namespace UnityEngine
 			{
 				return false;
 			}
-			return t.IsValueType || t.IsSerializable;
+			return t.IsValueType || t.IsDefined(typeof(SerializableAttribute), false);
 		}
 
 		static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
@@ -116,7 +116,7 @@ namespace UnityEngine
 			{
 				return v;
 			}
-			if (t.IsSerializable || t.IsValueType)
+			if (t.IsDefined(typeof(SerializableAttribute), false) || t.IsValueType)
 			{
 				object copy = t.IsValueType ? v : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
 				for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)

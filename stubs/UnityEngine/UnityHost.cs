@@ -87,11 +87,6 @@ namespace UnityEngine
 			get { return _assetDepth > 0; }
 		}
 
-		internal static int frameCount
-		{
-			get { return _frame; }
-		}
-
 		static void Frame()
 		{
 			_frame++;
