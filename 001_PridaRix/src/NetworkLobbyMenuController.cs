@@ -175,7 +175,7 @@ public class NetworkLobbyMenuController : MonoBehaviour {
 	
 	protected bool isPlaying()
 	{
-		return Network.Instance._roomContext.state_ == obritia.Game.RoomState.play;
+		return Network.Instance._roomContext.state_ == obritia.Game.RoomState.RS_Play;
 	}
 	
 	void showReadyOrStartText()
@@ -277,7 +277,7 @@ public class NetworkLobbyMenuController : MonoBehaviour {
 				
 				TorchPCLocalController controller = ObjectManager.Instance.GetLocalPC().GetComponent<TorchPCLocalController>();
 				controller._OwnerNetId = info.simpleInfo.name;
-				controller.SetTeamID(info.redTeam ? TorchCharacterController.TeamID.Red : TorchCharacterController.TeamID.Blue);
+				controller.SetTeamID(info.redTeam ? TorchCharacterController.TeamID.e_RedTeam : TorchCharacterController.TeamID.e_BlueTeam);
 			}
 			
 			player._textName.gameObject.active = true;
@@ -286,8 +286,8 @@ public class NetworkLobbyMenuController : MonoBehaviour {
 			
 			// Each name is drawn in the font for that player's own language, which may differ from
 			// the local UI language.
-			TextAsset textAsset = TorchStringTable.Instance.GetFont(info.simpleInfo.langId);
-			Material material = TorchStringTable.Instance.GetFontMaterial(info.simpleInfo.langId);
+			TextAsset textAsset = TorchStringTable.Instance.GetFont((TorchStringTable.LangID)info.simpleInfo.langId);
+			Material material = TorchStringTable.Instance.GetFontMaterial((TorchStringTable.LangID)info.simpleInfo.langId);
 			player._textName.SetFont(textAsset, material);
 			
 			player._textName.Text = info.simpleInfo.name;
@@ -388,7 +388,7 @@ public class NetworkLobbyMenuController : MonoBehaviour {
 			TorchCharacterController pc = controller.GetComponent<TorchCharacterController>();
 			if ( null != pc && pc._isPC == true )
 			{
-				pc.SetTeamID(redTeam?TorchCharacterController.TeamID.Red:TorchCharacterController.TeamID.Blue);
+				pc.SetTeamID(redTeam?TorchCharacterController.TeamID.e_RedTeam:TorchCharacterController.TeamID.e_BlueTeam);
 			}				
 		}
 	}

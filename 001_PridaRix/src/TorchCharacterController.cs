@@ -713,7 +713,7 @@ public class TorchCharacterController : MonoBehaviour
 					TorchLogger.LogError(string.Format("DamageNoti: not exist skill - skillIndex {0}", skillIndex));
 					return	false;
 				}
-				if(attackerSkill._skillCategory == TorchPCSkillTable.Skill.eSkillCategory.e_Melee)
+				if(attackerSkill._skillCategory == TorchPCSkillTable.SkillCategory.e_Melee)
 				{
 					if(comboIndex >= attackerSkill._meleeContext._combos.Length)
 					{
@@ -771,7 +771,7 @@ public class TorchCharacterController : MonoBehaviour
 			{
 				return	false;
 			}
-			if(attackContext.attackType == TorchMobAIController.AttackContext.eAttackType.e_Melee)
+			if(attackContext.attackType == TorchMobAIController.AIAttackType.Melee)
 			{
 				hitAttr				= attackContext.hitDetects[hitDetectIndex].applyAttr;
 			}
@@ -963,7 +963,7 @@ public class TorchCharacterController : MonoBehaviour
 			{
 				// In PVP, hits from a simulated PC are always displayed. In other rooms, damage
 				// dealt by another player's PC is hidden from this client.
-				if(JDConfig.Instance._roomType == obritia.Game.RoomType.ROOMTYPE_PVP)
+				if(JDConfig.Instance._roomType == obritia.Game.RoomType.DeathMatch)
 				{
 					isShowDamageMine = true;			//PVP에서는 내가 맞거나 때린 것은 항상 보여야 됨.
 				}

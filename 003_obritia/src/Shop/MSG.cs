@@ -1,0 +1,34 @@
+namespace obritia.Shop
+{
+	/// <summary>
+	/// Message ids of the shop server, sent in the packet header.
+	/// </summary>
+	public enum MSG
+	{
+		SHOP_LOGIN_REQ = 1,
+		SHOP_LOGIN_ANS = 2,
+		PURCHASE_SYNC_REQ = 3,
+		PURCHASE_SYNC_ANS = 4,
+		PRODUCT_LIST_REQ = 5,
+		PRODUCT_LIST_ANS = 6,
+		PRODUCT_BUY_REQ = 7,
+		PRODUCT_BUY_ANS = 8,
+		ENCHANT_ITEM_REQ = 9,
+		ENCHANT_ITEM_ANS = 10,
+		COMPOSE_ITEM_REQ = 11,
+		COMPOSE_ITEM_ANS = 12,
+		CHAT_REQ = 13,
+		LOG_REQ = 14,
+		REMOVE_ITEM_REQ = 15,
+		DAILY_REPORT_REQ = 16,
+		CHECK_GIFT_REQ = 17,
+		CHECK_GIFT_ANS = 18,
+		PURCHASE_VERIFICATION_REQ = 19,
+		PURCHASE_VERIFICATION_ANS = 20,
+		BUY_TOWER_KEY_REQ = 21,
+		BUY_TOWER_KEY_ANS = 22,
+		OP_GIFT_NOTI = 23,
+		OP_RECV_GIFT_REQ = 24,
+		OP_RECV_GIFT_ANS = 25
+	}
+}
