@@ -289,7 +289,7 @@ namespace UnityEngine
 			}
 			for (Type t = type; t != null && found == null; t = t.BaseType)
 			{
-				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					int n = m.GetParameters().Length;
 					if (m.Name != name || n > 1 || m.IsGenericMethodDefinition)
@@ -338,7 +338,7 @@ namespace UnityEngine
 		{
 			try
 			{
-				return m.Invoke(m.IsStatic ? null : target, m.GetParameters().Length == 1 ? new object[] { arg } : null);
+				return m.Invoke(target, m.GetParameters().Length == 1 ? new object[] { arg } : null);
 			}
 			catch (TargetInvocationException e)
 			{
