@@ -2191,7 +2191,7 @@ public class TorchPCLocalController : TorchCharacterController
     {
         _charState = TorchCharacterController.eCharState.e_Idle;
         _prevPos = pos;
-        _charController.transform.position = pos;
+        transform.position = pos;
         _moveDestPos = pos;
     }
 

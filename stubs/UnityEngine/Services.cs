@@ -258,7 +258,7 @@ namespace UnityEngine
 	{
 		public static string deviceUniqueIdentifier
 		{
-			get { return "unity-host-" + Environment.MachineName.ToLowerInvariant(); }
+			get { return "unity-host-" + Environment.MachineName.ToLowerInvariant() + ":" + Application.persistentDataPath; }
 		}
 
 		public static string deviceModel

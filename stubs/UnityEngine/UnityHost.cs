@@ -489,11 +489,34 @@ namespace UnityEngine
 			}
 		}
 
+		// As Unity: the whole hierarchy is disabled, root first, before anything in it is destroyed.
 		static void DestroyTree(GameObject go)
+		{
+			DisableTree(go);
+			DestroyParts(go);
+		}
+
+		static void DisableTree(GameObject go)
+		{
+			foreach (Component c in go._components.ToArray())
+			{
+				MonoBehaviour b = c as MonoBehaviour;
+				if (b != null && b._awoken && !b._destroyed)
+				{
+					Enable(b, false);
+				}
+			}
+			foreach (Transform child in go.transform._children.ToArray())
+			{
+				DisableTree(child.gameObject);
+			}
+		}
+
+		static void DestroyParts(GameObject go)
 		{
 			foreach (Transform child in go.transform._children.ToArray())
 			{
-				DestroyTree(child.gameObject);
+				DestroyParts(child.gameObject);
 			}
 			foreach (Component c in go._components.ToArray())
 			{

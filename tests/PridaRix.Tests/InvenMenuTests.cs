@@ -120,11 +120,8 @@ public class InvenMenuTests
 		Spawn<TorchSpinner>(Fill);
 		Spawn<Network>(n => n._assetServerList = new TextAsset { text = DataFile("ServerList.txt") });
 		Spawn<IAPManager>(Fill);
-		Spawn<ShopClient>(c =>
-		{
-			c._assetShopProductTable = new TextAsset { text = DataFile("ShopProductTable.txt") };
-			typeof(ShopClient).GetField("port_", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(c, (ushort)_servers.ShopPort);
-		});
+		ShopClient shop = Spawn<ShopClient>(c => c._assetShopProductTable = new TextAsset { text = DataFile("ShopProductTable.txt") });
+		typeof(ShopClient).GetField("port_", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(shop, (ushort)_servers.ShopPort);
 
 		GameObject invenRow = Template(o =>
 		{
