@@ -23,7 +23,7 @@ public class LevelRuntimeTests
 		{
 			GameObject net = new GameObject("Network");
 			net.active = false;
-			net.AddComponent<Network>()._assetServerList = new TextAsset { text = "[ServerTable]\nLocation,Name,IP\n" };
+			net.AddComponent<Network>()._assetServerList = new TextAsset { text = "[ServerTable]\nLocation,Name,IP\n0,local,127.0.0.1\n" };
 			net.active = true;
 		}
 		Network.Instance._offlineMode = true;
