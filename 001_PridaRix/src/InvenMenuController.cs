@@ -19,6 +19,7 @@ public class InvenMenuController : MonoBehaviour
 	public GameObject _shopItemPrefab;
 	public EnchantItemDialog _enchantItemDialog;
 	public RandomBoxDetailPopupDialog _randomBoxDetailPopup;
+	public GachaResultDialog _gachaResultDialog;
 	
 	public SpriteText _textLevel;
 	public SpriteText _textExp;
@@ -428,9 +429,48 @@ public class InvenMenuController : MonoBehaviour
 		showConfirm(string.Format(TorchStringTable.Instance.GetString("buy_confirm_a"), product.name), OnBuyProduct_OK);
 	}
 	
+	/// <summary>
+	/// The price the row shows: gems, else BP, else gold (zero for store products).
+	/// </summary>
+	static uint getPrice(ProductInfo product, out PriceController.PriceType priceType)
+	{
+		priceType = PriceController.PriceType.e_Gold;
+		if (product.gemPrice > 0)
+		{
+			priceType = PriceController.PriceType.e_Gem;
+			return product.gemPrice;
+		}
+		if (product.bpPrice > 0)
+		{
+			priceType = PriceController.PriceType.e_BP;
+			return product.bpPrice;
+		}
+		return product.goldPrice;
+	}
+	
+	/// <summary>
+	/// The shop server does not know the player's gold, gems or BP, so they are checked here.
+	/// </summary>
 	void OnBuyProduct_OK(ModalDialogController dialog)
 	{
 		ProductInfo product = (ProductInfo)_selectedShopItem.Data;
+		PriceController.PriceType priceType;
+		uint price = getPrice(product, out priceType);
+		uint owned = JDGameData.Gold;
+		if (PriceController.PriceType.e_Gem == priceType)
+		{
+			owned = JDGameData.Gem;
+		}
+		else if (PriceController.PriceType.e_BP == priceType)
+		{
+			owned = JDGameData.BP;
+		}
+		if (price > owned)
+		{
+			ShowNotEnoughModal(priceType);
+			return;
+		}
+		
 		if (false == ShopClient.Instance.SendProductBuyReq(product.productCode, OnProductBuyAns))
 		{
 			ShowShopDisconnectedNotice();
@@ -441,7 +481,9 @@ public class InvenMenuController : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The store answer starts the platform purchase, and the spinner stays until it ends.
+	/// The store answer starts the platform purchase, and the spinner stays until it ends. A buy
+	/// paid here gets the price deducted and the items the server granted; a random box (a product
+	/// of several items) shows the one drawn.
 	/// </summary>
 	void OnProductBuyAns(ProductBuyAns ans)
 	{
@@ -449,10 +491,77 @@ public class InvenMenuController : MonoBehaviour
 		if (ProductBuyAns.Error.CartridgeStoreKit == ans.errorCode)
 		{
 			IAPManager.Instance.StartPurchaseTransaction(product.iapId, ans.trid.ToString(), product.name);
+			return;
+		}
+		
+		TorchSpinner.Instance.ShowSpinner(false);
+		if (ProductBuyAns.Error.E_OK != ans.errorCode)
+		{
+			ModalDialogController md = UIRootController.CreateSimpleModalDialog();
+			md._flag = ModalDialogController.MB_OK;
+			md._btnOK.Text = TorchStringTable.Instance.GetString("ok", true);
+			md._btnBackground.Text = TorchStringTable.Instance.GetString("error", true);
+			md._textMessage.Text = TorchStringTable.Instance.GetString(ans.errorCode.ToString(), true);
+			md.Show(true);
+			return;
+		}
+		
+		PriceController.PriceType priceType;
+		uint price = getPrice(product, out priceType);
+		if (PriceController.PriceType.e_Gem == priceType)
+		{
+			JDGameData.Gem -= price;
+		}
+		else if (PriceController.PriceType.e_BP == priceType)
+		{
+			JDGameData.BP -= price;
 		}
 		else
 		{
-			TorchSpinner.Instance.ShowSpinner(false);
+			JDGameData.Gold -= price;
+			JDGameData.GetStatistics().goldUseBuyItem += price;
 		}
+		
+		foreach (obritia.Shop.ItemInfo item in ans.items)
+		{
+			if (item.itemType == (uint)TorchItemDef.ItemType.Gold)
+			{
+				JDGameData.Gold += item.stackCount;
+			}
+			else if (item.itemType == (uint)TorchItemDef.ItemType.Gem)
+			{
+				JDGameData.Gem += item.stackCount;
+			}
+			else if (item.itemType == (uint)TorchItemDef.ItemType.BP)
+			{
+				JDGameData.BP += item.stackCount;
+			}
+			else
+			{
+				JDSaveData_v1.PerItemInfo itemInfo = new JDSaveData_v1.PerItemInfo();
+				itemInfo.itemType = item.itemType;
+				itemInfo.stackCount = item.stackCount;
+				itemInfo.iid = item.iid;
+				JDGameData.AddSelCharItem(itemInfo, true);
+			}
+		}
+		JDGameData.Flush();
+		// One call redraws gold, gems and BP.
+		MenuManager.Instance.UpdateUI_Gold();
+		
+		if (product.items.Count > 1 && ans.items.Count > 0)
+		{
+			_gachaResultDialog.Show(product.name, "RareRandomBox" == product.iconName, ans.items[0], OnGachaBuyMore);
+		}
+		else
+		{
+			NoticeMessageController.Instance.Show(string.Format(TorchStringTable.Instance.GetString("buy_complete_a"), product.name), 2f);
+		}
+	}
+	
+	void OnGachaBuyMore()
+	{
+		ProductInfo product = (ProductInfo)_selectedShopItem.Data;
+		showConfirm(string.Format(TorchStringTable.Instance.GetString("buy_more_confirm_a"), product.name), OnBuyProduct_OK);
 	}
 }

@@ -33,7 +33,7 @@ namespace Servers
 
 		private readonly object _lock = new object();
 		private Random _random;
-		private Dictionary<uint, string> _iapIds = new Dictionary<uint, string>();
+		private Dictionary<uint, ProductInfo> _products = new Dictionary<uint, ProductInfo>();
 		private List<ItemInfo> _welcomeGift = new List<ItemInfo>();
 		private Dictionary<string, Account> _accounts = new Dictionary<string, Account>();
 		private List<Session> _sessions = new List<Session>();
@@ -49,17 +49,23 @@ namespace Servers
 			{
 				iap[uint.Parse("" + row[0])] = "" + row[1];
 			}
+			// columns as ShopClient reads them: code, class, disable, BP, gem, gold, -, icon, items "type*count"
 			foreach (List<object> row in reader.GetTable("ProductTable"))
 			{
 				if ("1" == "" + row[2])
 				{
 					continue;
 				}
-				uint code = uint.Parse("" + row[0]);
+				ProductInfo product = new ProductInfo();
+				product.productCode = uint.Parse("" + row[0]);
+				product.classType = uint.Parse("" + row[1]);
+				uint price;
+				product.bpPrice = uint.TryParse("" + row[3], out price) ? price : 0;
+				product.gemPrice = uint.TryParse("" + row[4], out price) ? price : 0;
+				product.goldPrice = uint.TryParse("" + row[5], out price) ? price : 0;
 				string iapId;
-				_iapIds[code] = iap.TryGetValue(code, out iapId) ? iapId : string.Empty;
-				// the first product's items make the welcome gift
-				for (int i = 8; i <= 12 && 0 == _welcomeGift.Count && i < row.Count; i++)
+				product.iapId = iap.TryGetValue(product.productCode, out iapId) ? iapId : string.Empty;
+				for (int i = 8; i <= 12 && i < row.Count; i++)
 				{
 					string[] cell = ("" + row[i]).Split('*');
 					uint itemType;
@@ -68,8 +74,14 @@ namespace Servers
 						ItemInfo item = new ItemInfo();
 						item.itemType = itemType;
 						item.stackCount = 1 < cell.Length ? uint.Parse(cell[1]) : 1;
-						_welcomeGift.Add(item);
+						product.items.Add(item);
 					}
+				}
+				_products[product.productCode] = product;
+				// the first product's first item makes the welcome gift
+				if (0 == _welcomeGift.Count && 0 < product.items.Count)
+				{
+					_welcomeGift.Add(product.items[0]);
 				}
 			}
 		}
@@ -257,18 +269,37 @@ namespace Servers
 			}
 		}
 
+		// The request carries no gold, gem or BP, so the client checks the price; a store product is
+		// paid through the store; a random box (a product of several items) gives one of them.
 		void OnProductBuy(Session s, ProductBuyReq req)
 		{
-			string iapId;
-			if (false == _iapIds.TryGetValue(req.productCode, out iapId) || 0 == iapId.Length)
-			{
-				// only the store purchase is declared as an answer: other buys go unanswered
-				Console.Error.WriteLine("product {0} is not sold through the store", req.productCode);
-				return;
-			}
 			ProductBuyAns ans = new ProductBuyAns();
-			ans.errorCode = ProductBuyAns.Error.CartridgeStoreKit;
-			ans.trid = _nextTrid++;
+			ProductInfo product;
+			if (false == _products.TryGetValue(req.productCode, out product))
+			{
+				ans.errorCode = ProductBuyAns.Error.E_INVALID_CODE;
+			}
+			else if (0 != product.classType && req.classType != product.classType)
+			{
+				ans.errorCode = ProductBuyAns.Error.E_INVALID_CLASS;
+			}
+			else if (0 < product.iapId.Length)
+			{
+				ans.errorCode = ProductBuyAns.Error.CartridgeStoreKit;
+				ans.trid = _nextTrid++;
+			}
+			else
+			{
+				ans.errorCode = ProductBuyAns.Error.E_OK;
+				if (1 < product.items.Count)
+				{
+					ans.items.Add(product.items[_random.Next(product.items.Count)]);
+				}
+				else
+				{
+					ans.items.AddRange(product.items);
+				}
+			}
 			Send(s, MSG.PRODUCT_BUY_ANS, ans);
 		}
 

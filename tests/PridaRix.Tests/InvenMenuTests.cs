@@ -117,6 +117,8 @@ public class InvenMenuTests
 			return o;
 		});
 
+		// the new-item badge on rows of items the shop granted
+		UnityHost.RegisterResource("UI_NewAnim", () => new GameObject("UI_NewAnim"));
 		Spawn<TorchSpinner>(Fill);
 		Spawn<Network>(n => n._assetServerList = new TextAsset { text = DataFile("ServerList.txt") });
 		Spawn<IAPManager>(Fill);
@@ -149,7 +151,11 @@ public class InvenMenuTests
 			{
 				m._menus[i] = new MenuManager.MenuContext();
 				m._menus[i]._menuName = names[i];
-				m._menus[i]._prefab = 0 == i ? Template(o => { }) : menu;
+				// Back unloads a menu's prefab, which is then loaded again by name.
+				GameObject prefab = 0 == i ? Template(o => { }) : menu;
+				m._menus[i]._prefab = prefab;
+				m._menus[i]._prefabName = names[i];
+				UnityHost.RegisterResource(names[i], () => prefab);
 			}
 			GameObject notice = Child(m.transform, "UI_NoticeMessage");
 			notice.AddComponent<UIButton>();
@@ -167,6 +173,48 @@ public class InvenMenuTests
 		POINTER_INFO ptr = new POINTER_INFO();
 		ptr.evt = POINTER_INFO.INPUT_EVENT.TAP;
 		control.OnInput(ref ptr);
+	}
+
+	// Opens the shop and waits for the product list; the row of the product.
+	static ShopItemController ShopRow(uint productCode)
+	{
+		MenuManager.Instance.ChangeMenu("shop");
+		for (int i = 0; i < 500; i++)
+		{
+			UnityHost.RunFrames(1);
+			Thread.Sleep(10);
+			foreach (ShopItemController row in InvenMenuController.Instance._shopListRoot.GetComponentsInChildren<ShopItemController>())
+			{
+				if (productCode == ((ProductInfo)row.GetComponent<UIListItemContainer>().Data).productCode)
+				{
+					return row;
+				}
+			}
+		}
+		return null;
+	}
+
+	static void Wait(Func<bool> done)
+	{
+		for (int i = 0; i < 500 && !done(); i++)
+		{
+			UnityHost.RunFrames(1);
+			Thread.Sleep(10);
+		}
+	}
+
+	// Taps the row and answers the confirmation it opens with OK; notices are left open.
+	static void Buy(ShopItemController row)
+	{
+		Tap(row._btnItem);
+		foreach (ModalDialogController dialog in UnityEngine.Object.FindObjectsOfType(typeof(ModalDialogController)))
+		{
+			if (null != dialog._callbackOK)
+			{
+				dialog.SendMessage("OnBtnOK");
+			}
+		}
+		UnityHost.RunFrames(1);
 	}
 
 	[Fact]
@@ -209,28 +257,42 @@ public class InvenMenuTests
 	{
 		World();
 		uint gem = JDGameData.Gem;
-		MenuManager.Instance.ChangeMenu("shop");
-		ShopItemController row = null;
-		for (int i = 0; i < 500 && null == row; i++)
-		{
-			UnityHost.RunFrames(1);
-			Thread.Sleep(10);
-			row = InvenMenuController.Instance._shopListRoot.GetComponentInChildren<ShopItemController>();
-		}
+		ShopItemController row = ShopRow(1);
 		Assert.NotNull(row);
 
-		Tap(row._btnItem);
-		((ModalDialogController)UnityEngine.Object.FindObjectOfType(typeof(ModalDialogController))).SendMessage("OnBtnOK");
+		Buy(row);
 		// The shop server answers that the pack is sold through the store, whose stand-in refuses
 		// payment.
-		for (int i = 0; i < 500 && Transaction.State.e_PurchaseFailed != IAPManager.Instance.GetTransactionState(); i++)
-		{
-			UnityHost.RunFrames(1);
-			Thread.Sleep(10);
-		}
+		Wait(() => Transaction.State.e_PurchaseFailed == IAPManager.Instance.GetTransactionState());
 
 		Assert.Equal(Transaction.State.e_PurchaseFailed, IAPManager.Instance.GetTransactionState());
 		Assert.Equal(gem, JDGameData.Gem);
+		MenuManager.Instance.MenuBack();
+		UnityHost.RunFrames(1);
+	}
+
+	[Fact]
+	public void ShopSellsForGemsOnlyWhatThePlayerCanPay()
+	{
+		World();
+		ShopItemController row = ShopRow(3);
+		JDGameData.Gem = 2;
+		// The high stone costs 3 gems: refused before anything is sent.
+		Buy(row);
+		Assert.Equal(2u, JDGameData.Gem);
+		Assert.Null(JDGameData.GetSelCharItem(TorchItemDef.ItemType.HighStone));
+		string notEnough = TorchStringTable.Instance.GetString("not_enough_gem", true);
+		UnityEngine.Object notice = Array.Find(UnityEngine.Object.FindObjectsOfType(typeof(ModalDialogController)),
+			d => notEnough == ((ModalDialogController)d)._textMessage.Text);
+		Assert.NotNull(notice);
+		((ModalDialogController)notice).SendMessage("OnBtnOK");
+
+		JDGameData.Gem = 5;
+		Buy(row);
+		Wait(() => null != JDGameData.GetSelCharItem(TorchItemDef.ItemType.HighStone));
+
+		Assert.Equal(2u, JDGameData.Gem);
+		Assert.Equal(1u, JDGameData.GetSelCharItem(TorchItemDef.ItemType.HighStone).stackCount);
 		MenuManager.Instance.MenuBack();
 		UnityHost.RunFrames(1);
 	}
