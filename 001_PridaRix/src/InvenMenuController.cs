@@ -549,7 +549,7 @@ public class InvenMenuController : MonoBehaviour
 		// One call redraws gold, gems and BP.
 		MenuManager.Instance.UpdateUI_Gold();
 		
-		if (product.items.Count > 1 && ans.items.Count > 0)
+		if (product.items.Count > 1)
 		{
 			_gachaResultDialog.Show(product.name, "RareRandomBox" == product.iconName, ans.items[0], OnGachaBuyMore);
 		}
