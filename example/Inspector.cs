@@ -2,7 +2,8 @@
 // host left unset gets what Unity's serializer gives (an empty string, a new [Serializable] object,
 // an empty list) or, for a UnityEngine.Object type, a blank object named after the field: a child
 // GameObject (with the field's component) or a blank asset. Arrays and lists of objects are sized
-// to the highest constant index the game's code reads from them (IL scan), else to DefaultLength.
+// to the count the code implies (Lengths), else to the highest constant index the game's code reads
+// from them (IL scan), else to one element.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,8 +16,28 @@ namespace Example
 {
 	static class Inspector
 	{
-		// Enough for the ranking pages (5 and 6 rows) and the slot and team lists.
-		const int DefaultLength = 6;
+		const int DefaultLength = 1;
+
+		// Arrays whose length the code implies without indexing them by a constant: the character
+		// slots (numbered 1..3), a team's players and records (a room holds 6, two teams), a ranking
+		// page's rows (_rankPerPage), a gift's items (a product row holds five).
+		static readonly Dictionary<string, int> Lengths = new Dictionary<string, int>
+		{
+			{ "CharMenuController._listSlot", 3 },
+			{ "NetworkLobbyMenuController._redPlayers", 3 },
+			{ "NetworkLobbyMenuController._bluePlayers", 3 },
+			{ "DeathMatchResultMenuController._redPlayerRecords", 3 },
+			{ "DeathMatchResultMenuController._bluePlayerRecords", 3 },
+			{ "RoomListMenuController._rankingRank", 5 },
+			{ "RoomListMenuController._rankingName", 5 },
+			{ "RoomListMenuController._rankingScore", 5 },
+			{ "RoomListMenuController._rankingKillDeath", 5 },
+			{ "UnlimitedTowerMenuController._rankingRank", 6 },
+			{ "UnlimitedTowerMenuController._rankingName", 6 },
+			{ "UnlimitedTowerMenuController._rankingFloor", 6 },
+			{ "UnlimitedTowerMenuController._rankingScore", 6 },
+			{ "OpGiftNoticeDialog._itemObjs", 5 },
+		};
 		const int MaxDepth = 4;
 
 		static readonly Assembly Game = typeof(MenuManager).Assembly;
@@ -497,6 +518,10 @@ namespace Example
 				_indexed = ScanConstantIndices();
 			}
 			int n;
+			if (Lengths.TryGetValue(f.DeclaringType.Name + "." + f.Name, out n))
+			{
+				return n;
+			}
 			return _indexed.TryGetValue(f, out n) ? Math.Max(n, DefaultLength) : DefaultLength;
 		}
 

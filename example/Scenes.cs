@@ -116,7 +116,15 @@ namespace Example
 		static GameObject Template(string name, Type component)
 		{
 			GameObject go = new GameObject(name);
-			if (component != null)
+			if (component == typeof(SkillMenuController))
+			{
+				SkillMenu(go);
+			}
+			else if (component == typeof(SettingsMenuController))
+			{
+				SettingsMenu(go);
+			}
+			else if (component != null)
 			{
 				Inspector.Add(go, component);
 			}
@@ -125,6 +133,96 @@ namespace Example
 				Make("anim", typeof(MeshRenderer), typeof(SpriteAnimHandler)).transform.parent = go.transform;
 			}
 			return go;
+		}
+
+		// The settings screen's prefab: a language button per language TorchStringTable offers.
+		static void SettingsMenu(GameObject go)
+		{
+			SettingsMenuController menu = (SettingsMenuController)Inspector.AddComponent(go, typeof(SettingsMenuController));
+			List<SettingsMenuController.LangContext> langs = new List<SettingsMenuController.LangContext>();
+			foreach (TorchStringTable.LangID id in Enum.GetValues(typeof(TorchStringTable.LangID)))
+			{
+				if (id != TorchStringTable.LangID.e_None)
+				{
+					SettingsMenuController.LangContext lang = new SettingsMenuController.LangContext();
+					lang._langId = id;
+					lang._rdoLang = Make("_rdoLang_" + id, typeof(UIButton)).GetComponent<UIButton>();
+					lang._rdoLang.transform.parent = go.transform;
+					langs.Add(lang);
+				}
+			}
+			menu._langList = langs.ToArray();
+			Inspector.Fill(menu);
+		}
+
+		// The skill screen's prefab: a button per active skill level under _activeSkillButtons
+		// ("Btn_Skill<index><level>"), one per passive skill (with its gauge) under _passiveSkillButtons,
+		// and the relocation dialog's groups (the skill groups with more than one skill to choose from),
+		// as TorchSkillLevelTable numbers them.
+		static void SkillMenu(GameObject go)
+		{
+			SkillMenuController menu = (SkillMenuController)Inspector.AddComponent(go, typeof(SkillMenuController));
+			TorchRaceContext.eRaceID race = TorchRaceContext.eRaceID.e_Assassin;
+			menu._activeSkillButtons = Make("_activeSkillButtons");
+			menu._activeSkillButtons.transform.parent = go.transform;
+			Dictionary<int, List<int>> groups = new Dictionary<int, List<int>>();
+			for (uint i = 0; TorchSkillLevelTable.GetSkillLevelData(race, i, 1) != null; i++)
+			{
+				for (uint lv = 1; TorchSkillLevelTable.GetSkillLevelData(race, i, lv) != null; lv++)
+				{
+					Make("Btn_Skill" + i + lv, typeof(UIButton)).transform.parent = menu._activeSkillButtons.transform;
+				}
+				int group = TorchSkillLevelTable.GetSkillLevelData(race, i, 1).SkillGroup;
+				if (!groups.ContainsKey(group))
+				{
+					groups[group] = new List<int>();
+				}
+				groups[group].Add((int)i);
+			}
+			menu._passiveSkillButtons = Make("_passiveSkillButtons");
+			menu._passiveSkillButtons.transform.parent = go.transform;
+			List<SkillMenuController.PassiveSkillButtonPair> passives = new List<SkillMenuController.PassiveSkillButtonPair>();
+			foreach (PassiveSkillLevelData row in TorchSkillLevelTable._passiveSkills)
+			{
+				if (row.SkillLevel == 1)
+				{
+					SkillMenuController.PassiveSkillButtonPair pair = new SkillMenuController.PassiveSkillButtonPair();
+					pair._skillIndex = row.SkillIndex;
+					pair._button = Make("Btn_Passive" + row.SkillIndex, typeof(UIButton)).GetComponent<UIButton>();
+					pair._button.transform.parent = menu._passiveSkillButtons.transform;
+					Make("Btn_Gage", typeof(UIButton)).transform.parent = pair._button.transform;
+					passives.Add(pair);
+				}
+			}
+			menu._passiveSkillButtonPairs = passives.ToArray();
+			GameObject reloc = Make("_skillRelocationDialog");
+			reloc.transform.parent = go.transform;
+			SkillRelocationDialog dialog = (SkillRelocationDialog)Inspector.AddComponent(reloc, typeof(SkillRelocationDialog));
+			List<SkillRelocationDialog.SkillButtonGroup> choices = new List<SkillRelocationDialog.SkillButtonGroup>();
+			foreach (KeyValuePair<int, List<int>> g in groups)
+			{
+				if (g.Value.Count < 2)
+				{
+					continue;
+				}
+				SkillRelocationDialog.SkillButtonGroup group = new SkillRelocationDialog.SkillButtonGroup();
+				group._skillGroup = g.Key;
+				group._btnEquipedSkill = Make("Btn_Equiped" + g.Key, typeof(UIButton)).GetComponent<UIButton>();
+				group._btnEquipedSkill.transform.parent = reloc.transform;
+				group._btnPairs = new SkillRelocationDialog.SkillButtonPair[g.Value.Count];
+				for (int k = 0; k < g.Value.Count; k++)
+				{
+					group._btnPairs[k] = new SkillRelocationDialog.SkillButtonPair();
+					group._btnPairs[k]._skillIndex = g.Value[k];
+					group._btnPairs[k]._btn = Make("Btn_Reloc" + g.Value[k], typeof(UIButton)).GetComponent<UIButton>();
+					group._btnPairs[k]._btn.transform.parent = reloc.transform;
+				}
+				choices.Add(group);
+			}
+			dialog._skillButtonGroups = choices.ToArray();
+			Inspector.Fill(dialog);
+			menu._skillRelocationDialog = dialog;
+			Inspector.Fill(menu);
 		}
 
 		static TextAsset Text(string name, string file)
@@ -178,7 +276,7 @@ namespace Example
 			Filled(Make("AudioManager", typeof(AudioManager)));
 			Filled(Make("TorchQualitySetting", typeof(TorchQualitySetting)));
 			Filled(Make("TorchMobLevelTable", typeof(TorchMobLevelTable)));
-			Filled(Make("TorchPCSkillTable", typeof(TorchPCSkillTable)));
+			Make("TorchPCSkillTable", typeof(TorchPCSkillTable)).GetComponent<TorchPCSkillTable>()._pcSkills = Skills.PCSkills();
 			Filled(Make("TorchGlobalPrefabs", typeof(TorchGlobalPrefabs)));
 			Filled(Make("TorchEffectPrefabs", typeof(TorchEffectPrefabs)));
 			Filled(Make("TorchItemManager", typeof(TorchItemManager)));
@@ -246,9 +344,9 @@ namespace Example
 			GameObject potions = Make("UI_PotionPanel");
 			potions.transform.parent = ui.transform;
 			Make("UI_Potion_HP", typeof(UIButton)).transform.parent = potions.transform;
-			Make("HPPotion_Cool", typeof(UIButton)).transform.parent = potions.transform.FindChild("UI_Potion_HP");
+			Make("HPPotion_Cool", typeof(SpriteText)).transform.parent = potions.transform.FindChild("UI_Potion_HP");
 			Make("UI_Potion_MP", typeof(UIButton)).transform.parent = potions.transform;
-			Make("MPPotion_Cool", typeof(UIButton)).transform.parent = potions.transform.FindChild("UI_Potion_MP");
+			Make("MPPotion_Cool", typeof(SpriteText)).transform.parent = potions.transform.FindChild("UI_Potion_MP");
 			GameObject rage = Make("UI_RageGauge", typeof(UIButton));
 			rage.transform.parent = ui.transform;
 			Make("Text_AttackRate", typeof(SpriteText)).transform.parent = rage.transform;
@@ -263,7 +361,13 @@ namespace Example
 			{
 				Filled(t.gameObject);
 			}
-			Inspector.Add(ui, typeof(UIRootController));
+			UIRootController root = (UIRootController)Inspector.Add(ui, typeof(UIRootController));
+			// The menus that hide themselves in Awake lie inactive under the UI camera until
+			// IsometricCameraController.SetGameCamera turns it all on: their Awake runs then and hides
+			// them, and their OnEnable waits until the game shows them.
+			root._gameResultMenu.gameObject.active = false;
+			root._resurrectMenu.gameObject.active = false;
+			ui.transform.FindChild("UI_PauseMenu").gameObject.active = false;
 			Make("TorchLevelLoader", typeof(TorchLevelLoader));
 			Filled(Make("DeathMatchContext", typeof(DeathMatchContext)));
 		}
