@@ -179,6 +179,10 @@ namespace Example
 				{
 					name += "(text field)";
 				}
+				if (b != null && !b.controlIsEnabled)
+				{
+					name += "[disabled]";
+				}
 				buttons.Add(name);
 			}
 			sb.AppendLine("  buttons: " + string.Join(", ", buttons.ToArray()));
@@ -225,7 +229,8 @@ namespace Example
 			}
 			if (found != null)
 			{
-				Console.WriteLine("tap " + Path(found.transform));
+				UIButton button = found as UIButton;
+				Console.WriteLine("tap " + Path(found.transform) + (button != null && !button.controlIsEnabled ? " (disabled: nothing happens)" : ""));
 				Touch(found);
 				return;
 			}

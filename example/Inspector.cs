@@ -65,6 +65,10 @@ namespace Example
 			{ "PriceController", Kids("img_unit", typeof(UIButton)) },
 		};
 
+		// Fields a scene leaves empty where the code checks for null: a level's defence target (a
+		// level without one has no object to defend).
+		static readonly HashSet<string> Unset = new HashSet<string> { "TorchLevelConfig._defaultTarget" };
+
 		// Components the scene puts beside a field's own one, which the code looks up on that object.
 		static readonly Dictionary<string, Type[]> Components = new Dictionary<string, Type[]>
 		{
@@ -142,6 +146,10 @@ namespace Example
 		{
 			foreach (FieldInfo f in SerializedFields(type))
 			{
+				if (Unset.Contains(f.DeclaringType.Name + "." + f.Name))
+				{
+					continue;
+				}
 				object value = f.GetValue(target);
 				object filled = FillValue(value, f.FieldType, f, owner, f.Name, depth);
 				if (!ReferenceEquals(filled, value))
@@ -345,8 +353,10 @@ namespace Example
 			HashSet<string> used = new HashSet<string>();
 			for (int pass = 0; pass < 2; pass++)
 			{
-				// each button's best handler; a handler best for several buttons goes to none of them
+				// each button's best handler; a handler best for several buttons goes to the one whose name
+				// matches it best (_btnReadyOrStart rather than a player's _btnReady), to none on a tie
 				Dictionary<string, int> claims = new Dictionary<string, int>();
+				Dictionary<string, int> top = new Dictionary<string, int>();
 				List<Choice> choices = new List<Choice>();
 				foreach (KeyValuePair<GameObject, GameObject> b in buttons)
 				{
@@ -355,13 +365,20 @@ namespace Example
 					{
 						choices.Add(c);
 						int n;
-						claims.TryGetValue(c.Key, out n);
-						claims[c.Key] = n + 1;
+						if (!top.TryGetValue(c.Key, out n) || c.Score > n)
+						{
+							top[c.Key] = c.Score;
+							claims[c.Key] = 1;
+						}
+						else if (c.Score == n)
+						{
+							claims[c.Key]++;
+						}
 					}
 				}
 				foreach (Choice c in choices)
 				{
-					if (claims[c.Key] == 1)
+					if (c.Score == top[c.Key] && claims[c.Key] == 1)
 					{
 						c.Button.scriptWithMethodToInvoke = c.Script;
 						c.Button.methodToInvoke = c.Method;
@@ -377,6 +394,7 @@ namespace Example
 			public MonoBehaviour Script;
 			public string Method;
 			public string Key;
+			public int Score;
 		}
 
 		static Choice Best(GameObject go, GameObject owner, HashSet<string> used, bool skipUsed)
@@ -444,6 +462,7 @@ namespace Example
 			choice.Script = bestScript;
 			choice.Method = best;
 			choice.Key = System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(bestScript) + ":" + best;
+			choice.Score = bestScore;
 			return choice;
 		}
 
