@@ -357,17 +357,24 @@ namespace Example
 			}
 			Make("UI_CharLevel", typeof(SpriteText)).transform.parent = ui.transform;
 			Make("UI_RageGauge_FullAni", typeof(MeshRenderer), typeof(SpriteAnimHandler)).transform.parent = ui.transform;
+			// The HUD's pause button is the one the pause menu and the UI root hold; it calls OnPause.
+			PauseMenuController pause = ui.transform.FindChild("UI_PauseMenu").GetComponent<PauseMenuController>();
+			pause._pauseBtn = ui.transform.FindChild("UI_PauseBtn").GetComponent<UIButton>();
+			pause._pauseBtn.scriptWithMethodToInvoke = pause;
+			pause._pauseBtn.methodToInvoke = "OnPause";
 			foreach (Transform t in ui.GetComponentsInChildren<Transform>())
 			{
 				Filled(t.gameObject);
 			}
-			UIRootController root = (UIRootController)Inspector.Add(ui, typeof(UIRootController));
+			UIRootController root = (UIRootController)Inspector.AddComponent(ui, typeof(UIRootController));
+			root._btnPause = pause._pauseBtn;
+			Inspector.Fill(root);
 			// The menus that hide themselves in Awake lie inactive under the UI camera until
 			// IsometricCameraController.SetGameCamera turns it all on: their Awake runs then and hides
 			// them, and their OnEnable waits until the game shows them.
 			root._gameResultMenu.gameObject.active = false;
 			root._resurrectMenu.gameObject.active = false;
-			ui.transform.FindChild("UI_PauseMenu").gameObject.active = false;
+			pause.gameObject.active = false;
 			Make("TorchLevelLoader", typeof(TorchLevelLoader));
 			Filled(Make("DeathMatchContext", typeof(DeathMatchContext)));
 		}

@@ -1,8 +1,8 @@
 // TorchPCSkillTable's inspector data (_pcSkills), which the start scene holds: one PCSkill per race a
 // player can create (the Assassin), its skills in TorchSkillLevelTable's index order. Only what the
-// code reads is set: the category, the melee combos (a clip and a hit each) or the projectile
-// context, the resist priorities and the arrays the code walks; the basic attack (0) is learned and
-// equipped. Levels, cooldowns, mana and damage rates come from TorchSkillLevelTable.
+// code reads is set: the category, the melee combos (a clip and a hit each, 100% of the attack) or
+// the projectile context, the resist priorities and the arrays the code walks; the basic attack (0)
+// is learned and equipped. Levels, cooldowns, mana and damage rates come from TorchSkillLevelTable.
 using UnityEngine;
 
 namespace Example
@@ -31,6 +31,8 @@ namespace Example
 					combo._anim = Clip(Names[i] + "_" + (c + 1));
 					TorchPCSkillTable.HitDetectContext hit = new TorchPCSkillTable.HitDetectContext();
 					hit._damage = 100;
+					// a sphere around the character (the weapon-tip method needs the weapon mesh's trail)
+					hit._hitDetectMethodIdx = 1;
 					hit._applyAttr = Attr();
 					combo._hitDetects = new TorchPCSkillTable.HitDetectContext[] { hit };
 					combo._resistPriority = TorchCharacterController.ResistPriority.zero;
