@@ -241,10 +241,26 @@ namespace Example
 				{
 					value = Activator.CreateInstance(type, true);
 				}
-				FillObject(value, type, owner, depth + 1);
+				FillObject(value, type, Panel(value, type, f, owner, name, depth), depth + 1);
 				return value;
 			}
 			return value;
+		}
+
+		// A group with a _panel object (a help page) holds its controls under it, so showing and hiding
+		// the panel shows and hides them: the panel is made first, named after the group.
+		static GameObject Panel(object group, Type type, FieldInfo f, GameObject owner, string name, int depth)
+		{
+			FieldInfo panel = type.GetField("_panel");
+			if (panel == null || panel.FieldType != typeof(GameObject))
+			{
+				return owner;
+			}
+			if (panel.GetValue(group) == null)
+			{
+				panel.SetValue(group, Blank(typeof(GameObject), f, owner, name, depth));
+			}
+			return (GameObject)panel.GetValue(group);
 		}
 
 		static bool Fillable(Type e)
