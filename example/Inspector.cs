@@ -2,7 +2,8 @@
 // host left unset gets what Unity's serializer gives (an empty string, a new [Serializable] object,
 // an empty list) or, for a UnityEngine.Object type, a blank object named after the field: a child
 // GameObject (with the field's component) or a blank asset. Arrays and lists of objects are sized
-// to the highest constant index the game's code reads from them (IL scan), else to DefaultLength.
+// to the count the code implies (Lengths), else to the highest constant index the game's code reads
+// from them (IL scan), else to one element.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,8 +16,28 @@ namespace Example
 {
 	static class Inspector
 	{
-		// Enough for the ranking pages (5 and 6 rows) and the slot and team lists.
-		const int DefaultLength = 6;
+		const int DefaultLength = 1;
+
+		// Arrays whose length the code implies without indexing them by a constant: the character
+		// slots (numbered 1..3), a team's players and records (a room holds 6, two teams), a ranking
+		// page's rows (_rankPerPage), a gift's items (a product row holds five).
+		static readonly Dictionary<string, int> Lengths = new Dictionary<string, int>
+		{
+			{ "CharMenuController._listSlot", 3 },
+			{ "NetworkLobbyMenuController._redPlayers", 3 },
+			{ "NetworkLobbyMenuController._bluePlayers", 3 },
+			{ "DeathMatchResultMenuController._redPlayerRecords", 3 },
+			{ "DeathMatchResultMenuController._bluePlayerRecords", 3 },
+			{ "RoomListMenuController._rankingRank", 5 },
+			{ "RoomListMenuController._rankingName", 5 },
+			{ "RoomListMenuController._rankingScore", 5 },
+			{ "RoomListMenuController._rankingKillDeath", 5 },
+			{ "UnlimitedTowerMenuController._rankingRank", 6 },
+			{ "UnlimitedTowerMenuController._rankingName", 6 },
+			{ "UnlimitedTowerMenuController._rankingFloor", 6 },
+			{ "UnlimitedTowerMenuController._rankingScore", 6 },
+			{ "OpGiftNoticeDialog._itemObjs", 5 },
+		};
 		const int MaxDepth = 4;
 
 		static readonly Assembly Game = typeof(MenuManager).Assembly;
@@ -43,6 +64,10 @@ namespace Example
 			{ "UIRootController._noticeMessage", Kids("control_text", typeof(SpriteText)) },
 			{ "PriceController", Kids("img_unit", typeof(UIButton)) },
 		};
+
+		// Fields a scene leaves empty where the code checks for null: a level's defence target (a
+		// level without one has no object to defend).
+		static readonly HashSet<string> Unset = new HashSet<string> { "TorchLevelConfig._defaultTarget" };
 
 		// Components the scene puts beside a field's own one, which the code looks up on that object.
 		static readonly Dictionary<string, Type[]> Components = new Dictionary<string, Type[]>
@@ -121,6 +146,10 @@ namespace Example
 		{
 			foreach (FieldInfo f in SerializedFields(type))
 			{
+				if (Unset.Contains(f.DeclaringType.Name + "." + f.Name))
+				{
+					continue;
+				}
 				object value = f.GetValue(target);
 				object filled = FillValue(value, f.FieldType, f, owner, f.Name, depth);
 				if (!ReferenceEquals(filled, value))
@@ -212,10 +241,26 @@ namespace Example
 				{
 					value = Activator.CreateInstance(type, true);
 				}
-				FillObject(value, type, owner, depth + 1);
+				FillObject(value, type, Panel(value, type, f, owner, name, depth), depth + 1);
 				return value;
 			}
 			return value;
+		}
+
+		// A group with a _panel object (a help page) holds its controls under it, so showing and hiding
+		// the panel shows and hides them: the panel is made first, named after the group.
+		static GameObject Panel(object group, Type type, FieldInfo f, GameObject owner, string name, int depth)
+		{
+			FieldInfo panel = type.GetField("_panel");
+			if (panel == null || panel.FieldType != typeof(GameObject))
+			{
+				return owner;
+			}
+			if (panel.GetValue(group) == null)
+			{
+				panel.SetValue(group, Blank(typeof(GameObject), f, owner, name, depth));
+			}
+			return (GameObject)panel.GetValue(group);
 		}
 
 		static bool Fillable(Type e)
@@ -324,8 +369,10 @@ namespace Example
 			HashSet<string> used = new HashSet<string>();
 			for (int pass = 0; pass < 2; pass++)
 			{
-				// each button's best handler; a handler best for several buttons goes to none of them
+				// each button's best handler; a handler best for several buttons goes to the one whose name
+				// matches it best (_btnReadyOrStart rather than a player's _btnReady), to none on a tie
 				Dictionary<string, int> claims = new Dictionary<string, int>();
+				Dictionary<string, int> top = new Dictionary<string, int>();
 				List<Choice> choices = new List<Choice>();
 				foreach (KeyValuePair<GameObject, GameObject> b in buttons)
 				{
@@ -334,13 +381,20 @@ namespace Example
 					{
 						choices.Add(c);
 						int n;
-						claims.TryGetValue(c.Key, out n);
-						claims[c.Key] = n + 1;
+						if (!top.TryGetValue(c.Key, out n) || c.Score > n)
+						{
+							top[c.Key] = c.Score;
+							claims[c.Key] = 1;
+						}
+						else if (c.Score == n)
+						{
+							claims[c.Key]++;
+						}
 					}
 				}
 				foreach (Choice c in choices)
 				{
-					if (claims[c.Key] == 1)
+					if (c.Score == top[c.Key] && claims[c.Key] == 1)
 					{
 						c.Button.scriptWithMethodToInvoke = c.Script;
 						c.Button.methodToInvoke = c.Method;
@@ -356,6 +410,7 @@ namespace Example
 			public MonoBehaviour Script;
 			public string Method;
 			public string Key;
+			public int Score;
 		}
 
 		static Choice Best(GameObject go, GameObject owner, HashSet<string> used, bool skipUsed)
@@ -423,6 +478,7 @@ namespace Example
 			choice.Script = bestScript;
 			choice.Method = best;
 			choice.Key = System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(bestScript) + ":" + best;
+			choice.Score = bestScore;
 			return choice;
 		}
 
@@ -497,6 +553,10 @@ namespace Example
 				_indexed = ScanConstantIndices();
 			}
 			int n;
+			if (Lengths.TryGetValue(f.DeclaringType.Name + "." + f.Name, out n))
+			{
+				return n;
+			}
 			return _indexed.TryGetValue(f, out n) ? Math.Max(n, DefaultLength) : DefaultLength;
 		}
 
