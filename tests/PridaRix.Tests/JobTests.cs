@@ -125,7 +125,7 @@ public class JobTests : IDisposable
 	public void DeletedCharacterIsGoneAfterARestart()
 	{
 		List<string> s = Play(With(CreateHero, "tap _charBtn", "tap _listSlot[0]/Btn_Delete", "texts", "tap _btnOK", "texts"));
-		Assert.NotNull(Text(s[1], "_textMessage"));
+		Assert.NotNull(Text(s[1], "Dialog_SimpleModal(Clone)/_textMessage"));
 		Assert.Equal("Hero1", Text(s[1], "_listSlot[0]"));
 		Assert.Null(Text(s[2], "_listSlot[0]"));
 		Assert.Null(Text(Play("tap _charBtn", "texts")[1], "_listSlot[0]"));
@@ -146,6 +146,13 @@ public class JobTests : IDisposable
 	{
 		List<string> s = Play(With(CreateHero, With(ClearStage1, "tap _nextBtn", "tap Btn_Stage1", "tap _dialogStageInfo_TimeAttack", "tap _dialogStageInfo_StartGame", "frames 450", "texts")));
 		Assert.Contains("KeyOfTime01", Text(s[1], "GainedItem(Clone)"));
+	}
+
+	[Fact]
+	public void TimeAttackStaysShutBeforeANormalClear()
+	{
+		List<string> s = Play(With(CreateHero, "tap _singleBtn", "tap Btn_Stage1", "tap _dialogStageInfo_TimeAttack", "tap _dialogStageInfo_StartGame", "frames 30", "texts"));
+		Assert.StartsWith("[scene JawDropper_Menu, menu stage]", s[1]);
 	}
 
 	[Fact]
