@@ -171,10 +171,11 @@ public class JobTests : IDisposable
 	[Fact]
 	public void HelpShowsThreePagesThenCloses()
 	{
-		List<string> s = Play(With(CreateHero, "tap OnBtnHelp", "texts", "tap OnTouch", "tap OnTouch", "texts", "tap OnTouch", "texts"));
-		Assert.NotNull(Text(s[1], "Dialog_Help(Clone)/_title"));
-		Assert.NotNull(Text(s[2], "Dialog_Help(Clone)/_title"));
-		Assert.Null(Text(s[3], "Dialog_Help(Clone)/_title"));
+		List<string> s = Play(With(CreateHero, "tap OnBtnHelp", "texts", "tap OnTouch", "texts", "tap OnTouch", "tap OnTouch", "texts"));
+		Assert.NotNull(Text(s[1], "_helpMove/_title"));
+		Assert.Null(Text(s[2], "_helpMove/_title"));
+		Assert.NotNull(Text(s[2], "_helpAttack/_title"));
+		Assert.Null(Text(s[3], "_touchScreen"));
 		Assert.StartsWith("[scene JawDropper_Menu, menu main]", s[3]);
 	}
 
