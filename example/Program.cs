@@ -105,6 +105,10 @@ namespace Example
 					break;
 				}
 			}
+			if (!UnityHost.quitRequested)
+			{
+				Application.Quit();
+			}
 			return 0;
 		}
 

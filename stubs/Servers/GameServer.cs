@@ -274,11 +274,11 @@ namespace Servers
 					RelayRoom(r, p, id, payload, udp);
 					break;
 				case MessageType.ChatReq:
+					// the sender's ChatController has shown it already
+					RelayRoom(r, p, id, payload, false);
+					break;
 				case MessageType.ReadyGameReq:
-					if ((MessageType)id == MessageType.ReadyGameReq)
-					{
-						p.info.ready = Conn.Read<ReadyGameReq>(payload).ready;
-					}
+					p.info.ready = Conn.Read<ReadyGameReq>(payload).ready;
 					RelayRoom(r, null, id, payload, false);
 					break;
 				case MessageType.MoveReq:
@@ -407,7 +407,7 @@ namespace Servers
 					r.type = req.type;
 					r.maxPlayers = Math.Max(1u, req.playerCount);
 					r.levelIndex = req.levelIndex;
-					r.timeLimit = req.timeLimit;
+					r.timeLimit = req.timeLimit * 60; // the client sends minutes
 					r.goalPoint = req.goalPoint;
 					_rooms[r.no] = r;
 				}

@@ -810,6 +810,14 @@ namespace UnityEngine
 					Send(b, "OnApplicationQuit");
 				}
 			}
+			// then, as the player closes, every object is disabled and destroyed
+			foreach (GameObject go in _objects.ToArray())
+			{
+				if (go.transform.parent == null && !go._destroyed)
+				{
+					DestroyTree(go);
+				}
+			}
 			quitRequested = true;
 		}
 	}

@@ -148,7 +148,7 @@ public class NetworkGameTests : IDisposable
 		FieldInfo localPC = typeof(ObjectManager).GetField("_localPC", BindingFlags.NonPublic | BindingFlags.Instance);
 		localPC.SetValue(ObjectManager.Instance, pc.transform);
 
-		Assert.True(net.SendEnterRoomReq(0, false, RoomType.DeathMatch, 2, 300, 10));
+		Assert.True(net.SendEnterRoomReq(0, false, RoomType.DeathMatch, 2, 3, 10));
 		RunUntil(() => m.IsInNetworkLobbyMenu());
 		localPC.SetValue(ObjectManager.Instance, null);
 		// the answer's UDP port is registered over UDP
