@@ -275,12 +275,27 @@ namespace UnityEngine
 			}
 		}
 
+		// The whole hierarchy changes state first; then its scripts hear of it, parent first.
 		public void SetActiveRecursively(bool state)
 		{
-			active = state;
+			List<GameObject> changed = new List<GameObject>();
+			SetActiveFlags(state, changed);
+			foreach (GameObject go in changed)
+			{
+				UnityHost.ActiveChanged(go);
+			}
+		}
+
+		void SetActiveFlags(bool state, List<GameObject> changed)
+		{
+			if (_active != state)
+			{
+				_active = state;
+				changed.Add(this);
+			}
 			for (int i = 0; i < _transform._children.Count; i++)
 			{
-				_transform._children[i].gameObject.SetActiveRecursively(state);
+				_transform._children[i].gameObject.SetActiveFlags(state, changed);
 			}
 		}
 
