@@ -11,7 +11,6 @@ public class UIButton : AutoSpriteControlBase
 	public enum CONTROL_STATE
 	{
 		NORMAL,
-		OVER,
 		ACTIVE,
 		DISABLED
 	}

@@ -29,7 +29,7 @@ namespace Servers
 		{
 			public uint no;
 			public RoomType type;
-			public uint maxPlayers, levelIndex, timeLimit, goalPoint, hostObjectId, redPoint, bluePoint;
+			public uint maxPlayers, timeLimit, goalPoint, hostObjectId, redPoint, bluePoint;
 			public RoomState state = RoomState.RS_Wait;
 			public DateTime startTime;
 			public List<Player> players = new List<Player>();
@@ -406,7 +406,6 @@ namespace Servers
 					r.no = _nextRoomNo++;
 					r.type = req.type;
 					r.maxPlayers = Math.Max(1u, req.playerCount);
-					r.levelIndex = req.levelIndex;
 					r.timeLimit = req.timeLimit * 60; // the client sends minutes
 					r.goalPoint = req.goalPoint;
 					_rooms[r.no] = r;

@@ -367,17 +367,8 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		internal float x;
-		internal float y;
-		internal float width;
-		internal float height;
-
 		public Rect(float left, float top, float width, float height)
 		{
-			x = left;
-			y = top;
-			this.width = width;
-			this.height = height;
 		}
 	}
 
