@@ -37,16 +37,10 @@ namespace UnityEngine
 	{
 		public float radius { get; set; }
 
-		public CollisionFlags Move(Vector3 motion)
+		public void Move(Vector3 motion)
 		{
 			transform.position += motion;
-			return CollisionFlags.None;
 		}
-	}
-
-	public enum CollisionFlags
-	{
-		None = 0
 	}
 
 	public class ControllerColliderHit
