@@ -8,8 +8,9 @@ using PridaRix;
 using obritia.Game;
 using obritia.Shop;
 
-// The "inven" and "shop" menus as MenuManager opens them, on the stand-ins; the shop talks to the
-// stand-in shop server on a free port. One world serves both tests.
+// The "inven" and "shop" menus as MenuManager opens them, and the tower's key bought from the shop
+// server, on the stand-ins; the shop talks to the stand-in shop server on a free port. One world
+// serves all tests.
 public class InvenMenuTests
 {
 	static Servers.StandInServers _servers;
@@ -294,6 +295,61 @@ public class InvenMenuTests
 		Assert.Equal(2u, JDGameData.Gem);
 		Assert.Equal(1u, JDGameData.GetSelCharItem(TorchItemDef.ItemType.HighStone).stackCount);
 		MenuManager.Instance.MenuBack();
+		UnityHost.RunFrames(1);
+	}
+
+	[Fact]
+	public void TowerKeysCostGemsOnlyWhenTheShopServerSellsThem()
+	{
+		World();
+		UnityHost.RegisterResource("Dialog_BuyTowerKey", () =>
+		{
+			GameObject o = new GameObject("Dialog_BuyTowerKey");
+			Fill(o.AddComponent<BuyTowerKeyDialog>());
+			return o;
+		});
+		UnlimitedTowerMenuController tower = Spawn<UnlimitedTowerMenuController>(c =>
+		{
+			Fill(c);
+			foreach (FieldInfo f in typeof(UnlimitedTowerMenuController).GetFields())
+			{
+				if (typeof(SpriteText[]) == f.FieldType)
+				{
+					f.SetValue(c, Array.ConvertAll(new int[8], i => Child(c.transform, f.Name).AddComponent<SpriteText>()));
+				}
+			}
+		});
+		uint gem = JDGameData.Gem;
+		JDGameData.CreateChar(2, TorchItemDef.CharClass.Assassin, "climber");
+		JDGameData.SelectChar(2);
+		Assert.Equal(5u, JDGameData.TowerRestTryCount);
+
+		// No tries left: start offers the key, whose price the player can't pay.
+		JDGameData.TowerRestTryCount = 0;
+		JDGameData.Gem = JDConfig.TowerKeyPriceGem - 1;
+		tower.OnBtnStart();
+		((BuyTowerKeyDialog)UnityEngine.Object.FindObjectOfType(typeof(BuyTowerKeyDialog))).SendMessage("OnBtnOK");
+		Assert.Equal(JDConfig.TowerKeyPriceGem - 1, JDGameData.Gem);
+		string notEnough = TorchStringTable.Instance.GetString("not_enough_gem", true);
+		UnityEngine.Object notice = Array.Find(UnityEngine.Object.FindObjectsOfType(typeof(ModalDialogController)),
+			d => notEnough == ((ModalDialogController)d)._textMessage.Text);
+		Assert.NotNull(notice);
+		((ModalDialogController)notice).SendMessage("OnBtnOK");
+		UnityHost.RunFrames(1);
+
+		JDGameData.Gem = JDConfig.TowerKeyPriceGem + 1;
+		Wait(() => null != ShopClient.Instance.GetNotices());
+		tower.OnBtnStart();
+		((BuyTowerKeyDialog)UnityEngine.Object.FindObjectOfType(typeof(BuyTowerKeyDialog))).SendMessage("OnBtnOK");
+		Assert.Equal(JDConfig.TowerKeyPriceGem + 1, JDGameData.Gem);
+		Wait(() => 5u == JDGameData.TowerRestTryCount);
+		Assert.Equal(5u, JDGameData.TowerRestTryCount);
+		Assert.Equal(1u, JDGameData.Gem);
+
+		JDGameData.DeleteChar(2);
+		JDGameData.SelectChar(1);
+		JDGameData.Gem = gem;
+		UnityEngine.Object.Destroy(tower.gameObject);
 		UnityHost.RunFrames(1);
 	}
 }
