@@ -113,6 +113,19 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
+	public void ACharacterNameIsLettersAndDigitsWeighingFourToTen()
+	{
+		List<string> s = Play("tap _btnSelect", "type _textName Ab!d", "tap _btnCreate", "texts", "tap _btnOK",
+			"type _textName abc", "tap _btnCreate", "texts", "tap _btnOK", "type _textName \uAC00\uB098", "tap _btnCreate", "texts");
+		Assert.StartsWith("[scene JawDropper_Menu, menu charcreate]", s[1]);
+		Assert.EndsWith("char_name_special_char_error", Text(s[1], "_textMessage"));
+		Assert.EndsWith("char_name_count_error", Text(s[2], "_textMessage"));
+		// a letter outside A-Z weighs two
+		Assert.StartsWith("[scene JawDropper_Menu, menu char]", s[3]);
+		Assert.Equal("\uAC00\uB098", Text(s[3], "_textCharName"));
+	}
+
+	[Fact]
 	public void SelectedCharacterOpensTheMainMenuAgainAfterARestart()
 	{
 		Assert.StartsWith("[scene JawDropper_Menu, menu main]", Play(With(CreateHero, "texts"))[1]);
