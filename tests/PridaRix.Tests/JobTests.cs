@@ -202,4 +202,14 @@ public class JobTests : IDisposable
 		Assert.Equal((gems - price).ToString(), Text(s[1], "_textGem"));
 		Assert.Null(Text(s[1], "_priceGem/_textPrice"));
 	}
+
+	[Fact]
+	public void ChatTakesOneLineInThreeSeconds()
+	{
+		List<string> s = Play(With(CreateHero, "tap _btnChatting", "frames 100", "type _chatInput hello", "type _chatInput again", "frames 100", "type _chatInput later", "texts"));
+		string[] lines = Text(s[1], "_textMessages").Split(" | ");
+		Assert.Contains("[Chat] Hero1: hello", lines);
+		Assert.DoesNotContain("[Chat] Hero1: again", lines);
+		Assert.Contains("[Chat] Hero1: later", lines);
+	}
 }
