@@ -8,9 +8,9 @@ using PridaRix;
 using obritia.Game;
 using obritia.Shop;
 
-// The "inven" and "shop" menus as MenuManager opens them, and the tower's key bought from the shop
-// server, on the stand-ins; the shop talks to the stand-in shop server on a free port. One world
-// serves all tests.
+// The "inven" and "shop" menus as MenuManager opens them, the tower's key bought from the shop server
+// and the offline purchases synced to it, on the stand-ins; the shop talks to the stand-in shop server
+// on a free port. One world serves all tests.
 public class InvenMenuTests
 {
 	static Servers.StandInServers _servers;
@@ -351,5 +351,22 @@ public class InvenMenuTests
 		JDGameData.Gem = gem;
 		UnityEngine.Object.Destroy(tower.gameObject);
 		UnityHost.RunFrames(1);
+	}
+
+	[Fact]
+	public void OfflinePurchasesStayUntilTheShopServerHasThem()
+	{
+		World();
+		Wait(() => null != ShopClient.Instance.GetNotices());
+		// skills bought with gems, the second after the list request carried the first to the server
+		JDGameData.AddOfflinePurchaseRecord_BuySkill(1, 2, true);
+		ProductListAns ans = null;
+		ShopClient.Instance.SendProductListReq(a => ans = a);
+		JDGameData.AddOfflinePurchaseRecord_BuySkill(1, 3, true);
+		Wait(() => null != ans);
+
+		PurchaseInfo left = Assert.Single(JDGameData.GetOfflinePurchaseRecords());
+		Assert.Equal(3u, left.skill.skillLevel);
+		JDGameData.GetOfflinePurchaseRecords().Clear();
 	}
 }

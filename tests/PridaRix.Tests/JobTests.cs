@@ -206,10 +206,14 @@ public class JobTests : IDisposable
 	[Fact]
 	public void ChatTakesOneLineInThreeSeconds()
 	{
-		List<string> s = Play(With(CreateHero, "tap _btnChatting", "frames 100", "type _chatInput hello", "type _chatInput again", "frames 100", "type _chatInput later", "texts"));
+		// a line is typed 10 frames (1/3 s) after the one before; "soon" comes 3.2 s after "hello", but a
+		// refused line starts the wait again
+		List<string> s = Play(With(CreateHero, "tap _btnChatting", "frames 100", "type _chatInput hello", "type _chatInput again", "frames 75",
+			"type _chatInput soon", "frames 100", "type _chatInput later", "texts"));
 		string[] lines = Text(s[1], "_textMessages").Split(" | ");
 		Assert.Contains("[Chat] Hero1: hello", lines);
 		Assert.DoesNotContain("[Chat] Hero1: again", lines);
+		Assert.DoesNotContain("[Chat] Hero1: soon", lines);
 		Assert.Contains("[Chat] Hero1: later", lines);
 	}
 }
