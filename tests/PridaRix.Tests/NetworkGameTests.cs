@@ -179,4 +179,37 @@ public class NetworkGameTests : IDisposable
 		Assert.Equal(100001u, ans.itemType);
 		Assert.Equal(1u, ans.enchantLevel);
 	}
+
+	[Fact]
+	public void ARefusedLoginShowsItsReasonAndClosesTheSocket()
+	{
+		UnityHost.RegisterResource("Dialog_SimpleModal", () =>
+		{
+			GameObject o = new GameObject("Dialog_SimpleModal");
+			ModalDialogController d = o.AddComponent<ModalDialogController>();
+			foreach (FieldInfo f in typeof(ModalDialogController).GetFields())
+			{
+				if (typeof(Component).IsAssignableFrom(f.FieldType))
+				{
+					GameObject part = new GameObject(f.Name);
+					part.transform.parent = o.transform;
+					f.SetValue(d, part.AddComponent(f.FieldType));
+				}
+			}
+			return o;
+		});
+		Network net = Network.Instance;
+		net.AsyncConnectLoginServer("127.0.0.1", (ushort)_servers.LoginPort);
+		RunUntil(() => net.GetSocket().IsConnected());
+		// the stand-in login server refuses a login without an id
+		Assert.True(net.SendLoginToLoginServer("", "pw", JDGameData.GetUUID()));
+		RunUntil(() => !net.GetSocket().IsConnected());
+
+		Assert.Equal(0ul, net._roomContext.key_);
+		string reason = TorchStringTable.Instance.GetString("InvalidClient");
+		UnityEngine.Object dialog = Array.Find(UnityEngine.Object.FindObjectsOfType(typeof(ModalDialogController)),
+			d => reason == ((ModalDialogController)d)._textMessage.Text);
+		Assert.NotNull(dialog);
+		UnityEngine.Object.Destroy(((ModalDialogController)dialog).gameObject);
+	}
 }
