@@ -167,6 +167,9 @@ public class InvenMenuTests
 		});
 		MenuManager.Instance.ChangeMenu("main");
 		UnityHost.RunFrames(2);
+		// The shop client logs in at the start, long before a player opens the shop: opening it while
+		// the connect is under way restarts the connect, which then skips the login.
+		Wait(() => null != ShopClient.Instance.GetNotices());
 	}
 
 	static void Tap(AutoSpriteControlBase control)
@@ -322,42 +325,45 @@ public class InvenMenuTests
 		uint gem = JDGameData.Gem;
 		JDGameData.CreateChar(2, TorchItemDef.CharClass.Assassin, "climber");
 		JDGameData.SelectChar(2);
-		Assert.Equal(5u, JDGameData.TowerRestTryCount);
+		try
+		{
+			Assert.Equal(5u, JDGameData.TowerRestTryCount);
 
-		// No tries left: start offers the key, whose price the player can't pay.
-		JDGameData.TowerRestTryCount = 0;
-		JDGameData.Gem = JDConfig.TowerKeyPriceGem - 1;
-		tower.OnBtnStart();
-		((BuyTowerKeyDialog)UnityEngine.Object.FindObjectOfType(typeof(BuyTowerKeyDialog))).SendMessage("OnBtnOK");
-		Assert.Equal(JDConfig.TowerKeyPriceGem - 1, JDGameData.Gem);
-		string notEnough = TorchStringTable.Instance.GetString("not_enough_gem", true);
-		UnityEngine.Object notice = Array.Find(UnityEngine.Object.FindObjectsOfType(typeof(ModalDialogController)),
-			d => notEnough == ((ModalDialogController)d)._textMessage.Text);
-		Assert.NotNull(notice);
-		((ModalDialogController)notice).SendMessage("OnBtnOK");
-		UnityHost.RunFrames(1);
+			// No tries left: start offers the key, whose price the player can't pay.
+			JDGameData.TowerRestTryCount = 0;
+			JDGameData.Gem = JDConfig.TowerKeyPriceGem - 1;
+			tower.OnBtnStart();
+			((BuyTowerKeyDialog)UnityEngine.Object.FindObjectOfType(typeof(BuyTowerKeyDialog))).SendMessage("OnBtnOK");
+			Assert.Equal(JDConfig.TowerKeyPriceGem - 1, JDGameData.Gem);
+			string notEnough = TorchStringTable.Instance.GetString("not_enough_gem", true);
+			UnityEngine.Object notice = Array.Find(UnityEngine.Object.FindObjectsOfType(typeof(ModalDialogController)),
+				d => notEnough == ((ModalDialogController)d)._textMessage.Text);
+			Assert.NotNull(notice);
+			((ModalDialogController)notice).SendMessage("OnBtnOK");
+			UnityHost.RunFrames(1);
 
-		JDGameData.Gem = JDConfig.TowerKeyPriceGem + 1;
-		Wait(() => null != ShopClient.Instance.GetNotices());
-		tower.OnBtnStart();
-		((BuyTowerKeyDialog)UnityEngine.Object.FindObjectOfType(typeof(BuyTowerKeyDialog))).SendMessage("OnBtnOK");
-		Assert.Equal(JDConfig.TowerKeyPriceGem + 1, JDGameData.Gem);
-		Wait(() => 5u == JDGameData.TowerRestTryCount);
-		Assert.Equal(5u, JDGameData.TowerRestTryCount);
-		Assert.Equal(1u, JDGameData.Gem);
-
-		JDGameData.DeleteChar(2);
-		JDGameData.SelectChar(1);
-		JDGameData.Gem = gem;
-		UnityEngine.Object.Destroy(tower.gameObject);
-		UnityHost.RunFrames(1);
+			JDGameData.Gem = JDConfig.TowerKeyPriceGem + 1;
+			tower.OnBtnStart();
+			((BuyTowerKeyDialog)UnityEngine.Object.FindObjectOfType(typeof(BuyTowerKeyDialog))).SendMessage("OnBtnOK");
+			Assert.Equal(JDConfig.TowerKeyPriceGem + 1, JDGameData.Gem);
+			Wait(() => 5u == JDGameData.TowerRestTryCount);
+			Assert.Equal(5u, JDGameData.TowerRestTryCount);
+			Assert.Equal(1u, JDGameData.Gem);
+		}
+		finally
+		{
+			JDGameData.DeleteChar(2);
+			JDGameData.SelectChar(1);
+			JDGameData.Gem = gem;
+			UnityEngine.Object.Destroy(tower.gameObject);
+			UnityHost.RunFrames(1);
+		}
 	}
 
 	[Fact]
 	public void OfflinePurchasesStayUntilTheShopServerHasThem()
 	{
 		World();
-		Wait(() => null != ShopClient.Instance.GetNotices());
 		// skills bought with gems, the second after the list request carried the first to the server
 		JDGameData.AddOfflinePurchaseRecord_BuySkill(1, 2, true);
 		ProductListAns ans = null;
