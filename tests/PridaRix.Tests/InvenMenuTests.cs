@@ -8,8 +8,9 @@ using PridaRix;
 using obritia.Game;
 using obritia.Shop;
 
-// The "inven" and "shop" menus as MenuManager opens them, on the stand-ins; the shop talks to the
-// stand-in shop server on a free port. One world serves both tests.
+// The "inven" and "shop" menus as MenuManager opens them, the tower's key bought from the shop server
+// and the offline purchases synced to it, on the stand-ins; the shop talks to the stand-in shop server
+// on a free port. One world serves all tests.
 public class InvenMenuTests
 {
 	static Servers.StandInServers _servers;
@@ -166,6 +167,9 @@ public class InvenMenuTests
 		});
 		MenuManager.Instance.ChangeMenu("main");
 		UnityHost.RunFrames(2);
+		// The shop client logs in at the start, long before a player opens the shop: opening it while
+		// the connect is under way restarts the connect, which then skips the login.
+		Wait(() => null != ShopClient.Instance.GetNotices());
 	}
 
 	static void Tap(AutoSpriteControlBase control)
@@ -295,5 +299,80 @@ public class InvenMenuTests
 		Assert.Equal(1u, JDGameData.GetSelCharItem(TorchItemDef.ItemType.HighStone).stackCount);
 		MenuManager.Instance.MenuBack();
 		UnityHost.RunFrames(1);
+	}
+
+	[Fact]
+	public void TowerKeysCostGemsOnlyWhenTheShopServerSellsThem()
+	{
+		World();
+		UnityHost.RegisterResource("Dialog_BuyTowerKey", () =>
+		{
+			GameObject o = new GameObject("Dialog_BuyTowerKey");
+			Fill(o.AddComponent<BuyTowerKeyDialog>());
+			return o;
+		});
+		UnlimitedTowerMenuController tower = Spawn<UnlimitedTowerMenuController>(c =>
+		{
+			Fill(c);
+			foreach (FieldInfo f in typeof(UnlimitedTowerMenuController).GetFields())
+			{
+				if (typeof(SpriteText[]) == f.FieldType)
+				{
+					f.SetValue(c, Array.ConvertAll(new int[8], i => Child(c.transform, f.Name).AddComponent<SpriteText>()));
+				}
+			}
+		});
+		uint gem = JDGameData.Gem;
+		JDGameData.CreateChar(2, TorchItemDef.CharClass.Assassin, "climber");
+		JDGameData.SelectChar(2);
+		try
+		{
+			Assert.Equal(5u, JDGameData.TowerRestTryCount);
+
+			// No tries left: start offers the key, whose price the player can't pay.
+			JDGameData.TowerRestTryCount = 0;
+			JDGameData.Gem = JDConfig.TowerKeyPriceGem - 1;
+			tower.OnBtnStart();
+			((BuyTowerKeyDialog)UnityEngine.Object.FindObjectOfType(typeof(BuyTowerKeyDialog))).SendMessage("OnBtnOK");
+			Assert.Equal(JDConfig.TowerKeyPriceGem - 1, JDGameData.Gem);
+			string notEnough = TorchStringTable.Instance.GetString("not_enough_gem", true);
+			UnityEngine.Object notice = Array.Find(UnityEngine.Object.FindObjectsOfType(typeof(ModalDialogController)),
+				d => notEnough == ((ModalDialogController)d)._textMessage.Text);
+			Assert.NotNull(notice);
+			((ModalDialogController)notice).SendMessage("OnBtnOK");
+			UnityHost.RunFrames(1);
+
+			JDGameData.Gem = JDConfig.TowerKeyPriceGem + 1;
+			tower.OnBtnStart();
+			((BuyTowerKeyDialog)UnityEngine.Object.FindObjectOfType(typeof(BuyTowerKeyDialog))).SendMessage("OnBtnOK");
+			Assert.Equal(JDConfig.TowerKeyPriceGem + 1, JDGameData.Gem);
+			Wait(() => 5u == JDGameData.TowerRestTryCount);
+			Assert.Equal(5u, JDGameData.TowerRestTryCount);
+			Assert.Equal(1u, JDGameData.Gem);
+		}
+		finally
+		{
+			JDGameData.DeleteChar(2);
+			JDGameData.SelectChar(1);
+			JDGameData.Gem = gem;
+			UnityEngine.Object.Destroy(tower.gameObject);
+			UnityHost.RunFrames(1);
+		}
+	}
+
+	[Fact]
+	public void OfflinePurchasesStayUntilTheShopServerHasThem()
+	{
+		World();
+		// skills bought with gems, the second after the list request carried the first to the server
+		JDGameData.AddOfflinePurchaseRecord_BuySkill(1, 2, true);
+		ProductListAns ans = null;
+		ShopClient.Instance.SendProductListReq(a => ans = a);
+		JDGameData.AddOfflinePurchaseRecord_BuySkill(1, 3, true);
+		Wait(() => null != ans);
+
+		PurchaseInfo left = Assert.Single(JDGameData.GetOfflinePurchaseRecords());
+		Assert.Equal(3u, left.skill.skillLevel);
+		JDGameData.GetOfflinePurchaseRecords().Clear();
 	}
 }

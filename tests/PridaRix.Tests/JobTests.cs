@@ -113,6 +113,19 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
+	public void ACharacterNameIsLettersAndDigitsWeighingFourToTen()
+	{
+		List<string> s = Play("tap _btnSelect", "type _textName Ab!d", "tap _btnCreate", "texts", "tap _btnOK",
+			"type _textName abc", "tap _btnCreate", "texts", "tap _btnOK", "type _textName \uAC00\uB098", "tap _btnCreate", "texts");
+		Assert.StartsWith("[scene JawDropper_Menu, menu charcreate]", s[1]);
+		Assert.EndsWith("char_name_special_char_error", Text(s[1], "_textMessage"));
+		Assert.EndsWith("char_name_count_error", Text(s[2], "_textMessage"));
+		// a letter outside A-Z weighs two
+		Assert.StartsWith("[scene JawDropper_Menu, menu char]", s[3]);
+		Assert.Equal("\uAC00\uB098", Text(s[3], "_textCharName"));
+	}
+
+	[Fact]
 	public void SelectedCharacterOpensTheMainMenuAgainAfterARestart()
 	{
 		Assert.StartsWith("[scene JawDropper_Menu, menu main]", Play(With(CreateHero, "texts"))[1]);
@@ -188,5 +201,19 @@ public class JobTests : IDisposable
 		s = Play("tap _btnSkill", "tap Btn_Skill11", "texts");
 		Assert.Equal((gems - price).ToString(), Text(s[1], "_textGem"));
 		Assert.Null(Text(s[1], "_priceGem/_textPrice"));
+	}
+
+	[Fact]
+	public void ChatTakesOneLineInThreeSeconds()
+	{
+		// a line is typed 10 frames (1/3 s) after the one before; "soon" comes 3.2 s after "hello", but a
+		// refused line starts the wait again
+		List<string> s = Play(With(CreateHero, "tap _btnChatting", "frames 100", "type _chatInput hello", "type _chatInput again", "frames 75",
+			"type _chatInput soon", "frames 100", "type _chatInput later", "texts"));
+		string[] lines = Text(s[1], "_textMessages").Split(" | ");
+		Assert.Contains("[Chat] Hero1: hello", lines);
+		Assert.DoesNotContain("[Chat] Hero1: again", lines);
+		Assert.DoesNotContain("[Chat] Hero1: soon", lines);
+		Assert.Contains("[Chat] Hero1: later", lines);
 	}
 }
