@@ -258,13 +258,11 @@ namespace PridaRix
         // return an error code when any errors occured.
         public static GameDataError LoadGameData()
         {
-            // Only the first call loads. _inited is set before any failure, so a failed load is
-            // not retried until revertGameData clears the flag again.
+            // Only a successful load sets _inited; a failed load is tried again on the next call.
             if (_inited)
             {
                 return GameDataError.e_OK; // 이미 초기화 되었음
             }
-            _inited = true;
 
          
             MemoryStream memoryStream = readGameDataToMemoryStream();
@@ -336,6 +334,7 @@ namespace PridaRix
                     _selSlotNo = 0;
                 }
             }
+            _inited = true;
             return GameDataError.e_OK;
         }
 
@@ -1804,7 +1803,6 @@ namespace PridaRix
         {
             initGameData();
             _saveData.chars.Clear();
-            encodeMemory();
             _dirty = true;
         }
 
