@@ -445,8 +445,8 @@ public class DeathMatchContext : MonoBehaviour {
 			if( restSec < 0 ) {
 				restSec	= 0;
 			}
-			// Seconds are not zero-padded, so 65 seconds shows as 1:5.
-			_uiController._btnTimer.Text = string.Format( "{0}:{1}", (int)(restSec/60), (int)(restSec%60) );
+			// Seconds are zero-padded, so 65 seconds shows as 1:05.
+			_uiController._btnTimer.Text = string.Format( "{0}:{1:00}", (int)(restSec/60), (int)(restSec%60) );
 		}
 	}
 	
