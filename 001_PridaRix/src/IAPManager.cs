@@ -429,9 +429,8 @@ public class IAPManager : MonoBehaviour
         }
         else
         {
-            // _tr is replaced by the saved object itself, not a copy. State changes made during
-            // re-verification therefore also change the entry held in _saveTrs.trs.
-            Instance._tr = savedTr;
+            // _tr takes a copy, so clearing it after a refusal leaves the saved entry for another try.
+            Instance._tr = CloneTransaction(savedTr);
             if (ShopClient.Instance.SendPurchaseVerification(Instance._tr) == false)
             {
                 TorchLogger.Log(string.Format(

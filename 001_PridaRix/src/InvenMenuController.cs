@@ -404,6 +404,14 @@ public class InvenMenuController : MonoBehaviour
 			shopItem._btnItem.SetInputDelegate(OnShopItemInput);
 			rowCount++;
 		}
+		
+		// A store purchase paid but not yet verified is sent for verification again, the oldest first.
+		Transaction savedTr = IAPManager.Instance.GetSavedTransaction();
+		ProductInfo savedProduct = (null == savedTr) ? null : ShopClient.Instance.GetCashProduct(savedTr._productId);
+		if (null != savedProduct)
+		{
+			IAPManager.Instance.FinishUncompletedPurchaseTransaction(savedTr, savedProduct.name);
+		}
 	}
 	
 	public void OnShopDetailItem(UIListItemContainer item)

@@ -375,4 +375,20 @@ public class InvenMenuTests
 		Assert.Equal(3u, left.skill.skillLevel);
 		JDGameData.GetOfflinePurchaseRecords().Clear();
 	}
+
+	[Fact]
+	public void AStorePurchaseLeftUnverifiedIsSentWhenTheShopListArrives()
+	{
+		World();
+		// paid in the store, and the game stopped before the shop server's verdict
+		SaveAndPurchaseRuleTests.PaidPurchase("order-9");
+		ShopRow(1);
+		// the stand-in refuses without a status code: the purchase stays saved for another try
+		Wait(() => Transaction.State.e_Begin == IAPManager.Instance.GetTransactionState());
+		Assert.Equal(Transaction.State.e_Begin, IAPManager.Instance.GetTransactionState());
+		Assert.Equal("order-9", IAPManager.Instance.GetSavedTransaction()._orderId);
+		IAPManager.Instance.RemoveSavedTransaction("DAIF_7Gem", "order-9");
+		MenuManager.Instance.MenuBack();
+		UnityHost.RunFrames(1);
+	}
 }

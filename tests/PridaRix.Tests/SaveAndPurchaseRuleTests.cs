@@ -107,7 +107,7 @@ public class SaveAndPurchaseRuleTests : IDisposable
 	}
 
 	// The store's answer to a purchase that the test lets succeed, started as Process_IAP starts it.
-	static void PaidPurchase(string orderId)
+	internal static void PaidPurchase(string orderId)
 	{
 		StoreKitTransaction tr = new StoreKitTransaction();
 		tr.productIdentifier = "DAIF_7Gem";
