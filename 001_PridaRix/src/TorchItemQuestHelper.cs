@@ -161,7 +161,7 @@ public class TorchItemQuestHelper
 		applyUnlock(updateItem(itemInfo, _enchantExecuter));
 	}
 
-	// the first run of a day counts one daily play
+	// the first run of a day counts one daily play and sends the daily report
 	public static void UpdateItemQuest_DailyPlay(int lastRunDay)
 	{
 		if (lastRunDay == DateTime.Now.DayOfYear)
@@ -170,6 +170,7 @@ public class TorchItemQuestHelper
 		}
 
 		UpdateItemQuest(_dailyPlayExecuter);
+		ShopClient.Instance.SendDailyReportReq();
 		JDGameData.SaveLastRunDate();
 	}
 

@@ -64,6 +64,7 @@ namespace Servers
 		public int GamePort { get { return _listeners[1].Port; } }
 		public int ShopPort { get { return _listeners[2].Port; } }
 		public int UdpPort { get { return _game.UdpPort; } }
+		public int DailyReports { get { return _shop.dailyReports; } }
 
 		// Ports of 0 take free ones; the actual ports are in the properties above.
 		public static StandInServers Start(Settings s)

@@ -39,6 +39,7 @@ namespace Servers
 		private List<Session> _sessions = new List<Session>();
 		private uint _nextTrid = 1, _nextGiftId = 1;
 		private ulong _nextIid = 1;
+		public int dailyReports;
 
 		public ShopServer(Settings s)
 		{
@@ -159,6 +160,7 @@ namespace Servers
 					break;
 				}
 				case MSG.PRODUCT_BUY_REQ: OnProductBuy(s, Conn.Read<ProductBuyReq>(payload)); break;
+				case MSG.DAILY_REPORT_REQ: dailyReports++; break;
 				case MSG.ENCHANT_ITEM_REQ: OnEnchant(s, Conn.Read<EnchantItemReq>(payload)); break;
 				case MSG.COMPOSE_ITEM_REQ:
 				{

@@ -391,4 +391,20 @@ public class InvenMenuTests
 		MenuManager.Instance.MenuBack();
 		UnityHost.RunFrames(1);
 	}
+
+	[Fact]
+	public void TheDailyReportGoesOnceOnANewDay()
+	{
+		World();
+		// the save last ran yesterday; the menu scene's Awake checks the day each time it loads
+		JDSaveData_v1 save = (JDSaveData_v1)typeof(JDGameData).GetField("_saveData", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		save.lastRunDay = (uint)DateTime.Now.AddDays(-1).DayOfYear;
+		TorchItemQuestHelper.UpdateItemQuest_DailyPlay((int)JDGameData.LastRunDate);
+		TorchItemQuestHelper.UpdateItemQuest_DailyPlay((int)JDGameData.LastRunDate);
+		// the server answers in order, so the list's answer comes after any report
+		ProductListAns ans = null;
+		ShopClient.Instance.SendProductListReq(a => ans = a);
+		Wait(() => null != ans);
+		Assert.Equal(1, _servers.DailyReports);
+	}
 }
