@@ -11,6 +11,7 @@ public class LoginMenuController : MonoBehaviour
 {
 	public ServerSelectMenuController _serverSelect;
 	public ConnectingDialog _connectingDialog;
+	const ushort LoginServerPort = 9990;
 	
 	void Start()
 	{
@@ -41,7 +42,7 @@ public class LoginMenuController : MonoBehaviour
 		_connectingDialog.gameObject.SetActiveRecursively(true);
 		
 		JDConfig.Instance._id = JDGameData.GetUUID();
-		Network.Instance.AsyncConnectLoginServer(Network.Instance.GetServerInfo()._serverIp, ShopClient.LoginServerPort);
+		Network.Instance.AsyncConnectLoginServer(Network.Instance.GetServerInfo()._serverIp, LoginServerPort);
 		
 		int count = 0;
 		while (false == Network.Instance.GetSocket().IsConnected())

@@ -113,7 +113,6 @@ public class ShopClient : MonoBehaviour
 
     private String ip_ = "192.168.0.1";
     private ushort port_ = 9995;
-    public const ushort LoginServerPort = 9990;
 
     private float retryConnectElpased = 0f;
 
