@@ -143,8 +143,8 @@ public class MenuManager : MonoBehaviour
 		}
 		else if (JDGameData.TutorialPhase.e_CharCreate == JDGameData.GetTutorialPhase())
 		{
-			// With no characters and no tutorial running, main and char are pushed first, so Back
-			// from charcreate returns through them.
+			// With no characters and the tutorial at character creation, main and char are pushed
+			// first, so Back from charcreate returns through them.
 			ChangeMenu("main");
 			ChangeMenu("char");
 			CharMenuController.Instance.SelectedSlotNo = 1;

@@ -1738,8 +1738,8 @@ namespace PridaRix
 
 		/// <summary>
 		/// When the language is Korean, the local server is always chosen. Otherwise the whole
-		/// hours of the UTC offset pick the zone: 0 to 5 gives Virginia, 6 to 12 gives Oregon, and
-		/// everything else, negative offsets included, gives Ireland. An offset of +5:30 counts as
+		/// hours of the UTC offset pick the zone: 0 to 5 gives North America, 6 to 12 gives Asia,
+		/// and everything else, negative offsets included, gives Europe. An offset of +5:30 counts as
 		/// 5.
 		/// </summary>
 		static void findServerZone ()
@@ -1757,7 +1757,7 @@ namespace PridaRix
 				// for US East
 				nearestZone = (int)Network.ServerInfo.Location.e_NorthAmeria;
 			} else if (relativeTimeDiff_Hours > 5 && relativeTimeDiff_Hours <= 12) {
-				// for US West
+				// for Asia
 				nearestZone = (int)Network.ServerInfo.Location.e_Asia;
 			} else {
 				// for EU
