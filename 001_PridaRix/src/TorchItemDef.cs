@@ -11,9 +11,8 @@ using obritia.Game;
 public class TorchItemDef
 {
 	// Hair_G, Hair_F and Hair_SS equal the grades 0, 1 and 2: TorchItemEnchantTable looks up an
-	// unlisted item by (ItemType)grade. Equipment ids are 100000 + 10000 * category (Assassin and
-	// any class) and 200000 + 10000 * category (Archer). Items from HealthPotion_Small up to 900002
-	// are the ones carried into a network room.
+	// unlisted item by (ItemType)grade. Equipment ids are 100000 + 10000 * category. Items from
+	// HealthPotion_Small up to 900002 are the ones carried into a network room.
 	public enum ItemType
 	{
 		Hair_G = 0,

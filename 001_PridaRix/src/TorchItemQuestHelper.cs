@@ -23,8 +23,6 @@ public class TorchItemQuestHelper
 		e_KillAll,
 		e_BossKill,
 		e_ChampKill,
-		e_SkeletonKill,
-		e_BainKill,
 		e_DailyPlay,
 	}
 
@@ -51,11 +49,8 @@ public class TorchItemQuestHelper
 		{ TorchItemDef.ItemData.OptionName.ADD_MP, new Quest(QuestType.e_DailyPlay, 3) },
 		{ TorchItemDef.ItemData.OptionName.ADD_MP_REGEN_PER, new Quest(QuestType.e_SingleTimeAttack, 5) },
 		{ TorchItemDef.ItemData.OptionName.ADD_XP, new Quest(QuestType.e_DeathMatchPlay, 5) },
-		{ TorchItemDef.ItemData.OptionName.ADD_GOLD_DROP_PER, new Quest(QuestType.e_SkeletonKill, 100) },
-		{ TorchItemDef.ItemData.OptionName.ADD_MAGIC_ITEM_DROP_PER, new Quest(QuestType.e_BainKill, 50) },
 		{ TorchItemDef.ItemData.OptionName.FIRE_RESIST, new Quest(QuestType.e_Enchant, 3) },
 		{ TorchItemDef.ItemData.OptionName.POISON_RESIST, new Quest(QuestType.e_DeathMatchWin, 3) },
-		{ TorchItemDef.ItemData.OptionName.ICE_RESIST, new Quest(QuestType.e_KillAll, 500) },
 	};
 
 	// One event of _type counts 1.
@@ -83,29 +78,6 @@ public class TorchItemQuestHelper
 		public TorchRaceContext.eRaceID _killedMobType;
 
 		public MobKillExecuter() : base(QuestType.e_KillAll) { }
-
-		public override int Progress(QuestType questType, int progress)
-		{
-			switch (questType)
-			{
-			case QuestType.e_KillAll:
-				return progress + 1;
-			case QuestType.e_SkeletonKill:
-				if (_killedMobType == TorchRaceContext.eRaceID.e_Skeleton_Soldier || _killedMobType == TorchRaceContext.eRaceID.e_Skeleton_Soldier_Champion ||
-					_killedMobType == TorchRaceContext.eRaceID.e_Skeleton_Archer || _killedMobType == TorchRaceContext.eRaceID.e_Skeleton_Archer_Champion)
-				{
-					return progress + 1;
-				}
-				break;
-			case QuestType.e_BainKill:
-				if (_killedMobType == TorchRaceContext.eRaceID.e_Bain)
-				{
-					return progress + 1;
-				}
-				break;
-			}
-			return progress;
-		}
 	}
 
 	// the best rage combo counts

@@ -1,14 +1,13 @@
-// Text format: one text asset holds any number of named tables. A line "[TableName]" starts a
-// table; the next line is its header (column names) and every later line up to the next
-// "[TableName]" is one row. Cells are separated by commas; a cell in double quotes may hold
-// commas, and "" inside it is one quote. Blank lines are skipped. A row with fewer cells than
-// the header gets null for the missing ones; cells past the header's width are dropped. The
-// header is not part of the rows.
 using System.Collections.Generic;
 using System.Text;
 
 namespace PridaRix
 {
+	/// <summary>
+	/// Named tables in one text: a line "[Name]" starts a table, the next line is its header and
+	/// each later line a row of comma-separated cells ("" is a quote inside a quoted cell). A short
+	/// row gets null cells, a long one is cut to the header's width; blank lines are skipped.
+	/// </summary>
 	public class CSVTableReader
 	{
 		Dictionary<string, List<List<object>>> _tables = new Dictionary<string, List<List<object>>>();

@@ -145,96 +145,6 @@ namespace PridaRix
 				_data.Add(data.id, data);
 			}
 
-			//==== any class
-			{
-				TorchItemDef.ItemData data = new TorchItemDef.ItemData();
-				data.id = (TorchItemDef.ItemType)150000;
-				data.category = TorchItemDef.ItemCategory.Necklace;
-				data.name = "Amulet01m";
-				data.grade = 1;
-				data.gold = 200;
-				data.addHp = 100;
-				data.addMp = 30;
-				data.addMpRegenPer1000 = 100;
-				data.addXp = 10;
-				data.addGoldDropPer1000 = 100;
-				data.addMagicItemDropPer1000 = 50;
-				_data.Add(data.id, data);
-			}
-
-			//==== Archer set
-			{
-				TorchItemDef.ItemData data = new TorchItemDef.ItemData();
-				data.id = (TorchItemDef.ItemType)200000;
-				data.category = TorchItemDef.ItemCategory.Weapon;
-				data.name = "Bow01_a";
-				data.allowEnchant = true;
-				data.gold = 50;
-				data.speed = 1f;
-				data.unionValueMin = 8f;
-				data.unionValueMax = 12f;
-				data.unionValueAvg = 10f;
-				data.req.classReq = TorchItemDef.CharClass.Archer;
-				_data.Add(data.id, data);
-			}
-			{
-				TorchItemDef.ItemData data = new TorchItemDef.ItemData();
-				data.id = (TorchItemDef.ItemType)210000;
-				data.category = TorchItemDef.ItemCategory.Cloth_Hair;
-				data.name = "AR_Hair01_a";
-				data.allowEnchant = true;
-				data.gold = 30;
-				data.unionValueMin = 2f;
-				data.unionValueMax = 2f;
-				data.unionValueAvg = 2f;
-				data.addHp = 50;
-				data.req.classReq = TorchItemDef.CharClass.Archer;
-				_data.Add(data.id, data);
-			}
-			{
-				TorchItemDef.ItemData data = new TorchItemDef.ItemData();
-				data.id = (TorchItemDef.ItemType)220000;
-				data.category = TorchItemDef.ItemCategory.Cloth_Body;
-				data.name = "AR_Body01_a";
-				data.allowEnchant = true;
-				data.gold = 30;
-				data.unionValueMin = 4f;
-				data.unionValueMax = 4f;
-				data.unionValueAvg = 4f;
-				data.addArmor = 10;
-				data.addHp = 100;
-				data.req.classReq = TorchItemDef.CharClass.Archer;
-				_data.Add(data.id, data);
-			}
-			{
-				TorchItemDef.ItemData data = new TorchItemDef.ItemData();
-				data.id = (TorchItemDef.ItemType)230000;
-				data.category = TorchItemDef.ItemCategory.Cloth_Gloves;
-				data.name = "AR_Gloves01_a";
-				data.allowEnchant = true;
-				data.gold = 30;
-				data.unionValueMin = 2f;
-				data.unionValueMax = 2f;
-				data.unionValueAvg = 2f;
-				data.addCritPer1000 = 20;
-				data.req.classReq = TorchItemDef.CharClass.Archer;
-				_data.Add(data.id, data);
-			}
-			{
-				TorchItemDef.ItemData data = new TorchItemDef.ItemData();
-				data.id = (TorchItemDef.ItemType)240000;
-				data.category = TorchItemDef.ItemCategory.Cloth_Boots;
-				data.name = "AR_Boots01_a";
-				data.allowEnchant = true;
-				data.gold = 30;
-				data.unionValueMin = 2f;
-				data.unionValueMax = 2f;
-				data.unionValueAvg = 2f;
-				data.addDodgePer1000 = 20;
-				data.req.classReq = TorchItemDef.CharClass.Archer;
-				_data.Add(data.id, data);
-			}
-
 			//==== potions: unionValueMin is the HP or MP restored
 			{
 				TorchItemDef.ItemData data = new TorchItemDef.ItemData();
@@ -399,28 +309,6 @@ namespace PridaRix
 				data.grade = 2;
 				data.maxStackSize = 99;
 				data.gold = 500;
-				_data.Add(data.id, data);
-			}
-
-			//==== shop random boxes
-			{
-				TorchItemDef.ItemData data = new TorchItemDef.ItemData();
-				data.id = (TorchItemDef.ItemType)900015;
-				data.category = TorchItemDef.ItemCategory.Etc;
-				data.name = "RareRandomBox";
-				data.grade = 2;
-				data.maxStackSize = 99;
-				data.allowSell = false;
-				_data.Add(data.id, data);
-			}
-			{
-				TorchItemDef.ItemData data = new TorchItemDef.ItemData();
-				data.id = (TorchItemDef.ItemType)900016;
-				data.category = TorchItemDef.ItemCategory.Etc;
-				data.name = "MagicRandomBox";
-				data.grade = 1;
-				data.maxStackSize = 99;
-				data.allowSell = false;
 				_data.Add(data.id, data);
 			}
 

@@ -10,7 +10,7 @@ namespace obritia.Game
         DeathMatch,  //생존
 		TimeAttack_Single, //타임어택 (싱글모드)
 		TimeAttack_Network, //타임어택 (네트워크모드)
-		Tower, //unlimited tower (offline)
+		Tower,
 		Boss,
     }
 }
