@@ -257,6 +257,49 @@ public class InvenMenuTests
 	}
 
 	[Fact]
+	public void InventoryEnchantsTheSelectedWeapon()
+	{
+		World();
+		foreach (string icon in new string[] { "DualSword01_a", "NormalStone" })
+		{
+			UnityHost.RegisterResource("ItemIcon/" + icon, () => new GameObject(icon));
+		}
+		JDSaveData_v1.PerItemInfo weapon = new JDSaveData_v1.PerItemInfo();
+		weapon.itemType = 100000;
+		weapon.stackCount = 1;
+		JDGameData.AddSelCharItem(weapon);
+		JDSaveData_v1.PerItemInfo stone = new JDSaveData_v1.PerItemInfo();
+		stone.itemType = (uint)TorchItemDef.ItemType.NormalStone;
+		stone.stackCount = 5;
+		JDGameData.AddSelCharItem(stone);
+		JDGameData.Gold = 10000;
+
+		MenuManager.Instance.ChangeMenu("inven");
+		UnityHost.RunFrames(2);
+		InvenMenuController menu = InvenMenuController.Instance;
+		foreach (InvenItemController row in menu._invenListRoot.GetComponentsInChildren<InvenItemController>())
+		{
+			if (weapon == row.GetComponent<UIRadioBtn>().Data)
+			{
+				Tap(row.GetComponent<UIRadioBtn>());
+			}
+		}
+		menu.SendMessage("OnInvenEnchantItem");
+		// the effect plays a sprite sheet before the request goes
+		menu._enchantItemDialog._animEnchantEffect.gameObject.AddComponent<MeshRenderer>();
+		menu._enchantItemDialog._animEnchantEffect.tilesX = menu._enchantItemDialog._animEnchantEffect.tilesY = 1;
+		// the first level always takes
+		menu._enchantItemDialog.SendMessage("OnBtnEnchantByGold");
+		Wait(() => 1u == weapon.enchantLevel);
+
+		Assert.Equal(1u, weapon.enchantLevel);
+		Assert.True(JDGameData.Gold < 10000);
+		Assert.True(stone.stackCount < 5);
+		MenuManager.Instance.MenuBack();
+		UnityHost.RunFrames(1);
+	}
+
+	[Fact]
 	public void ShopBuysTheGemPackThroughTheStore()
 	{
 		World();

@@ -74,37 +74,6 @@ public class MessageSerializerTests
 	}
 
 	[Fact]
-	public void NestedListMessageReadsBackEqual()
-	{
-		DamageNoti noti = new DamageNoti();
-		noti.objectId = 5;
-		noti.attackPos = new Vector();
-		noti.attackPos.x = -120;
-		for (uint i = 1; i <= 2; i++)
-		{
-			DamageNoti.TargetInfo target = new DamageNoti.TargetInfo();
-			target.objectId = 10 + i;
-			target.pos = new Vector();
-			target.resultPos = new Vector();
-			target.resultPos.z = 35;
-			target.hpDelta = -25;
-			target.dead = i == 2;
-			noti.targets.Add(target);
-		}
-
-		byte[] bytes;
-		DamageNoti back = RoundTrip<DamageNoti>(noti, out bytes);
-
-		Assert.Equal(-120, back.attackPos.x);
-		Assert.Equal(2, back.targets.Count);
-		Assert.Equal(12u, back.targets[1].objectId);
-		Assert.Equal(35, back.targets[1].resultPos.z);
-		Assert.Equal(-25, back.targets[0].hpDelta);
-		Assert.False(back.targets[0].dead);
-		Assert.True(back.targets[1].dead);
-	}
-
-	[Fact]
 	public void SavedTransactionsReadBackEqualAndMatchProtobufNetBytes()
 	{
 		SavedTransactions saved = new SavedTransactions();

@@ -7,7 +7,6 @@ using UnityEngine;
 using Xunit;
 using PridaRix;
 using obritia.Game;
-using obritia.Shop;
 
 // Network and ShopClient as the game calls them, against the stand-in servers started here. The
 // objects these tests add to the world are destroyed afterwards; ones another test left are used.
@@ -160,24 +159,6 @@ public class NetworkGameTests : IDisposable
 		Assert.Equal(net._roomContext.objectId_, me.instanceInfo.objectId);
 		Assert.Equal(me.instanceInfo.objectId, net._roomContext.hostObjectId_);
 		Assert.Equal("tester", me.simpleInfo.name);
-	}
-
-	[Fact]
-	public void ShopLoginAndAnEnchantAnswered()
-	{
-		RunUntil(() => null != ShopClient.Instance.GetNotices());
-		Assert.NotEqual(0u, ShopClient.Instance.ChatRoomNo);
-
-		JDSaveData_v1.PerItemInfo weapon = new JDSaveData_v1.PerItemInfo();
-		weapon.itemType = 100001;
-		weapon.stackCount = 1;
-		weapon.minVal = 20;
-		weapon.maxVal = 30;
-		EnchantItemAns ans = null;
-		Assert.True(ShopClient.Instance.SendEnchantReq(a => ans = a, weapon, 0, false));
-		RunUntil(() => null != ans);
-		Assert.Equal(100001u, ans.itemType);
-		Assert.Equal(1u, ans.enchantLevel);
 	}
 
 	[Fact]
