@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -10,7 +11,7 @@ using Xunit;
 // folder is a restart that reads the save back.
 public class JobTests : IDisposable
 {
-	static readonly string[] CreateHero = { "tap _btnSelect", "type _textName Hero1", "tap _btnCreate", "tap _btnSelect" };
+	internal static readonly string[] CreateHero = { "tap _btnSelect", "type _textName Hero1", "tap _btnCreate", "tap _btnSelect" };
 	// The first stage play shows the help dialog, three pages; the blank stage then clears.
 	static readonly string[] ClearStage1 = { "tap _singleBtn", "tap Btn_Stage1", "tap _dialogStageInfo_StartGame", "frames 90", "tap OnTouch", "tap OnTouch", "tap OnTouch", "frames 450" };
 
@@ -33,12 +34,17 @@ public class JobTests : IDisposable
 		return Path.Combine(dir, "example", output, "Example.dll");
 	}
 
-	// Boots the start program on this test's data folder, types the commands and quits; returns the
-	// screens it printed: the one after the boot, then one per "texts".
 	List<string> Play(params string[] commands)
 	{
+		return Play(_data, true, commands);
+	}
+
+	// Boots the start program on the data folder (fast: frames without waiting for the clock), types
+	// the commands and quits; returns the screens it printed: the one after the boot, then one per "texts".
+	internal static List<string> Play(string data, bool fast, params string[] commands)
+	{
 		ProcessStartInfo psi = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet");
-		foreach (string a in new string[] { ExampleDll(), "--data", _data, "--fast" })
+		foreach (string a in new string[] { ExampleDll(), "--data", data, fast ? "--fast" : "" })
 		{
 			psi.ArgumentList.Add(a);
 		}
@@ -81,7 +87,7 @@ public class JobTests : IDisposable
 		return screens;
 	}
 
-	static string[] With(string[] first, params string[] then)
+	internal static string[] With(string[] first, params string[] then)
 	{
 		List<string> all = new List<string>(first);
 		all.AddRange(then);
@@ -89,7 +95,7 @@ public class JobTests : IDisposable
 	}
 
 	// The text of the shown control whose path ends in name (the first if several), else null.
-	static string Text(string screen, string name)
+	internal static string Text(string screen, string name)
 	{
 		foreach (string line in screen.Split('\n'))
 		{
@@ -162,6 +168,15 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
+	public void GivingUpFromThePauseMenuGoesBackToTheStageMap()
+	{
+		List<string> s = Play(With(CreateHero, "tap _singleBtn", "tap Btn_Stage1", "tap _dialogStageInfo_StartGame", "frames 90",
+			"tap OnTouch", "tap OnTouch", "tap OnTouch", "tap UI_PauseBtn", "texts", "tap _btnMainMenu", "frames 60", "texts"));
+		Assert.NotNull(Text(s[1], "UI_PauseMenu/_btnMainMenu"));
+		Assert.StartsWith("[scene JawDropper_Menu, menu stage]", s[2]);
+	}
+
+	[Fact]
 	public void TimeAttackStaysShutBeforeANormalClear()
 	{
 		List<string> s = Play(With(CreateHero, "tap _singleBtn", "tap Btn_Stage1", "tap _dialogStageInfo_TimeAttack", "tap _dialogStageInfo_StartGame", "frames 30", "texts"));
@@ -215,5 +230,103 @@ public class JobTests : IDisposable
 		Assert.DoesNotContain("[Chat] Hero1: again", lines);
 		Assert.DoesNotContain("[Chat] Hero1: soon", lines);
 		Assert.Contains("[Chat] Hero1: later", lines);
+	}
+}
+
+// The jobs that need the stand-in servers, started here for each test on the ports the game dials
+// (the login port is a constant of the game), so these tests wait for each other and for another
+// run's on this machine; the start programs play in real time, as the network waits need.
+public class ServerJobTests : IDisposable
+{
+	FileStream _portLock;
+	Servers.StandInServers _servers;
+	List<string> _data = new List<string>();
+
+	public ServerJobTests()
+	{
+		for (int i = 0; null == _portLock; i++)
+		{
+			try
+			{
+				_portLock = new FileStream(Path.Combine(Path.GetTempPath(), "pridarix-9990.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
+			}
+			catch (IOException) when (i < 3000)
+			{
+				Thread.Sleep(100);
+			}
+		}
+		Servers.Settings settings = new Servers.Settings();
+		settings.gamePort = settings.udpPort = 0;
+		_servers = Servers.StandInServers.Start(settings);
+	}
+
+	public void Dispose()
+	{
+		_servers.Stop();
+		_portLock.Dispose();
+		foreach (string d in _data)
+		{
+			Directory.Delete(d, true);
+		}
+	}
+
+	// A new device: the start program on a data folder of its own.
+	List<string> Play(params string[] commands)
+	{
+		string data = Directory.CreateTempSubdirectory("pridarix-job").FullName;
+		lock (_data)
+		{
+			_data.Add(data);
+		}
+		return JobTests.Play(data, false, commands);
+	}
+
+	[Fact]
+	public void TheWelcomeGiftAndACpiGiftAddGems()
+	{
+		List<string> s = Play(JobTests.With(JobTests.CreateHero, "frames 90", "texts", "tap OnBtnRecvGift", "frames 30", "texts",
+			"sdk AndroidToUnity onGetGift {\"gift\":\"cpi-1\"}", "frames 60", "texts"));
+		Assert.NotNull(JobTests.Text(s[1], "Dialog_OpGift(Clone)/_textRecvGift"));
+		uint gems = uint.Parse(JobTests.Text(s[1], "_textGem")), gifted = uint.Parse(JobTests.Text(s[2], "_textGem"));
+		Assert.True(gifted > gems);
+		Assert.EndsWith("get_free_gem", JobTests.Text(s[3], "Dialog_SimpleModal(Clone)/_textMessage"));
+		Assert.True(uint.Parse(JobTests.Text(s[3], "_textGem")) > gifted);
+	}
+
+	[Fact]
+	public void TheTowerSpendsATryAndAKeyBuysFiveMore()
+	{
+		// a try is given up from the pause menu, which goes back to the tower's menu
+		List<string> c = new List<string>(JobTests.CreateHero) { "tap _unlimitedTowerBtn", "frames 30", "texts" };
+		for (int i = 0; i < 5; i++)
+		{
+			c.AddRange(new string[] { "tap _startBtn", "frames 30", "tap UI_PauseBtn", "tap _btnMainMenu", "frames 20", 0 == i ? "texts" : "" });
+		}
+		// no try left: start offers a key
+		c.AddRange(new string[] { "tap _startBtn", "tap _btnOK", "frames 30", "texts" });
+		List<string> s = Play(c.ToArray());
+		Assert.StartsWith("[scene JawDropper_Menu, menu unlimitedtower]", s[1]);
+		Assert.Equal("x 5", JobTests.Text(s[1], "_textRestTryCount"));
+		Assert.Equal("x 4", JobTests.Text(s[2], "_textRestTryCount"));
+		Assert.Equal("x 5", JobTests.Text(s[3], "_textRestTryCount"));
+		Assert.Equal(uint.Parse(JobTests.Text(s[1], "_textGem")) - JDConfig.TowerKeyPriceGem, uint.Parse(JobTests.Text(s[3], "_textGem")));
+	}
+
+	[Fact]
+	public void TwoPlayersMeetInADeathmatchRoom()
+	{
+		// the first makes a room; the second, started ten seconds later, joins it while the first waits
+		Task<List<string>> host = Task.Run(() => Play(JobTests.With(JobTests.CreateHero, "tap _deathMatchBtn", "frames 60", "texts",
+			"tap _startBtn", "frames 30", "tap _btnOK", "frames 30", "texts", "frames 450")));
+		List<string> guest = Play("frames 300", "tap _btnSelect", "type _textName Hero2", "tap _btnCreate", "tap _btnSelect", "tap _deathMatchBtn", "frames 60",
+			"tap _startBtn", "frames 30", "texts");
+		List<string> s = host.Result;
+		Assert.StartsWith("[scene JawDropper_Menu, menu roomlist]", s[1]);
+		Assert.StartsWith("[scene JawDropper_Menu, menu lobby]", s[2]);
+		Assert.StartsWith("[scene JawDropper_Menu, menu lobby]", guest[1]);
+		Assert.Equal(JobTests.Text(s[2], "_textRoomNo"), JobTests.Text(guest[1], "_textRoomNo"));
+		Assert.Contains("/_textName: Hero1\n", s[2]);
+		Assert.Contains("/_textName: Hero1\n", guest[1]);
+		Assert.Contains("/_textName: Hero2\n", guest[1]);
 	}
 }
