@@ -50,13 +50,9 @@ public class UIManager : MonoBehaviour
 
 	public void RemoveTopMostCtrl(Transform ctrl)
 	{
-		for (int i = _topMost.Count - 1; i >= 0; i--)
+		if (_topMost.Count > 0 && (object)_topMost[_topMost.Count - 1].ctrl == (object)ctrl)
 		{
-			if ((object)_topMost[i].ctrl == (object)ctrl)
-			{
-				_topMost.RemoveAt(i);
-				return;
-			}
+			_topMost.RemoveAt(_topMost.Count - 1);
 		}
 	}
 

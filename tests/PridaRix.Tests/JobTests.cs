@@ -193,6 +193,14 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
+	public void BackOnTheMainMenuAsksToExitEachTime()
+	{
+		List<string> s = Play(With(CreateHero, "back", "texts", "tap _btnCancel", "back", "texts"));
+		Assert.EndsWith("exit_game_confirm", Text(s[1], "_textMessage"));
+		Assert.EndsWith("exit_game_confirm", Text(s[2], "_textMessage"));
+	}
+
+	[Fact]
 	public void LearningASkillWithGemsSpendsThemAndIsSaved()
 	{
 		List<string> s = Play(With(CreateHero, "tap _btnSkill", "tap Btn_Skill11", "texts", "tap _btnBuyGem", "texts"));
