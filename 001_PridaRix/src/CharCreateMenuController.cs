@@ -68,8 +68,6 @@ public class CharCreateMenuController : MonoBehaviour {
 		// OnEnable.
 		if (null != _charArcher) Destroy(_charArcher.gameObject);
 		if (null != _charAssassin) Destroy(_charAssassin.gameObject);
-		
-		MenuManager.Instance.ShowMenuButtons(true);
 	}
 	
 	IEnumerator 	Process_Flicker(UIButton btn)

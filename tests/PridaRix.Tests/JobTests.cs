@@ -110,6 +110,8 @@ public class JobTests : IDisposable
 		Assert.StartsWith("[scene JawDropper_Menu, menu char]", s[1]);
 		Assert.Equal("Hero1", Text(s[1], "_textCharName"));
 		Assert.Equal("Hero1", Text(s[1], "_listSlot[0]"));
+		// the character screen hides the top bar (shop, inventory, skill)
+		Assert.Null(Text(s[1], "_btnShop"));
 	}
 
 	[Fact]
