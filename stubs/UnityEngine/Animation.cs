@@ -1,5 +1,6 @@
 // Stands in for Unity's legacy animation: Animation, AnimationState, AnimationClip, AnimationEvent.
-// Nothing is sampled; a playing state's time advances by speed * deltaTime each frame.
+// Nothing is sampled; a playing state's time advances by speed * deltaTime each frame, and the clip's events
+// it passes are sent to the animation's object.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,7 +18,22 @@ namespace UnityEngine
 			_all.Add(this);
 		}
 
-		public AnimationClip clip { get; set; }
+		AnimationClip _clip;
+
+		// The default clip; unset, a blank one named after the object, as the Inspector would have put.
+		public AnimationClip clip
+		{
+			get
+			{
+				if (_clip == null)
+				{
+					_clip = new AnimationClip();
+					_clip.name = name;
+				}
+				return _clip;
+			}
+			set { _clip = value; }
+		}
 		public AnimationCullingType cullingType { get; set; }
 
 		// A clip's state; made on first use, as the clips come from the Inspector.
@@ -28,7 +44,7 @@ namespace UnityEngine
 				AnimationState s;
 				if (!_states.TryGetValue(name, out s))
 				{
-					s = new AnimationState(name, clip != null && clip.name == name ? clip : AnimationClip.Find(name));
+					s = new AnimationState(name, _clip != null && _clip.name == name ? _clip : AnimationClip.Find(name));
 					_states[name] = s;
 					_order.Add(s);
 				}
@@ -74,8 +90,10 @@ namespace UnityEngine
 				if (s != state && (mode == PlayMode.StopAll || s.layer == state.layer))
 				{
 					s.Stop();
+					s.weight = 0f;
 				}
 			}
+			state.weight = 1f;
 			state._playing = true;
 		}
 
@@ -101,7 +119,7 @@ namespace UnityEngine
 				{
 					foreach (AnimationState s in a._order)
 					{
-						s.Advance(deltaTime);
+						s.Advance(a, deltaTime);
 					}
 				}
 			}
@@ -148,13 +166,26 @@ namespace UnityEngine
 		}
 
 		// Once/Default stop and rewind at the end; Loop and ClampForever play on.
-		internal void Advance(float deltaTime)
+		internal void Advance(Animation owner, float deltaTime)
 		{
 			if (!_playing)
 			{
 				return;
 			}
+			float from = time;
 			time += deltaTime * speed;
+			if (_clip != null)
+			{
+				foreach (AnimationEvent e in _clip._events.ToArray())
+				{
+					// a looping clip passes its events once a round
+					float at = wrapMode == WrapMode.Loop ? e.time + (float)Math.Ceiling((from - e.time) / length) * length : e.time;
+					if (at >= from && at < time)
+					{
+						owner.gameObject.SendMessage(e.functionName, e.intParameter, e.messageOptions);
+					}
+				}
+			}
 			if (time >= length && wrapMode != WrapMode.Loop && wrapMode != WrapMode.ClampForever)
 			{
 				Stop();
@@ -166,7 +197,7 @@ namespace UnityEngine
 	{
 		internal const float DefaultLength = 1f;
 		static readonly List<WeakReference<AnimationClip>> _all = new List<WeakReference<AnimationClip>>();
-		readonly List<AnimationEvent> _events = new List<AnimationEvent>();
+		internal readonly List<AnimationEvent> _events = new List<AnimationEvent>();
 
 		public AnimationClip()
 		{
