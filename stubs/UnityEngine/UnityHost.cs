@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -810,8 +811,9 @@ namespace UnityEngine
 					Send(b, "OnApplicationQuit");
 				}
 			}
-			// then, as the player closes, every object is disabled and destroyed
-			foreach (GameObject go in _objects.ToArray())
+			// then, as the player closes, every object is disabled and destroyed: the loaded scene's first,
+			// then those kept across loads
+			foreach (GameObject go in _objects.OrderBy(o => o._dontDestroyOnLoad).ToArray())
 			{
 				if (go.transform.parent == null && !go._destroyed)
 				{
