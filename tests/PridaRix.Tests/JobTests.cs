@@ -116,6 +116,8 @@ public class JobTests : IDisposable
 		Assert.StartsWith("[scene JawDropper_Menu, menu char]", s[1]);
 		Assert.Equal("Hero1", Text(s[1], "_textCharName"));
 		Assert.Equal("Hero1", Text(s[1], "_listSlot[0]"));
+		// the character screen hides the top bar (shop, inventory, skill)
+		Assert.Null(Text(s[1], "_btnShop"));
 	}
 
 	[Fact]
@@ -205,6 +207,14 @@ public class JobTests : IDisposable
 		Assert.NotNull(Text(s[2], "_helpAttack/_title"));
 		Assert.Null(Text(s[3], "_touchScreen"));
 		Assert.StartsWith("[scene JawDropper_Menu, menu main]", s[3]);
+	}
+
+	[Fact]
+	public void BackOnTheMainMenuAsksToExitEachTime()
+	{
+		List<string> s = Play(With(CreateHero, "back", "texts", "tap _btnCancel", "back", "texts"));
+		Assert.EndsWith("exit_game_confirm", Text(s[1], "_textMessage"));
+		Assert.EndsWith("exit_game_confirm", Text(s[2], "_textMessage"));
 	}
 
 	[Fact]
