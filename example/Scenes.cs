@@ -343,9 +343,12 @@ namespace Example
 			}
 			GameObject potions = Make("UI_PotionPanel");
 			potions.transform.parent = ui.transform;
-			Make("UI_Potion_HP", typeof(UIButton)).transform.parent = potions.transform;
+			// the potion buttons carry the potion they drink
+			Make("UI_Potion_HP", typeof(UIButton), typeof(TorchItemBehaviour_Potion)).transform.parent = potions.transform;
 			Make("HPPotion_Cool", typeof(SpriteText)).transform.parent = potions.transform.FindChild("UI_Potion_HP");
-			Make("UI_Potion_MP", typeof(UIButton)).transform.parent = potions.transform;
+			GameObject mp = Make("UI_Potion_MP", typeof(UIButton), typeof(TorchItemBehaviour_Potion));
+			mp.GetComponent<TorchItemBehaviour_Potion>()._potionType = TorchItemDef.ItemType.ManaPotion_Small;
+			mp.transform.parent = potions.transform;
 			Make("MPPotion_Cool", typeof(SpriteText)).transform.parent = potions.transform.FindChild("UI_Potion_MP");
 			GameObject rage = Make("UI_RageGauge", typeof(UIButton));
 			rage.transform.parent = ui.transform;
