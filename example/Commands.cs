@@ -13,7 +13,8 @@ namespace Example
 	{
 		const string Help =
 			"  tap <name>          tap the button named <name> (its object name or the end of its path, e.g.\n" +
-			"                      _listSlot[1]/Btn_Add; or the handler it calls, e.g. OnBtnOption)\n" +
+			"                      _listSlot[1]/Btn_Add, a row's _shopItemPrefab(Clone)#2/_btnItem; or the handler\n" +
+			"                      it calls, e.g. OnBtnOption)\n" +
 			"  type <name> <text>  type <text> into the text field <name> and press Return\n" +
 			"  texts               show the texts and buttons of the active screen\n" +
 			"  frames <n>          let n frames run before the next command (30 a second)\n" +
@@ -126,14 +127,46 @@ namespace Example
 			return list;
 		}
 
+		// Rows made from one prefab share their names: a name several children of a parent hold gets its
+		// place among them ("_shopItemPrefab(Clone)#2").
 		static string Path(Transform t)
 		{
-			string path = t.name;
+			string path = Numbered(t);
 			for (Transform p = t.parent; p != null; p = p.parent)
 			{
-				path = p.name + "/" + path;
+				path = Numbered(p) + "/" + path;
 			}
 			return path;
+		}
+
+		static string Numbered(Transform t)
+		{
+			if (t.parent == null)
+			{
+				return t.name;
+			}
+			int n = 0, index = 0;
+			for (int i = 0; i < t.parent.childCount; i++)
+			{
+				Transform c = t.parent.GetChild(i);
+				if (c.name == t.name)
+				{
+					n++;
+				}
+				if (c == t)
+				{
+					index = n;
+				}
+			}
+			return n > 1 ? t.name + "#" + index : t.name;
+		}
+
+		// A button's name, from its numbered row if it lies in one ("_shopItemPrefab(Clone)#2/_btnItem").
+		static string Tail(Transform t)
+		{
+			string path = Path(t);
+			int i = path.LastIndexOf('#');
+			return i < 0 ? t.name : path.Substring(path.LastIndexOf('/', i) + 1);
 		}
 
 		public static void ShowScreen()
@@ -170,7 +203,7 @@ namespace Example
 			foreach (AutoSpriteControlBase c in ShownObjects<AutoSpriteControlBase>())
 			{
 				UIButton b = c as UIButton;
-				string name = c.name;
+				string name = Tail(c.transform);
 				if (b != null && b.scriptWithMethodToInvoke != null && b.methodToInvoke.Length > 0)
 				{
 					name += "(" + b.methodToInvoke + ")";
@@ -189,10 +222,10 @@ namespace Example
 			Console.Write(sb.ToString());
 		}
 
-		// By its name, or by the end of its path ("_listSlot[1]/Btn_Add").
+		// By its name, or by the end of its path ("_listSlot[1]/Btn_Add", "_shopItemPrefab(Clone)#2/_btnItem").
 		static bool Named(Component c, string name)
 		{
-			return c.name == name || (name.Contains("/") && Path(c.transform).EndsWith("/" + name));
+			return c.name == name || ("/" + Path(c.transform)).EndsWith("/" + name);
 		}
 
 		static void Touch(AutoSpriteControlBase c)
