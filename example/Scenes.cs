@@ -61,6 +61,7 @@ namespace Example
 				string path = "ItemDrop/" + category;
 				UnityHost.RegisterResource(path, () => Make(path.Substring(9), typeof(MeshRenderer)));
 			}
+			RegisterItemArt();
 			for (int i = 0; i < MenuNames.Length; i++)
 			{
 				Type type = MenuControllers[i];
@@ -87,6 +88,36 @@ namespace Example
 					Type controller = !pc ? typeof(TorchMobAIController) : i == 0 ? typeof(TorchPCLocalController) : typeof(TorchPCSimulatedController);
 					bool local = pc && i == 0;
 					UnityHost.RegisterResource(path, () => Race(path, controller, pc, local));
+				}
+			}
+		}
+
+		// The art the code loads by an item's name, a blank placeholder each as for ItemDrop: its icon
+		// (InvenMenuController.CreateItemIconObject) and its equip mesh (TorchCharacterCustomizer: a
+		// weapon under the wearer's class, a part under its class requirement).
+		static void RegisterItemArt()
+		{
+			PridaRix.JDItemTable.GetItemData(TorchItemDef.ItemType.Gold);
+			FieldInfo f = typeof(PridaRix.JDItemTable).GetField("_data", BindingFlags.Static | BindingFlags.NonPublic);
+			foreach (TorchItemDef.ItemData item in ((Dictionary<TorchItemDef.ItemType, TorchItemDef.ItemData>)f.GetValue(null)).Values)
+			{
+				string mesh = TorchItemManager.ExtractCommonPrefabName(item.name) + "_EquipMesh";
+				List<string> paths = new List<string> { "ItemIcon/" + item.name };
+				foreach (TorchItemDef.CharClass c in Enum.GetValues(typeof(TorchItemDef.CharClass)))
+				{
+					if (item.category == TorchItemDef.ItemCategory.Weapon)
+					{
+						paths.Add("Weapon/" + c + "/" + mesh);
+					}
+					else if (item.category.ToString().StartsWith("Cloth_") && c == item.req.classReq)
+					{
+						paths.Add(item.category + "/" + c + "/" + mesh);
+					}
+				}
+				foreach (string path in paths)
+				{
+					string name = path.Substring(path.LastIndexOf('/') + 1);
+					UnityHost.RegisterResource(path, () => Make(name, typeof(MeshRenderer)));
 				}
 			}
 		}
