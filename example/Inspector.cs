@@ -101,10 +101,11 @@ namespace Example
 			return kids;
 		}
 
-		// Adds a component as the editor does: EZ GUI's sprites and controls come with their MeshRenderer.
+		// Adds a component as the editor does: EZ GUI's sprites and controls, and the sprite sheet
+		// animations (SpriteAnimHandler, which plays on its renderer), come with their MeshRenderer.
 		public static Component AddComponent(GameObject go, Type type)
 		{
-			if (typeof(SpriteRoot).IsAssignableFrom(type) && go.GetComponent<MeshRenderer>() == null)
+			if ((typeof(SpriteRoot).IsAssignableFrom(type) || type == typeof(SpriteAnimHandler)) && go.GetComponent<MeshRenderer>() == null)
 			{
 				go.AddComponent(typeof(MeshRenderer));
 			}

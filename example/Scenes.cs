@@ -159,6 +159,14 @@ namespace Example
 			{
 				Inspector.Add(go, component);
 			}
+			// the dialogs the inventory and the shop open themselves lie hidden in the prefab
+			InvenMenuController inven = go.GetComponent<InvenMenuController>();
+			if (inven != null)
+			{
+				inven._enchantItemDialog.gameObject.SetActiveRecursively(false);
+				inven._gachaResultDialog.gameObject.SetActiveRecursively(false);
+				inven._randomBoxDetailPopup.gameObject.SetActiveRecursively(false);
+			}
 			if (name == "UI_TitleMessage")
 			{
 				Make("anim", typeof(MeshRenderer), typeof(SpriteAnimHandler)).transform.parent = go.transform;
@@ -358,6 +366,8 @@ namespace Example
 			Make("control_text", typeof(SpriteText)).transform.parent = notice.transform;
 			Filled(notice);
 			Filled(menu);
+			// shown by ChangeMenu once a menu lies under the current one
+			mm._backButton.SetActiveRecursively(false);
 		}
 	
 		// The in-game HUD parts the game finds by name under the UI camera, with the component it reads.
