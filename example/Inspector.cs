@@ -75,6 +75,8 @@ namespace Example
 			{ "MenuManager._chatDialog", new Type[] { typeof(ChatController), typeof(MessageManager) } },
 			{ "ChatController._btnRecentChatMessage", new Type[] { typeof(RecentChatMessageController) } },
 			{ "UIRootController._noticeMessage", new Type[] { typeof(UIButton) } },
+			{ "UIRootController._pcNamePrefab", new Type[] { typeof(SpriteText) } },
+			{ "UIRootController._popupTextPrefab", new Type[] { typeof(SpriteText) } },
 			{ "InvenMenuController._invenItemPrefab", new Type[] { typeof(UIRadioBtn), typeof(InvenItemController) } },
 			{ "InvenMenuController._shopItemPrefab", new Type[] { typeof(UIListItemContainer), typeof(ShopItemController) } },
 			{ "TorchPCLocalController._moveDestIndicator", new Type[] { typeof(ParticleEmitter) } },

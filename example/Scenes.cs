@@ -400,6 +400,7 @@ namespace Example
 				Make(part, typeof(UIButton)).transform.parent = ui.transform;
 			}
 			Make("UI_CharLevel", typeof(SpriteText)).transform.parent = ui.transform;
+			Make("UI_DeathMatchNotice", typeof(SpriteText)).transform.parent = ui.transform;
 			Make("UI_RageGauge_FullAni", typeof(MeshRenderer), typeof(SpriteAnimHandler)).transform.parent = ui.transform;
 			// The HUD's pause button is the one the pause menu and the UI root hold; it calls OnPause.
 			PauseMenuController pause = ui.transform.FindChild("UI_PauseMenu").GetComponent<PauseMenuController>();
@@ -420,7 +421,14 @@ namespace Example
 			root._resurrectMenu.gameObject.active = false;
 			pause.gameObject.active = false;
 			Make("TorchLevelLoader", typeof(TorchLevelLoader));
-			Filled(Make("DeathMatchContext", typeof(DeathMatchContext)));
+			// the deathmatch HUD: the scores and the team mark DeathMatchContext.Show finds under it
+			GameObject dm = Make("DeathMatchContext", typeof(DeathMatchContext));
+			foreach (string score in new string[] { "Text_RedScore", "Text_BlueScore", "Text_GoalScore" })
+			{
+				Make(score, typeof(SpriteText)).transform.parent = dm.transform;
+			}
+			Make("MyTeam_Mark", typeof(UIButton)).transform.parent = dm.transform;
+			Filled(dm);
 		}
 
 		// One builder per scene TorchSceneLevelTable names: the camera, LevelRoot with a TorchLevelConfig
