@@ -167,6 +167,13 @@ namespace Example
 				inven._gachaResultDialog.gameObject.SetActiveRecursively(false);
 				inven._randomBoxDetailPopup.gameObject.SetActiveRecursively(false);
 			}
+			// the stage dialog's Normal tab (its name ties with _selectedStageBtn's for the handler)
+			SinglePlayMenuController stage = go.GetComponent<SinglePlayMenuController>();
+			if (stage != null)
+			{
+				stage._dialogStageInfo_Normal.scriptWithMethodToInvoke = stage;
+				stage._dialogStageInfo_Normal.methodToInvoke = "OnBtnSelectNormalMode";
+			}
 			if (name == "UI_TitleMessage")
 			{
 				Make("anim", typeof(MeshRenderer), typeof(SpriteAnimHandler)).transform.parent = go.transform;
