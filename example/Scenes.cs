@@ -302,7 +302,7 @@ namespace Example
 			return go;
 		}
 
-		// JawDropper_Start: the persistent singletons, in the order their Awake relies on (jobs.md §5):
+		// JawDropper_Start: the persistent singletons, in the order their Awake relies on:
 		// the SDK manager, the config, the save (ConfigSceneHandler), the strings, purchases, network, shop.
 		static void BuildStart()
 		{
