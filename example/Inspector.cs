@@ -80,6 +80,8 @@ namespace Example
 			{ "InvenMenuController._invenItemPrefab", new Type[] { typeof(UIRadioBtn), typeof(InvenItemController) } },
 			{ "InvenMenuController._shopItemPrefab", new Type[] { typeof(UIListItemContainer), typeof(ShopItemController) } },
 			{ "TorchPCLocalController._moveDestIndicator", new Type[] { typeof(ParticleEmitter) } },
+			{ "TorchCharacterController._leftWeapon", new Type[] { typeof(MeshRenderer) } },
+			{ "TorchCharacterController._rightWeapon", new Type[] { typeof(MeshRenderer) } },
 			{ "JoystickController._joystickDir", new Type[] { typeof(SimpleSprite) } },
 		};
 
