@@ -75,9 +75,13 @@ namespace Example
 			{ "MenuManager._chatDialog", new Type[] { typeof(ChatController), typeof(MessageManager) } },
 			{ "ChatController._btnRecentChatMessage", new Type[] { typeof(RecentChatMessageController) } },
 			{ "UIRootController._noticeMessage", new Type[] { typeof(UIButton) } },
+			{ "UIRootController._pcNamePrefab", new Type[] { typeof(SpriteText) } },
+			{ "UIRootController._popupTextPrefab", new Type[] { typeof(SpriteText) } },
 			{ "InvenMenuController._invenItemPrefab", new Type[] { typeof(UIRadioBtn), typeof(InvenItemController) } },
 			{ "InvenMenuController._shopItemPrefab", new Type[] { typeof(UIListItemContainer), typeof(ShopItemController) } },
 			{ "TorchPCLocalController._moveDestIndicator", new Type[] { typeof(ParticleEmitter) } },
+			{ "TorchCharacterController._leftWeapon", new Type[] { typeof(MeshRenderer) } },
+			{ "TorchCharacterController._rightWeapon", new Type[] { typeof(MeshRenderer) } },
 			{ "JoystickController._joystickDir", new Type[] { typeof(SimpleSprite) } },
 		};
 
@@ -101,10 +105,11 @@ namespace Example
 			return kids;
 		}
 
-		// Adds a component as the editor does: EZ GUI's sprites and controls come with their MeshRenderer.
+		// Adds a component as the editor does: EZ GUI's sprites and controls, and the sprite sheet
+		// animations (SpriteAnimHandler, which plays on its renderer), come with their MeshRenderer.
 		public static Component AddComponent(GameObject go, Type type)
 		{
-			if (typeof(SpriteRoot).IsAssignableFrom(type) && go.GetComponent<MeshRenderer>() == null)
+			if ((typeof(SpriteRoot).IsAssignableFrom(type) || type == typeof(SpriteAnimHandler)) && go.GetComponent<MeshRenderer>() == null)
 			{
 				go.AddComponent(typeof(MeshRenderer));
 			}

@@ -61,6 +61,7 @@ namespace Example
 				string path = "ItemDrop/" + category;
 				UnityHost.RegisterResource(path, () => Make(path.Substring(9), typeof(MeshRenderer)));
 			}
+			RegisterItemArt();
 			for (int i = 0; i < MenuNames.Length; i++)
 			{
 				Type type = MenuControllers[i];
@@ -87,6 +88,36 @@ namespace Example
 					Type controller = !pc ? typeof(TorchMobAIController) : i == 0 ? typeof(TorchPCLocalController) : typeof(TorchPCSimulatedController);
 					bool local = pc && i == 0;
 					UnityHost.RegisterResource(path, () => Race(path, controller, pc, local));
+				}
+			}
+		}
+
+		// The art the code loads by an item's name, a blank placeholder each as for ItemDrop: its icon
+		// (InvenMenuController.CreateItemIconObject) and its equip mesh (TorchCharacterCustomizer: a
+		// weapon under the wearer's class, a part under its class requirement).
+		static void RegisterItemArt()
+		{
+			PridaRix.JDItemTable.GetItemData(TorchItemDef.ItemType.Gold);
+			FieldInfo f = typeof(PridaRix.JDItemTable).GetField("_data", BindingFlags.Static | BindingFlags.NonPublic);
+			foreach (TorchItemDef.ItemData item in ((Dictionary<TorchItemDef.ItemType, TorchItemDef.ItemData>)f.GetValue(null)).Values)
+			{
+				string mesh = TorchItemManager.ExtractCommonPrefabName(item.name) + "_EquipMesh";
+				List<string> paths = new List<string> { "ItemIcon/" + item.name };
+				foreach (TorchItemDef.CharClass c in Enum.GetValues(typeof(TorchItemDef.CharClass)))
+				{
+					if (item.category == TorchItemDef.ItemCategory.Weapon)
+					{
+						paths.Add("Weapon/" + c + "/" + mesh);
+					}
+					else if (item.category.ToString().StartsWith("Cloth_") && c == item.req.classReq)
+					{
+						paths.Add(item.category + "/" + c + "/" + mesh);
+					}
+				}
+				foreach (string path in paths)
+				{
+					string name = path.Substring(path.LastIndexOf('/') + 1);
+					UnityHost.RegisterResource(path, () => Make(name, typeof(MeshRenderer)));
 				}
 			}
 		}
@@ -127,6 +158,21 @@ namespace Example
 			else if (component != null)
 			{
 				Inspector.Add(go, component);
+			}
+			// the dialogs the inventory and the shop open themselves lie hidden in the prefab
+			InvenMenuController inven = go.GetComponent<InvenMenuController>();
+			if (inven != null)
+			{
+				inven._enchantItemDialog.gameObject.SetActiveRecursively(false);
+				inven._gachaResultDialog.gameObject.SetActiveRecursively(false);
+				inven._randomBoxDetailPopup.gameObject.SetActiveRecursively(false);
+			}
+			// the stage dialog's Normal tab (its name ties with _selectedStageBtn's for the handler)
+			SinglePlayMenuController stage = go.GetComponent<SinglePlayMenuController>();
+			if (stage != null)
+			{
+				stage._dialogStageInfo_Normal.scriptWithMethodToInvoke = stage;
+				stage._dialogStageInfo_Normal.methodToInvoke = "OnBtnSelectNormalMode";
 			}
 			if (name == "UI_TitleMessage")
 			{
@@ -256,7 +302,7 @@ namespace Example
 			return go;
 		}
 
-		// JawDropper_Start: the persistent singletons, in the order their Awake relies on (jobs.md §5):
+		// JawDropper_Start: the persistent singletons, in the order their Awake relies on:
 		// the SDK manager, the config, the save (ConfigSceneHandler), the strings, purchases, network, shop.
 		static void BuildStart()
 		{
@@ -327,6 +373,8 @@ namespace Example
 			Make("control_text", typeof(SpriteText)).transform.parent = notice.transform;
 			Filled(notice);
 			Filled(menu);
+			// shown by ChangeMenu once a menu lies under the current one
+			mm._backButton.SetActiveRecursively(false);
 		}
 	
 		// The in-game HUD parts the game finds by name under the UI camera, with the component it reads.
@@ -343,9 +391,12 @@ namespace Example
 			}
 			GameObject potions = Make("UI_PotionPanel");
 			potions.transform.parent = ui.transform;
-			Make("UI_Potion_HP", typeof(UIButton)).transform.parent = potions.transform;
+			// the potion buttons carry the potion they drink
+			Make("UI_Potion_HP", typeof(UIButton), typeof(TorchItemBehaviour_Potion)).transform.parent = potions.transform;
 			Make("HPPotion_Cool", typeof(SpriteText)).transform.parent = potions.transform.FindChild("UI_Potion_HP");
-			Make("UI_Potion_MP", typeof(UIButton)).transform.parent = potions.transform;
+			GameObject mp = Make("UI_Potion_MP", typeof(UIButton), typeof(TorchItemBehaviour_Potion));
+			mp.GetComponent<TorchItemBehaviour_Potion>()._potionType = TorchItemDef.ItemType.ManaPotion_Small;
+			mp.transform.parent = potions.transform;
 			Make("MPPotion_Cool", typeof(SpriteText)).transform.parent = potions.transform.FindChild("UI_Potion_MP");
 			GameObject rage = Make("UI_RageGauge", typeof(UIButton));
 			rage.transform.parent = ui.transform;
@@ -356,6 +407,7 @@ namespace Example
 				Make(part, typeof(UIButton)).transform.parent = ui.transform;
 			}
 			Make("UI_CharLevel", typeof(SpriteText)).transform.parent = ui.transform;
+			Make("UI_DeathMatchNotice", typeof(SpriteText)).transform.parent = ui.transform;
 			Make("UI_RageGauge_FullAni", typeof(MeshRenderer), typeof(SpriteAnimHandler)).transform.parent = ui.transform;
 			// The HUD's pause button is the one the pause menu and the UI root hold; it calls OnPause.
 			PauseMenuController pause = ui.transform.FindChild("UI_PauseMenu").GetComponent<PauseMenuController>();
@@ -376,7 +428,14 @@ namespace Example
 			root._resurrectMenu.gameObject.active = false;
 			pause.gameObject.active = false;
 			Make("TorchLevelLoader", typeof(TorchLevelLoader));
-			Filled(Make("DeathMatchContext", typeof(DeathMatchContext)));
+			// the deathmatch HUD: the scores and the team mark DeathMatchContext.Show finds under it
+			GameObject dm = Make("DeathMatchContext", typeof(DeathMatchContext));
+			foreach (string score in new string[] { "Text_RedScore", "Text_BlueScore", "Text_GoalScore" })
+			{
+				Make(score, typeof(SpriteText)).transform.parent = dm.transform;
+			}
+			Make("MyTeam_Mark", typeof(UIButton)).transform.parent = dm.transform;
+			Filled(dm);
 		}
 
 		// One builder per scene TorchSceneLevelTable names: the camera, LevelRoot with a TorchLevelConfig
