@@ -658,7 +658,7 @@ namespace Servers
 			foreach (Player x in r.players)
 			{
 				noti.deathMatchRecs.Add(x.rec);
-				string name = x.id + "+" + x.info.simpleInfo.name + "+" + x.info.simpleInfo.charNo;
+				string name = RankName(x.id, x.info.simpleInfo.name, x.info.simpleInfo.langId, x.info.simpleInfo.charNo);
 				ulong kd;
 				_ranks[RankKillDeath].TryGetValue(name, out kd);
 				ulong kills = (kd >> 32) + x.rec.kill;
@@ -705,13 +705,19 @@ namespace Servers
 
 		void OnTowerResult(Player p, TowerResultReq req)
 		{
-			string name = p.id + "+" + req.charName + "+" + req.charNo;
+			string name = RankName(p.id, req.charName, req.langId, req.charNo);
 			ulong best;
 			_ranks[RankTower].TryGetValue(name, out best);
 			_ranks[RankTower][name] = Math.Max(best, req.point);
 			TowerResultAns ans = new TowerResultAns();
 			ans.bonusBp = req.point / 1000;
 			Send(p, (ushort)MessageType.TowerResultAns, ans);
+		}
+
+		// as the room list and tower screens split it: login id, character name, language, character number
+		static string RankName(string id, string charName, obritia.Shop.Lang lang, uint charNo)
+		{
+			return id + "+" + charName + "+" + (int)lang + "+" + charNo;
 		}
 
 		List<KeyValuePair<string, ulong>> Ranked(uint table)
@@ -755,7 +761,7 @@ namespace Servers
 				info.exist = true;
 				ans.infos.Add(info);
 			}
-			ans.myRank = RankOf(req.rankTable, p.id + "+" + req.charName + "+" + req.charNo);
+			ans.myRank = RankOf(req.rankTable, RankName(p.id, req.charName, req.langId, req.charNo));
 			DateTime now = DateTime.UtcNow;
 			int days = ((int)DayOfWeek.Monday - (int)now.DayOfWeek + 7) % 7;
 			DateTime nextWeek = now.Date.AddDays(0 == days ? 7 : days);
