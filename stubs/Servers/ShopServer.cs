@@ -178,7 +178,9 @@ namespace Servers
 					{
 						break;
 					}
-					foreach (Session other in _sessions.Where(x => x.chatRoom == room))
+					// the sender's ChatController has shown a chat line already, not a system line
+					bool chat = Conn.Read<ChatReq>(payload).category == ChatReq.Category.e_Chat;
+					foreach (Session other in _sessions.Where(x => x.chatRoom == room && (x != s || false == chat)))
 					{
 						other.conn.Send(Conn.Frame((ushort)MSG.CHAT_REQ, room, payload, 0));
 					}
