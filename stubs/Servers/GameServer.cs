@@ -37,6 +37,14 @@ namespace Servers
 
 		// rank tables as the client reads them: 0 tower points, 1 deathmatch points, 2 kills<<32 | ~deaths
 		const uint RankTower = 0, RankDeathMatch = 1, RankKillDeath = 2;
+		// the rewards the tower (BP) and room list (gems) screens show, by table: by rank up to the
+		// last rank tier, then by top percent
+		static readonly uint[][] RewardRanks = { new uint[] { 1, 10, 50 }, new uint[] { 1, 2, 3, 4, 5 } };
+		static readonly uint[][] RewardByRank = { new uint[] { 100, 60, 40 }, new uint[] { 100, 60, 40, 30, 20 } };
+		static readonly uint[][] RewardPercents = { new uint[] { 10, 30, 50, 70, 100 }, new uint[] { 10, 30, 50, 100 } };
+		static readonly uint[][] RewardByPercent = { new uint[] { 30, 20, 10, 5, 2 }, new uint[] { 10, 5, 2, 1 } };
+		// periods close on Mondays 00:00 UTC when they last a week
+		static readonly DateTime PeriodStart = new DateTime(1970, 1, 5, 0, 0, 0, DateTimeKind.Utc);
 
 		private readonly object _lock = new object();
 		private Settings _settings;
@@ -48,6 +56,8 @@ namespace Servers
 		private List<Player> _players = new List<Player>();
 		private Dictionary<uint, Room> _rooms = new Dictionary<uint, Room>();
 		private Dictionary<uint, Dictionary<string, ulong>> _ranks = new Dictionary<uint, Dictionary<string, ulong>>();
+		private Dictionary<uint, Dictionary<string, RankRangeAns.RankReward>> _rewards = new Dictionary<uint, Dictionary<string, RankRangeAns.RankReward>>();
+		private long _period;
 		private uint _nextRoomNo = 1, _nextObjectId = 1000;
 
 		public int GamePort;
@@ -60,6 +70,9 @@ namespace Servers
 			_ranks[RankTower] = new Dictionary<string, ulong>();
 			_ranks[RankDeathMatch] = new Dictionary<string, ulong>();
 			_ranks[RankKillDeath] = new Dictionary<string, ulong>();
+			_rewards[RankTower] = new Dictionary<string, RankRangeAns.RankReward>();
+			_rewards[RankDeathMatch] = new Dictionary<string, RankRangeAns.RankReward>();
+			_period = Period(DateTime.UtcNow);
 			_udp = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
 			_udp.Bind(new IPEndPoint(IPAddress.Parse(s.host), s.udpPort));
 			Thread t = new Thread(ReceiveUdp);
@@ -682,6 +695,10 @@ namespace Servers
 		{
 			lock (_lock)
 			{
+				if (Period(DateTime.UtcNow) != _period)
+				{
+					ClosePeriod();
+				}
 				foreach (Room r in _rooms.Values.ToList())
 				{
 					if (r.state != RoomState.RS_Play || r.type != RoomType.DeathMatch || 0 == r.timeLimit)
@@ -701,6 +718,59 @@ namespace Servers
 					}
 				}
 			}
+		}
+
+		long Period(DateTime t)
+		{
+			return (t - PeriodStart).Ticks / TimeSpan.TicksPerSecond / _settings.rankPeriod;
+		}
+
+		// each ranked player's reward waits for its next rank request; the ranks start again
+		void ClosePeriod()
+		{
+			_period = Period(DateTime.UtcNow);
+			foreach (uint table in _rewards.Keys)
+			{
+				List<KeyValuePair<string, ulong>> ranked = Ranked(table);
+				for (int i = 0; i < ranked.Count; i++)
+				{
+					RankRangeAns.RankReward reward = new RankRangeAns.RankReward();
+					reward.lastRank = (uint)i + 1;
+					uint amount = Reward(table, reward.lastRank, ranked.Count);
+					if (RankTower == table)
+					{
+						reward.rewardBp = amount;
+					}
+					else
+					{
+						reward.rewardGem = amount;
+					}
+					_rewards[table][ranked[i].Key] = reward;
+				}
+			}
+			foreach (Dictionary<string, ulong> t in _ranks.Values)
+			{
+				t.Clear();
+			}
+		}
+
+		static uint Reward(uint table, uint rank, int count)
+		{
+			for (int i = 0; i < RewardRanks[table].Length; i++)
+			{
+				if (rank <= RewardRanks[table][i])
+				{
+					return RewardByRank[table][i];
+				}
+			}
+			for (int i = 0; i < RewardPercents[table].Length; i++)
+			{
+				if (rank * 100 <= RewardPercents[table][i] * count)
+				{
+					return RewardByPercent[table][i];
+				}
+			}
+			return 0;
 		}
 
 		void OnTowerResult(Player p, TowerResultReq req)
@@ -761,11 +831,19 @@ namespace Servers
 				info.exist = true;
 				ans.infos.Add(info);
 			}
-			ans.myRank = RankOf(req.rankTable, RankName(p.id, req.charName, req.langId, req.charNo));
+			string name = RankName(p.id, req.charName, req.langId, req.charNo);
+			ans.myRank = RankOf(req.rankTable, name);
+			// the client credits the reward it is sent: sending it is its claim
+			Dictionary<string, RankRangeAns.RankReward> rewards;
+			RankRangeAns.RankReward reward;
+			if (_rewards.TryGetValue(req.rankTable, out rewards) && rewards.TryGetValue(name, out reward))
+			{
+				ans.rewardExist = true;
+				ans.reward = reward;
+				rewards.Remove(name);
+			}
 			DateTime now = DateTime.UtcNow;
-			int days = ((int)DayOfWeek.Monday - (int)now.DayOfWeek + 7) % 7;
-			DateTime nextWeek = now.Date.AddDays(0 == days ? 7 : days);
-			ans.restSeconds = (uint)(nextWeek - now).TotalSeconds;
+			ans.restSeconds = (uint)(PeriodStart.AddSeconds((double)(Period(now) + 1) * _settings.rankPeriod) - now).TotalSeconds;
 			Send(p, (ushort)MessageType.RankRangeAns, ans);
 		}
 	}

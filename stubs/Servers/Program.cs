@@ -19,6 +19,7 @@ namespace Servers
 		public int shopPort = 9995;
 		public string productTable = Path.Combine(AppContext.BaseDirectory, "ShopProductTable.txt");
 		public int seed = Environment.TickCount;
+		public int rankPeriod = 7 * 24 * 3600;
 
 		public static Settings Parse(string[] args)
 		{
@@ -35,6 +36,7 @@ namespace Servers
 					case "--shop-port": s.shopPort = int.Parse(v); break;
 					case "--products": s.productTable = v; break;
 					case "--seed": s.seed = int.Parse(v); break;
+					case "--rank-period": s.rankPeriod = int.Parse(v); break;
 					default: throw new ArgumentException("unknown setting " + args[i]);
 				}
 			}
