@@ -1,4 +1,6 @@
 // Stands in for the game's login server and game server (rooms, relays, deathmatch, ranks).
+// No table of the project holds these rules, so they are its own: damage per hit (10 a combo step,
+// doubled on a critical), a team's BP per point (10) and the tower's bonus BP (a point in 1000).
 using System;
 using System.Collections.Generic;
 using System.Linq;

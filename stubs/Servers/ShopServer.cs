@@ -28,7 +28,6 @@ namespace Servers
 		}
 
 		const int ChatRoomSize = 50;
-		const uint MaxEnchantLevel = 7;
 		const uint CpiGiftGem = 10;
 
 		private readonly object _lock = new object();
@@ -167,8 +166,9 @@ namespace Servers
 					ans.itemIndex = req.itemIndex;
 					ans.itemType = req.itemType;
 					ans.useGem = req.useGem;
-					ans.errorCode = 0 == req.itemType ? ComposeItemAns.Error.E_INVALID_ITEM
-						: _random.Next(100) < 50 ? ComposeItemAns.Error.E_OK : ComposeItemAns.Error.E_FAILED;
+					TorchItemDef.ItemCompositionData data = TorchItemCompositionTable.GetCompositionData((TorchItemDef.ItemType)req.itemType);
+					ans.errorCode = null == data ? ComposeItemAns.Error.E_INVALID_ITEM
+						: _random.Next(100) < data._successProb100 ? ComposeItemAns.Error.E_OK : ComposeItemAns.Error.E_FAILED;
 					Send(s, MSG.COMPOSE_ITEM_ANS, ans);
 					break;
 				}
@@ -305,7 +305,8 @@ namespace Servers
 			Send(s, MSG.PRODUCT_BUY_ANS, ans);
 		}
 
-		// success falls with the level: 100, 70, 50, then 30 percent; each level adds 4 to the values
+		// chance and maximum level from TorchItemEnchantTable, a gem enchant certain, and the new values
+		// as EnchantItemDialog previews them
 		void OnEnchant(Session s, EnchantItemReq req)
 		{
 			EnchantItemAns ans = new EnchantItemAns();
@@ -316,22 +317,32 @@ namespace Servers
 			ans.minVal = req.minVal;
 			ans.maxVal = req.maxVal;
 			ans.iid = req.iid;
-			int[] successProb = { 100, 70, 50, 30 };
-			if (0 == req.itemType)
+			TorchItemDef.ItemType type = (TorchItemDef.ItemType)req.itemType;
+			TorchItemDef.ItemData item = PridaRix.JDItemTable.GetItemData(type);
+			TorchItemDef.ItemEnchantData data = TorchItemEnchantTable.GetEnchantData(type, ans.enchantLevel);
+			if (null == item || 0 == TorchItemEnchantTable.GetMaxEnchantLevel(type))
 			{
 				ans.errorCode = EnchantItemAns.Error.E_INVALID_ITEM;
 				ans.enchantLevel = req.enchantLevel;
 			}
-			else if (ans.enchantLevel > MaxEnchantLevel)
+			else if (null == data)
 			{
 				ans.errorCode = EnchantItemAns.Error.E_MAX_LEVEL;
 				ans.enchantLevel = req.enchantLevel;
 			}
-			else if (_random.Next(100) < successProb[Math.Min(req.enchantLevel, 3u)])
+			else if (req.useGem || _random.Next(100) < data._successProb100)
 			{
 				ans.errorCode = EnchantItemAns.Error.E_OK;
-				ans.minVal = req.minVal + 4;
-				ans.maxVal = req.maxVal + 4;
+				float before = 0;
+				for (uint i = 1; i <= req.enchantLevel; i++)
+				{
+					before += TorchItemEnchantTable.GetEnchantData(type, i)._minVal;
+				}
+				float perPoint = item.category == TorchItemDef.ItemCategory.Cloth_Hair || item.category == TorchItemDef.ItemCategory.Cloth_Body ? 0.8f
+					: item.category == TorchItemDef.ItemCategory.Cloth_Gloves || item.category == TorchItemDef.ItemCategory.Cloth_Boots ? 0.6f : 1f;
+				float scale = (100f + perPoint * (before + data._minVal)) / (100f + perPoint * before);
+				ans.minVal = Math.Max(req.minVal + 1, (uint)(req.minVal * scale + 0.5f));
+				ans.maxVal = Math.Max(req.maxVal + 1, (uint)(req.maxVal * scale + 0.5f));
 				if (0 == ans.iid)
 				{
 					ans.iid = _nextIid++;
