@@ -17,7 +17,6 @@ namespace Servers
 			public long gem = -1;
 			public HashSet<string> gifts = new HashSet<string>();
 			public OpGiftNoti.GiftInfo opGift;
-			public bool opGiftSent;
 		}
 
 		class Session
@@ -242,6 +241,13 @@ namespace Servers
 			{
 				a = new Account();
 				_accounts["" + req.udid] = a;
+				if (0 < _welcomeGift.Count)
+				{
+					a.opGift = new OpGiftNoti.GiftInfo();
+					a.opGift.giftId = _nextGiftId++;
+					a.opGift.desc = "Welcome gift";
+					a.opGift.items.AddRange(_welcomeGift);
+				}
 			}
 			s.account = a;
 
@@ -258,13 +264,9 @@ namespace Servers
 			ans.notice.Add(string.Format("Welcome, {0}. {1} player(s) in chat room {2}.", req.charName, _sessions.Count(x => x.chatRoom == chatRoom), chatRoom));
 			Send(s, MSG.SHOP_LOGIN_ANS, ans);
 
-			if (false == a.opGiftSent && 0 < _welcomeGift.Count)
+			// announced at each login until it is received
+			if (null != a.opGift)
 			{
-				a.opGiftSent = true;
-				a.opGift = new OpGiftNoti.GiftInfo();
-				a.opGift.giftId = _nextGiftId++;
-				a.opGift.desc = "Welcome gift";
-				a.opGift.items.AddRange(_welcomeGift);
 				OpGiftNoti noti = new OpGiftNoti();
 				noti.gifts.Add(a.opGift);
 				Send(s, MSG.OP_GIFT_NOTI, noti);
