@@ -14,7 +14,6 @@ namespace Servers
 		class Account
 		{
 			public uint purchaseId;
-			public long gem = -1;
 			public HashSet<string> gifts = new HashSet<string>();
 			public OpGiftNoti.GiftInfo opGift;
 		}
@@ -117,7 +116,6 @@ namespace Servers
 		{
 			if (null != sync)
 			{
-				a.gem = sync.nowGem;
 				foreach (PurchaseInfo info in sync.infos)
 				{
 					a.purchaseId = Math.Max(a.purchaseId, info.purchaseId);
@@ -207,14 +205,9 @@ namespace Servers
 				}
 				case MSG.BUY_TOWER_KEY_REQ:
 				{
-					BuyTowerKeyReq req = Conn.Read<BuyTowerKeyReq>(payload);
 					BuyTowerKeyAns ans = new BuyTowerKeyAns();
 					// the client checks its gems first; eSuccess is the only answer the protocol declares
 					ans.errorCode = BuyTowerKeyAns.Error.eSuccess;
-					if (0 <= a.gem)
-					{
-						a.gem = Math.Max(0, a.gem - req.useGem);
-					}
 					Send(s, MSG.BUY_TOWER_KEY_ANS, ans);
 					break;
 				}
