@@ -14,10 +14,8 @@ namespace Servers
 		class Account
 		{
 			public uint purchaseId;
-			public long gem = -1;
 			public HashSet<string> gifts = new HashSet<string>();
 			public OpGiftNoti.GiftInfo opGift;
-			public bool opGiftSent;
 		}
 
 		class Session
@@ -28,7 +26,6 @@ namespace Servers
 		}
 
 		const int ChatRoomSize = 50;
-		const uint MaxEnchantLevel = 7;
 		const uint CpiGiftGem = 10;
 
 		private readonly object _lock = new object();
@@ -120,7 +117,6 @@ namespace Servers
 		{
 			if (null != sync)
 			{
-				a.gem = sync.nowGem;
 				foreach (PurchaseInfo info in sync.infos)
 				{
 					a.purchaseId = Math.Max(a.purchaseId, info.purchaseId);
@@ -169,8 +165,9 @@ namespace Servers
 					ans.itemIndex = req.itemIndex;
 					ans.itemType = req.itemType;
 					ans.useGem = req.useGem;
-					ans.errorCode = 0 == req.itemType ? ComposeItemAns.Error.E_INVALID_ITEM
-						: _random.Next(100) < 50 ? ComposeItemAns.Error.E_OK : ComposeItemAns.Error.E_FAILED;
+					TorchItemDef.ItemCompositionData data = TorchItemCompositionTable.GetCompositionData((TorchItemDef.ItemType)req.itemType);
+					ans.errorCode = null == data ? ComposeItemAns.Error.E_INVALID_ITEM
+						: _random.Next(100) < data._successProb100 ? ComposeItemAns.Error.E_OK : ComposeItemAns.Error.E_FAILED;
 					Send(s, MSG.COMPOSE_ITEM_ANS, ans);
 					break;
 				}
@@ -180,7 +177,9 @@ namespace Servers
 					{
 						break;
 					}
-					foreach (Session other in _sessions.Where(x => x.chatRoom == room))
+					// the sender's ChatController has shown a chat line already, not a system line
+					bool chat = Conn.Read<ChatReq>(payload).category == ChatReq.Category.e_Chat;
+					foreach (Session other in _sessions.Where(x => x.chatRoom == room && (x != s || false == chat)))
 					{
 						other.conn.Send(Conn.Frame((ushort)MSG.CHAT_REQ, room, payload, 0));
 					}
@@ -208,14 +207,9 @@ namespace Servers
 				}
 				case MSG.BUY_TOWER_KEY_REQ:
 				{
-					BuyTowerKeyReq req = Conn.Read<BuyTowerKeyReq>(payload);
 					BuyTowerKeyAns ans = new BuyTowerKeyAns();
 					// the client checks its gems first; eSuccess is the only answer the protocol declares
 					ans.errorCode = BuyTowerKeyAns.Error.eSuccess;
-					if (0 <= a.gem)
-					{
-						a.gem = Math.Max(0, a.gem - req.useGem);
-					}
 					Send(s, MSG.BUY_TOWER_KEY_ANS, ans);
 					break;
 				}
@@ -242,6 +236,13 @@ namespace Servers
 			{
 				a = new Account();
 				_accounts["" + req.udid] = a;
+				if (0 < _welcomeGift.Count)
+				{
+					a.opGift = new OpGiftNoti.GiftInfo();
+					a.opGift.giftId = _nextGiftId++;
+					a.opGift.desc = "Welcome gift";
+					a.opGift.items.AddRange(_welcomeGift);
+				}
 			}
 			s.account = a;
 
@@ -258,13 +259,9 @@ namespace Servers
 			ans.notice.Add(string.Format("Welcome, {0}. {1} player(s) in chat room {2}.", req.charName, _sessions.Count(x => x.chatRoom == chatRoom), chatRoom));
 			Send(s, MSG.SHOP_LOGIN_ANS, ans);
 
-			if (false == a.opGiftSent && 0 < _welcomeGift.Count)
+			// announced at each login until it is received
+			if (null != a.opGift)
 			{
-				a.opGiftSent = true;
-				a.opGift = new OpGiftNoti.GiftInfo();
-				a.opGift.giftId = _nextGiftId++;
-				a.opGift.desc = "Welcome gift";
-				a.opGift.items.AddRange(_welcomeGift);
 				OpGiftNoti noti = new OpGiftNoti();
 				noti.gifts.Add(a.opGift);
 				Send(s, MSG.OP_GIFT_NOTI, noti);
@@ -305,7 +302,8 @@ namespace Servers
 			Send(s, MSG.PRODUCT_BUY_ANS, ans);
 		}
 
-		// success falls with the level: 100, 70, 50, then 30 percent; each level adds 4 to the values
+		// chance and maximum level from TorchItemEnchantTable, a gem enchant certain, and the new values
+		// as EnchantItemDialog previews them
 		void OnEnchant(Session s, EnchantItemReq req)
 		{
 			EnchantItemAns ans = new EnchantItemAns();
@@ -316,22 +314,32 @@ namespace Servers
 			ans.minVal = req.minVal;
 			ans.maxVal = req.maxVal;
 			ans.iid = req.iid;
-			int[] successProb = { 100, 70, 50, 30 };
-			if (0 == req.itemType)
+			TorchItemDef.ItemType type = (TorchItemDef.ItemType)req.itemType;
+			TorchItemDef.ItemData item = PridaRix.JDItemTable.GetItemData(type);
+			TorchItemDef.ItemEnchantData data = TorchItemEnchantTable.GetEnchantData(type, ans.enchantLevel);
+			if (null == item || 0 == TorchItemEnchantTable.GetMaxEnchantLevel(type))
 			{
 				ans.errorCode = EnchantItemAns.Error.E_INVALID_ITEM;
 				ans.enchantLevel = req.enchantLevel;
 			}
-			else if (ans.enchantLevel > MaxEnchantLevel)
+			else if (null == data)
 			{
 				ans.errorCode = EnchantItemAns.Error.E_MAX_LEVEL;
 				ans.enchantLevel = req.enchantLevel;
 			}
-			else if (_random.Next(100) < successProb[Math.Min(req.enchantLevel, 3u)])
+			else if (req.useGem || _random.Next(100) < data._successProb100)
 			{
 				ans.errorCode = EnchantItemAns.Error.E_OK;
-				ans.minVal = req.minVal + 4;
-				ans.maxVal = req.maxVal + 4;
+				float before = 0;
+				for (uint i = 1; i <= req.enchantLevel; i++)
+				{
+					before += TorchItemEnchantTable.GetEnchantData(type, i)._minVal;
+				}
+				float perPoint = item.category == TorchItemDef.ItemCategory.Cloth_Hair || item.category == TorchItemDef.ItemCategory.Cloth_Body ? 0.8f
+					: item.category == TorchItemDef.ItemCategory.Cloth_Gloves || item.category == TorchItemDef.ItemCategory.Cloth_Boots ? 0.6f : 1f;
+				float scale = (100f + perPoint * (before + data._minVal)) / (100f + perPoint * before);
+				ans.minVal = Math.Max(req.minVal + 1, (uint)(req.minVal * scale + 0.5f));
+				ans.maxVal = Math.Max(req.maxVal + 1, (uint)(req.maxVal * scale + 0.5f));
 				if (0 == ans.iid)
 				{
 					ans.iid = _nextIid++;
