@@ -335,8 +335,8 @@ public class ServerJobTests : IDisposable
 		Assert.StartsWith("[scene JawDropper_Menu, menu lobby]", s[2]);
 		Assert.StartsWith("[scene JawDropper_Menu, menu lobby]", guest[1]);
 		Assert.Equal(JobTests.Text(s[2], "_textRoomNo"), JobTests.Text(guest[1], "_textRoomNo"));
-		Assert.Contains("/_textName: Hero1\n", s[2]);
-		Assert.Contains("/_textName: Hero1\n", guest[1]);
-		Assert.Contains("/_textName: Hero2\n", guest[1]);
+		Assert.Contains("/_textName#1: Hero1\n", s[2]);
+		Assert.Contains("/_textName#1: Hero1\n", guest[1]);
+		Assert.Contains("/_textName#4: Hero2\n", guest[1]);
 	}
 }
