@@ -25,6 +25,7 @@ namespace Servers
 			public DeathMatchRecord rec;
 			public uint maxHp;
 			public IPEndPoint udp;
+			public bool loaded;
 		}
 
 		class Room
@@ -529,6 +530,7 @@ namespace Servers
 			foreach (Player x in r.players)
 			{
 				x.info.instanceInfo.curHp = x.maxHp;
+				x.loaded = false;
 				x.rec.kill = 0;
 				x.rec.death = 0;
 			}
@@ -548,7 +550,12 @@ namespace Servers
 			LoadSceneCompleteNoti noti = new LoadSceneCompleteNoti();
 			noti.objectId = p.info.instanceInfo.objectId;
 			noti.info = p.info.instanceInfo;
-			SendRoom(r, p, (ushort)MessageType.LoadSceneCompleteNoti, noti);
+			// told to those in the scene already; the others get the player in their own answer
+			p.loaded = true;
+			foreach (Player x in r.players.Where(x => x != p && x.loaded))
+			{
+				Send(x, (ushort)MessageType.LoadSceneCompleteNoti, noti);
+			}
 
 			if (r.type == RoomType.DeathMatch)
 			{
