@@ -100,17 +100,11 @@ namespace Example
 
 		// --- the scene ---
 
-		// Active, with every parent active: what the screen shows.
+		// Active: what the screen shows. Unity 3.5 keeps active per object, so a child made active under a
+		// hidden parent (a popup under a closed dialog) is shown.
 		static bool Shown(GameObject go)
 		{
-			for (Transform t = go.transform; t != null; t = t.parent)
-			{
-				if (!t.gameObject.active)
-				{
-					return false;
-				}
-			}
-			return true;
+			return go.active;
 		}
 
 		static List<T> ShownObjects<T>() where T : Component

@@ -54,7 +54,7 @@ namespace Example
 			{ "SinglePlayMenuController._stageButtonParent", Numbered("Btn_Stage", 40, typeof(UIButton)) },
 			{ "RoomListMenuController._rankingRewards", Kids("UI_Price", typeof(PriceController)) },
 			{ "UnlimitedTowerMenuController._rankingRewards", Kids("UI_Price", typeof(PriceController)) },
-			{ "ChatController._btnChatting", Kids("UI_NewAnim", null) },
+			{ "MenuManager._btnChatting", Kids("UI_NewAnim", null) },
 			{ "SkillMenuController._btnTabActive", Kids("UI_NewAnim", null) },
 			{ "SkillMenuController._btnTabPassive", Kids("UI_NewAnim", null) },
 			{ "SkillMenuController._btnTabRelocation", Kids("UI_NewAnim", null) },
@@ -66,8 +66,9 @@ namespace Example
 		};
 
 		// Fields a scene leaves empty where the code checks for null: a level's defence target (a
-		// level without one has no object to defend).
-		static readonly HashSet<string> Unset = new HashSet<string> { "TorchLevelConfig._defaultTarget" };
+		// level without one has no object to defend); and those the scene's builder sets itself (the
+		// chat panel's button is the menu's).
+		static readonly HashSet<string> Unset = new HashSet<string> { "TorchLevelConfig._defaultTarget", "ChatController._btnChatting" };
 
 		// Components the scene puts beside a field's own one, which the code looks up on that object.
 		static readonly Dictionary<string, Type[]> Components = new Dictionary<string, Type[]>

@@ -375,6 +375,9 @@ namespace Example
 			Filled(menu);
 			// shown by ChangeMenu once a menu lies under the current one
 			mm._backButton.SetActiveRecursively(false);
+			// the chat panel, hidden until the menu's chat button opens it, flags new lines on that button
+			mm._chatDialog.GetComponent<ChatController>()._btnChatting = mm._btnChatting;
+			mm._chatDialog.SetActiveRecursively(false);
 		}
 	
 		// The in-game HUD parts the game finds by name under the UI camera, with the component it reads.

@@ -65,6 +65,9 @@ public class InvenMenuController : MonoBehaviour
 		transform.BroadcastMessage("PositionOnScreen", SendMessageOptions.DontRequireReceiver);
 		
 		MenuManager.Instance.PositionLocalPC_Inven(_pcPosition);
+		MenuManager.Instance.ShowMenuButtons(false);
+		MenuManager.Instance.ShowGoldAndGemUI(true);
+		MenuManager.Instance.UpdateUI_Gold();
 		
 		if (_shopMode)
 		{
@@ -87,6 +90,15 @@ public class InvenMenuController : MonoBehaviour
 		{
 			JDGameData.ClearNewItemMark();
 		}
+	}
+	
+	/// <summary>
+	/// Back shows the top bar again before the menu below it is shown.
+	/// </summary>
+	void OnMenuBack()
+	{
+		MenuManager.Instance.ShowGoldAndGemUI(false);
+		MenuManager.Instance.ShowMenuButtons(true);
 	}
 	
 	void OnDestroy()
@@ -174,8 +186,12 @@ public class InvenMenuController : MonoBehaviour
 		dialog.Show(true);
 	}
 	
+	/// <summary>
+	/// The PC leaves the inventory first, so it is not hidden with it.
+	/// </summary>
 	public void OnBtnShop()
 	{
+		MenuManager.Instance.PositionLocalPC_Inven(null);
 		MenuManager.Instance.ChangeMenu("shop");
 	}
 	
@@ -234,6 +250,7 @@ public class InvenMenuController : MonoBehaviour
 	
 	public void UpdateStatWnd()
 	{
+		JDGameData.RecalculateAllStats();
 		_textLevel.Text = TorchStringTable.Instance.GetString("level") + " " + JDGameData.Level;
 		_textExp.Text = TorchStringTable.Instance.GetString("exp") + " " + JDGameData.GetCharExp();
 		_textAttack.Text = TorchStringTable.Instance.GetString("attack") + " " +

@@ -233,7 +233,7 @@ public class JobTests : IDisposable
 	{
 		// a line is typed 10 frames (1/3 s) after the one before; "soon" comes 3.2 s after "hello", but a
 		// refused line starts the wait again
-		List<string> s = Play(With(CreateHero, "tap _btnChatting", "frames 100", "type _chatInput hello", "type _chatInput again", "frames 75",
+		List<string> s = Play(With(CreateHero, "tap _singleBtn", "tap _btnChatting", "frames 100", "type _chatInput hello", "type _chatInput again", "frames 75",
 			"type _chatInput soon", "frames 100", "type _chatInput later", "texts"));
 		string[] lines = Text(s[1], "_textMessages").Split(" | ");
 		Assert.Contains("[Chat] Hero1: hello", lines);
@@ -267,6 +267,7 @@ public class ServerJobTests : IDisposable
 		}
 		Servers.Settings settings = new Servers.Settings();
 		settings.gamePort = settings.udpPort = 0;
+		settings.seed = 1;
 		_servers = Servers.StandInServers.Start(settings);
 	}
 
@@ -301,6 +302,22 @@ public class ServerJobTests : IDisposable
 		Assert.True(gifted > gems);
 		Assert.EndsWith("get_free_gem", JobTests.Text(s[3], "Dialog_SimpleModal(Clone)/_textMessage"));
 		Assert.True(uint.Parse(JobTests.Text(s[3], "_textGem")) > gifted);
+	}
+
+	[Fact]
+	public void TheEnchantDialogsGotoShopOpensTheShopWithAnEnchantedWeapon()
+	{
+		// seed 1: the Magic Random Box gives Normal Stones; a gem enchant takes the weapon to +1, then the
+		// gold one finds no gold and offers the shop
+		List<string> s = Play(JobTests.With(JobTests.CreateHero, "tap _btnSkill", "back", "tap _btnShop", "frames 60", "texts",
+			"tap _shopItemPrefab(Clone)#6/_btnItem", "tap _btnOK", "frames 60", "tap _btnOK", "back", "tap _btnInven", "texts",
+			"tap _invenItemPrefab(Clone)#1", "tap OnInvenEnchantItem", "tap _btnEnchantByGem", "frames 90", "tap _btnOK", "texts",
+			"tap OnInvenEnchantItem", "tap _btnEnchantByGold", "tap _btnOK", "frames 60", "texts"));
+		Assert.NotNull(JobTests.Text(s[1], "_textGold"));
+		Assert.Null(JobTests.Text(s[1], "_btnShop"));
+		Assert.NotEqual(JobTests.Text(s[2], "_textAttack"), JobTests.Text(s[3], "_textAttack"));
+		Assert.StartsWith("[scene JawDropper_Menu, menu shop]", s[4]);
+		Assert.NotNull(JobTests.Text(s[4], "_shopItemPrefab(Clone)#6/_textItemName"));
 	}
 
 	[Fact]
