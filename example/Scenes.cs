@@ -167,6 +167,15 @@ namespace Example
 				inven._gachaResultDialog.gameObject.SetActiveRecursively(false);
 				inven._randomBoxDetailPopup.gameObject.SetActiveRecursively(false);
 			}
+			// the name popup holds the name field, the level field, the title and the create button
+			CharCreateMenuController create = go.GetComponent<CharCreateMenuController>();
+			if (create != null)
+			{
+				foreach (Component c in new Component[] { create._textName, create._textLevel, create._textTitle, create._btnCreate })
+				{
+					c.transform.parent = create._createPopup;
+				}
+			}
 			// the stage dialog's Normal tab (its name ties with _selectedStageBtn's for the handler)
 			SinglePlayMenuController stage = go.GetComponent<SinglePlayMenuController>();
 			if (stage != null)

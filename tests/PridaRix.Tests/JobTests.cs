@@ -111,13 +111,15 @@ public class JobTests : IDisposable
 	[Fact]
 	public void FirstRunCreatesACharacter()
 	{
-		List<string> s = Play("tap _btnSelect", "type _textName Hero1", "tap _btnCreate", "texts");
+		List<string> s = Play("tap _btnArcher", "texts", "tap _btnAssasin", "tap _btnSelect", "type _textName Hero1", "tap _btnCreate", "texts");
 		Assert.StartsWith("[scene JawDropper_Menu, menu charcreate]", s[0]);
-		Assert.StartsWith("[scene JawDropper_Menu, menu char]", s[1]);
-		Assert.Equal("Hero1", Text(s[1], "_textCharName"));
-		Assert.Equal("Hero1", Text(s[1], "_listSlot[0]"));
+		// the Archer has no Select, and the name popup's create button stays hidden
+		Assert.DoesNotContain("_btnCreate", s[1]);
+		Assert.StartsWith("[scene JawDropper_Menu, menu char]", s[2]);
+		Assert.Equal("Hero1", Text(s[2], "_textCharName"));
+		Assert.Equal("Hero1", Text(s[2], "_listSlot[0]"));
 		// the character screen hides the top bar (shop, inventory, skill)
-		Assert.Null(Text(s[1], "_btnShop"));
+		Assert.Null(Text(s[2], "_btnShop"));
 	}
 
 	[Fact]
