@@ -27,6 +27,7 @@ public class CharMenuController : MonoBehaviour {
 	
 	uint								_selectedSlotNo;
 	uint								_rollbackSlotNo;
+	uint								_deleteSlotNo;
 	bool								_createCharacter;
 	bool								_selectCharacter;
 	
@@ -140,16 +141,15 @@ public class CharMenuController : MonoBehaviour {
 		UIButton btn = (UIButton)ptr.targetObj;
 		uint slotNo = (uint)btn.Data;
 		
-		// Set before the branch because both OnDeleteChar_OK and the create screen read the
-		// selected slot.
-		_selectedSlotNo = slotNo;
+		// The create screen reads the selected slot; OnDeleteChar_OK reads the slot to delete.
 				
 		PerCharData chardata = PridaRix.JDGameData.GetCharData(slotNo);
 		
 		if (chardata != null) {
 			OnBtnCharDelete();
+			_deleteSlotNo = slotNo;
 		} else {
-		
+			_selectedSlotNo = slotNo;
 			_createCharacter = true;
 		
 			MenuManager.Instance.ChangeMenu("charcreate", true);
@@ -391,6 +391,7 @@ public class CharMenuController : MonoBehaviour {
 	
 	public void 		OnBtnCharDelete()
 	{
+		_deleteSlotNo = _selectedSlotNo;
 		ModalDialogController dialog = UIRootController.CreateSimpleModalDialog(UIManager.instance.uiCameras[0].camera.transform, 2f);
 		dialog._btnBackground.Text = TorchStringTable.Instance.GetString("notice");
 		dialog._textMessage.Text = TorchStringTable.Instance.GetString("char_delete_confirm");
@@ -402,10 +403,10 @@ public class CharMenuController : MonoBehaviour {
 	
 	void OnDeleteChar_OK(ModalDialogController dialog)
 	{
-		PridaRix.JDGameData.DeleteChar(_selectedSlotNo);
+		PridaRix.JDGameData.DeleteChar(_deleteSlotNo);
 		
 		// The deleted slot can no longer be a rollback target.
-		if (_selectedSlotNo == _rollbackSlotNo) {
+		if (_deleteSlotNo == _rollbackSlotNo) {
 			_rollbackSlotNo = 0;
 		}
 		// When no character remains, the preview and both slot numbers are cleared.

@@ -155,6 +155,14 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
+	public void CancellingADeleteKeepsTheSelectedCharacter()
+	{
+		Play(With(CreateHero, "tap _charBtn", "tap _listSlot[1]/Btn_Add", "tap _btnSelect", "type _textName Hero2", "tap _btnCreate", "tap OnBtnSlot1", "tap _btnSelect",
+			"tap _charBtn", "tap _listSlot[1]/Btn_Delete", "tap _btnCancel", "tap _btnSelect"));
+		Assert.Equal("Hero1", Text(Play("tap _charBtn", "texts")[1], "_textCharName"));
+	}
+
+	[Fact]
 	public void ClearingStage1OpensStage2()
 	{
 		List<string> s = Play(With(CreateHero, With(ClearStage1, "texts", "tap _nextBtn", "texts")));
