@@ -133,7 +133,10 @@ public class DeathMatchContext : MonoBehaviour {
 			_textBlueScore	= transform.FindChild( "Text_BlueScore" ).GetComponent<SpriteText>();
 			_textGoalScore	= transform.FindChild( "Text_GoalScore" ).GetComponent<SpriteText>();
 			
-			_textNotices	= GameObject.Find( "UI_DeathMatchNotice" ).GetComponent<SpriteText>();
+			if( null == _textNotices ) {
+				_textNotices	= GameObject.Find( "UI_DeathMatchNotice" ).GetComponent<SpriteText>();
+			}
+			_textNotices.gameObject.SetActiveRecursively( true );
 			
 			_btnScoreBoardMyTeam = transform.FindChild( "MyTeam_Mark" ).GetComponent<UIButton>();
 			
