@@ -521,7 +521,12 @@ public class EnchantItemDialog : MonoBehaviour
 		_stoneImgObj.transform.localRotation = Quaternion.identity;
 		
 
-		updateEnchantUI();
+		if (!updateEnchantUI())
+		{
+			Destroy(_itemImgObj);
+			Destroy(_stoneImgObj);
+			return;
+		}
 		
 		UIRootController.ShowLikeModal(transform, true);
 		UIManager.instance.SetTopMostCtrl(transform, OnClickBackButton);

@@ -284,6 +284,12 @@ public class InvenMenuTests
 				Tap(row.GetComponent<UIRadioBtn>());
 			}
 		}
+		// an item at its top level opens no dialog (the prefab holds it hidden)
+		menu._enchantItemDialog.gameObject.SetActiveRecursively(false);
+		weapon.enchantLevel = TorchItemEnchantTable.GetMaxEnchantLevel((TorchItemDef.ItemType)weapon.itemType);
+		menu.SendMessage("OnInvenEnchantItem");
+		Assert.False(menu._enchantItemDialog.gameObject.active);
+		weapon.enchantLevel = 0;
 		menu.SendMessage("OnInvenEnchantItem");
 		// the effect plays a sprite sheet before the request goes
 		menu._enchantItemDialog._animEnchantEffect.gameObject.AddComponent<MeshRenderer>();
