@@ -82,9 +82,9 @@ public class FallingProjectileUpdater : ProjectileBase
 	{
 		timeCounter += Time.deltaTime;
 		
-		// The <= condition allows thisManyTimes + 1 drops in total.
+		// The < condition allows thisManyTimes drops in total.
 		if (timeCounter > trigger &&
-		    effectCounter <= thisManyTimes)
+		    effectCounter < thisManyTimes)
 		{
 			
 			randNumber = UnityEngine.Random.Range(0, projectilePrefabs.Length);
@@ -138,7 +138,7 @@ public class FallingProjectileUpdater : ProjectileBase
 						}
 					}
 					//not hit friends
-					if (ownerController.GetTeamID() == controller.GetTeamID())
+					if (null != ownerController && ownerController.GetTeamID() == controller.GetTeamID())
 						continue;
 					
 					controller.ProcessHit_Local(_Owner, _skillIndex, 0u, 0u, damage, _applyAttr, true, _critical, _skillStartPos, _skillStartRotY);
