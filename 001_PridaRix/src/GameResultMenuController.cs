@@ -167,9 +167,9 @@ public class GameResultMenuController : MonoBehaviour
 			if (null == itemData)
 			{
 				TorchLogger.LogError(string.Format("GameResultMenuController: cannot find item - {0}", (TorchItemDef.ItemType) item.itemType));
-				// An unknown item aborts the rest of OnEnable: later items, rank and stage saves
-				// and Flush are all skipped.
-				return;
+				// An unknown item is skipped; later items, rank and stage saves and Flush still
+				// run.
+				continue;
 			}			
 			
 			// ItemPanel instance 생성.
