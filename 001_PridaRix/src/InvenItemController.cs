@@ -38,7 +38,7 @@ public class InvenItemController : ItemBaseController
 				_newAnimPrefab = Resources.Load("UI_NewAnim") as GameObject;
 			}
 
-			Vector3 pos = _textItemName.transform.position;
+			Vector3 pos = _btn.transform.InverseTransformPoint(_textItemName.transform.position);
 			pos += Vector3.forward * -0.1f;
 			// Moves the new badge left by half the button width less 20 from the name position,
 			// e.g. width 200 shifts it by 80.
