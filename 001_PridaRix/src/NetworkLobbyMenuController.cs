@@ -99,7 +99,7 @@ public class NetworkLobbyMenuController : MonoBehaviour {
 		
 		// Entering the room marks the local player as ready when the server has not already done
 		// so.
-		if ( _myInfo.ready == false )
+		if ( _myInfo != null && _myInfo.ready == false )
 			Network.Instance.SendReadyGameReq(true);
 
 		// The local character takes the object id the room gave it, so later lookups by objectId
