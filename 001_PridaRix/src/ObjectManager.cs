@@ -343,12 +343,12 @@ public class ObjectManager : MonoBehaviour
 			}
 		}
 
-		// The local PC entry is added back even when it was destroyed. If exceptLocalPC is false,
-		// the table then holds its id mapped to a destroyed Transform.
+		// The local PC entry is added back only when it was kept and exists.
 		_objectTable.Clear();
 
 		// add _localPC
-		_objectTable.Add( _localPCObjectId, _localPC );
+		if( exceptLocalPC && null != _localPC )
+			_objectTable.Add( _localPCObjectId, _localPC );
 	}
 	//==============================================================================
 
