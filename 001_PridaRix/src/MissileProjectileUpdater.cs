@@ -92,8 +92,8 @@ public class MissileProjectileUpdater : ProjectileBase
 				{
 					continue;
 				}
-				// A null owner controller passes the team check and then fails here.
-				int damage = ownerController.CalcAttack(_damage);
+				// A null owner controller passes the team check and uses the base damage here.
+				int damage = (null != ownerController) ? ownerController.CalcAttack(_damage) : _damage;
 				controller.ProcessHit_Local(_Owner, _skillIndex, 0u, 0u, damage, _applyAttr, true, _critical, SkillStartPos, SkillStartRotY);
 			}
 		}

@@ -126,8 +126,8 @@ public class ProjectileUpdater : ProjectileBase
 				if (null != ownerController && ownerController.GetTeamID() == controller.GetTeamID())
 					return;
 				
-				// A null owner controller passes the team check and then fails here.
-				int damage = ownerController.CalcAttack(_damage);
+				// A null owner controller passes the team check and uses the base damage here.
+				int damage = (null != ownerController) ? ownerController.CalcAttack(_damage) : _damage;
 				controller.ProcessHit_Local(_Owner, _skillIndex, 0u, 0u, damage, _applyAttr, true, _critical, SkillStartPos, SkillStartRotY);
 				_critical = false;
 
