@@ -118,6 +118,7 @@ public class RalratiaManager : MonoBehaviour {
 
 	public void RequestLiveLogin(OnLoginAns callback)
 	{
+		_loginCallback = callback;
 		RalratiaBinding.RequestLogin();
 	}
 	
