@@ -35,7 +35,7 @@ public class RandomGroundTrapUpdater : ProjectileBase
 		// Without ground within 5 units below, the trap is removed at once.
 		if ( Physics.Raycast( spawnPos + 3.0f * Vector3.up, Vector3.down, out hitInfo, 5.0f, TorchCharacterController.bgLayerMask) )
 		{
-			transform.position = spawnPos;
+			transform.position = hitInfo.point;
 		}
 		else
 		{
