@@ -141,6 +141,8 @@ public class RoomListMenuController : MonoBehaviour {
             _enterLevel = false;
             
             _infos.Clear();
+            _rankRangeCache.Clear();
+            _rankListCache.Clear();
 
             _currRankPage = 1;
 
@@ -223,7 +225,8 @@ public class RoomListMenuController : MonoBehaviour {
         }
 
         // cache
-        if (_rankRangeCache.ContainsKey(_currRankPage) == false) {
+        bool isNewAns = _rankRangeCache.ContainsKey(_currRankPage) == false;
+        if (isNewAns) {
             _rankRangeCache.Add(_currRankPage, ans);
         }
 
@@ -246,10 +249,10 @@ public class RoomListMenuController : MonoBehaviour {
         DisplayRankingInfo();
 
         // ranking reward
-       if (ans.rewardExist == true)
+       if (isNewAns && ans.rewardExist == true)
         {
-            // A replayed cached answer still carries rewardExist. Paging back to a cached page 1
-            // can therefore open the dialog, and credit the reward, a second time.
+            // A replayed cached answer still carries rewardExist, so only a new one opens the
+            // dialog and credits the reward.
             showRankingRewardDialog(ans.reward.lastRank, ans.reward.rewardBp, ans.reward.rewardGem);
         }
 
@@ -367,11 +370,11 @@ public class RoomListMenuController : MonoBehaviour {
     }
 
     /// <summary>
-    /// This assumes the previous page's range and list answers are both cached. A page whose list
-    /// answer never arrived would throw here.
+    /// This assumes the previous page's range and list answers are both cached, so paging waits
+    /// while the spinner shows.
     /// </summary>
     public void OnClickPrevPage() {
-        if (_currRankPage == 1) return;
+        if (_currRankPage == 1 || _rankingTableSpinner.gameObject.active) return;
 
         _currRankPage--;
 
@@ -381,7 +384,7 @@ public class RoomListMenuController : MonoBehaviour {
 
     public void OnClickNextPage() {
         int totalPage = _curTotalRank / _rankPerPage + (_curTotalRank % _rankPerPage > 0 ? 1 : 0);
-        if (_currRankPage >= totalPage) return;
+        if (_currRankPage >= totalPage || _rankingTableSpinner.gameObject.active) return;
 
         _currRankPage++;
 
