@@ -751,7 +751,7 @@ public partial class Network : MonoBehaviour {
 		req.itemId= itemId;
 		req.itemType = (uint)itemType;
 		// hh is a 12-hour clock with no AM/PM marker, so morning and evening times look the same.
-		req.localDateTime = System.DateTime.UtcNow.ToString("yyyy/MM/dd hh:mm:ss");
+		req.localDateTime = System.DateTime.UtcNow.ToString("yyyy/MM/dd HH:mm:ss");
 		Serialize(req);
 		
 		return GetSocket().SendPacket((ushort)MessageType.PickUpItemReq, _roomContext.roomNo_,

@@ -579,7 +579,7 @@ public class ShopClient : MonoBehaviour
         req.iid = itemInfo.iid;
         req.charNo = PridaRix.JDGameData.GetSelectedCharData().charNo;
         req.charName = PridaRix.JDGameData.GetSelectedCharData().name;
-        req.localDateTime = DateTime.UtcNow.ToString("yyyy/MM/dd hh:mm:ss");
+        req.localDateTime = DateTime.UtcNow.ToString("yyyy/MM/dd HH:mm:ss");
         req.classType = PridaRix.JDGameData.GetSelCharClassType();
         req.itemIndex = itemIndex;
         req.itemType = itemInfo.itemType;
@@ -1003,7 +1003,7 @@ public class ShopClient : MonoBehaviour
         req.charName = PridaRix.JDGameData.GetSelectedCharData().name;
         req.classType = PridaRix.JDGameData.GetSelCharClassType();
         req.charNo = PridaRix.JDGameData.GetSelectedCharData().charNo;
-        req.localDateTime = DateTime.UtcNow.ToString("yyyy/MM/dd hh:mm:ss");        
+        req.localDateTime = DateTime.UtcNow.ToString("yyyy/MM/dd HH:mm:ss");        
         req.charLevel = PridaRix.JDGameData.Level;
 
         Serialize(req);

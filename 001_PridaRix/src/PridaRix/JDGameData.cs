@@ -1955,7 +1955,7 @@ namespace PridaRix
         public static void AddOfflinePurchaseRecord_Resurrect()
         {
             PurchaseInfo purchaseInfo = new PurchaseInfo();
-            purchaseInfo.localTime = DateTime.UtcNow.ToString("yyyy/MM/dd hh:mm:ss");
+            purchaseInfo.localTime = DateTime.UtcNow.ToString("yyyy/MM/dd HH:mm:ss");
             purchaseInfo.purchaseType = PurchaseInfo.Type.Resurrect;
             purchaseInfo.purchaseId = _saveData.curPurchaseId++;
             purchaseInfo.charNo = GetSelectedCharData().charNo;
@@ -1971,7 +1971,7 @@ namespace PridaRix
         public static void AddOfflinePurchaseRecord_BuySkill(uint skillIndex, uint skillLevel, bool useGem)
         {
             PurchaseInfo purchaseInfo = new PurchaseInfo();
-            purchaseInfo.localTime = DateTime.UtcNow.ToString("yyyy/MM/dd hh:mm:ss");
+            purchaseInfo.localTime = DateTime.UtcNow.ToString("yyyy/MM/dd HH:mm:ss");
             purchaseInfo.purchaseType = PurchaseInfo.Type.BuySkill;
             purchaseInfo.purchaseId = _saveData.curPurchaseId++;
             purchaseInfo.charNo = GetSelectedCharData().charNo;
