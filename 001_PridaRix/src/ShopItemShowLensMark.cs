@@ -85,6 +85,25 @@ public class ShopItemShowLensMark : MonoBehaviour
 	
 	}
 	
+	void OnDisable()
+	{
+		// Update no longer runs while hidden, so the item container keeps re-evaluating the mark.
+		if( null != _item && _item.gameObject.active )
+		{
+			_item.StartCoroutine( WaitLensMark() );
+		}
+	}
+	
+	private System.Collections.IEnumerator WaitLensMark()
+	{
+		yield return null;
+		while( null != this && !gameObject.active )
+		{
+			ShowLensMark();
+			yield return null;
+		}
+	}
+	
 	void Update()
 	{
 		// Re-evaluated every frame, so the mark follows changes to the shop mode and the list
