@@ -118,6 +118,7 @@ public class SkillRelocationDialog : MonoBehaviour {
 				sbg._btnEquipedSkill.gameObject.SetActiveRecursively(true);
 			}
 			else	{
+				sbg._btnEquipedSkill.Data = null;
 				sbg._btnEquipedSkill.gameObject.SetActiveRecursively(false);
 			}
 		}
