@@ -1134,6 +1134,12 @@ public class TorchCharacterController : MonoBehaviour
 		StopCoroutine("Process_Elemental_Fire");
 		StopCoroutine("Process_Elemental_Poison");
 		_curr_SpeedModifiedAccumTime	= 0f;
+		if(null != _elementalEffect_Fire)
+			_elementalEffect_Fire.gameObject.SetActiveRecursively(false);
+		if(null != _elementalEffect_Poison)
+			_elementalEffect_Poison.gameObject.SetActiveRecursively(false);
+		_isUpdatingElementalHitColor	= false;
+		ResetBodyHitColor();
 	}
 	protected	ElementalAttackerContext	_elementalAttackerContext	= new ElementalAttackerContext();
 	protected	virtual	bool			SetElementalAttr(Transform			attacker,
@@ -1331,6 +1337,12 @@ public class TorchCharacterController : MonoBehaviour
 
 		turnOffAllInGameEffects();
 		_isHitReacting					= false;
+		_isPushedByHit					= false;
+		_pushBackList.Clear();
+		_isResurrectInvincible			= false;
+		_isUpdatingElementalHitColor	= false;
+		_curr_SpeedModifiedAccumTime	= 0f;
+		_affect_SpeedModifier			= 1f;
 
 		StartCoroutine("Process_CheckXRay");
 	}
