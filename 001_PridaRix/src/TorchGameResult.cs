@@ -110,7 +110,7 @@ public class TorchGameResult : MonoBehaviour {
 			TimeAttackContext.Instance.StopTimer();
 			if(isSuccess && JDConfig.Instance.IsSingleTimeAttack()) {
 				TorchItemQuestHelper.UpdateItemQuest(TorchItemQuestHelper._singleTimeAttackExecuter);
-			} else {
+			} else if(!isSuccess) {
 				pc.ChangeHp(null,-(int)(pc._MaxHP + 0.1f),false,0);
 				pc.Kill(null,pc.transform.position);
 			}
