@@ -2054,6 +2054,17 @@ public class TorchCharacterController : MonoBehaviour
 	{
 	}
 
+	// Clips are shared by every instance of a race, so each event is added once.
+	protected	static	void	AddAnimEventOnce(AnimationClip	clip, AnimationEvent	animEvt)
+	{
+		foreach(AnimationEvent evt in clip.events)
+		{
+			if(evt.functionName == animEvt.functionName && evt.intParameter == animEvt.intParameter)
+				return;
+		}
+		clip.AddEvent(animEvt);
+	}
+
 	protected	virtual	void	Start()
 	{
 		if(EvtCharCreate != null)
@@ -2084,13 +2095,13 @@ public class TorchCharacterController : MonoBehaviour
 		footStepEvt1.functionName			= "OnFootStepEvt";
 		footStepEvt1.intParameter			= 0;
 		footStepEvt1.time					= _footStepTime_Left;
-		_animContext.runAnim.AddEvent(footStepEvt1);
+		AddAnimEventOnce(_animContext.runAnim, footStepEvt1);
 
 		AnimationEvent	footStepEvt2		= new AnimationEvent();
 		footStepEvt2.functionName			= "OnFootStepEvt";
 		footStepEvt2.intParameter			= 1;
 		footStepEvt2.time					= _footStepTime_Right;
-		_animContext.runAnim.AddEvent(footStepEvt2);
+		AddAnimEventOnce(_animContext.runAnim, footStepEvt2);
 
 		#region	RootMotion
 		_rootMotionComputer		= transform.GetComponent<RootMotionComputer>();

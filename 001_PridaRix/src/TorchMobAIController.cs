@@ -506,7 +506,7 @@ public class TorchMobAIController : TorchCharacterController
             animEvt.functionName = "OnPlayNormalAttackSound";
             animEvt.time = attackCtx.attackSound.playTime;
             animEvt.intParameter = i;
-            attackCtx.attackAnim.AddEvent(animEvt);
+            AddAnimEventOnce(attackCtx.attackAnim, animEvt);
         }
 
         // register animation event callbacks for special attack anims
@@ -517,7 +517,7 @@ public class TorchMobAIController : TorchCharacterController
             animEvt.functionName = "OnPlaySpecialAttackSound";
             animEvt.time = attackCtx.attackSound.playTime;
             animEvt.intParameter = i;
-            attackCtx.attackAnim.AddEvent(animEvt);
+            AddAnimEventOnce(attackCtx.attackAnim, animEvt);
         }
 
         // take floor confirmed position
@@ -1325,18 +1325,18 @@ public class TorchMobAIController : TorchCharacterController
     }
 
     /// <summary>
-    /// Specials are counted first here, then normals, and 0 is returned when no entry matches.
+    /// Normals are counted first here, then specials, and 0 is returned when no entry matches.
     /// </summary>
     private uint getSkillIndexByAttackContext(AttackContext atkContext)
     {
         uint atkCtxIndex = 0;
-        foreach(var specialCtx in aiContext.specialAttacks)
+        foreach(var specialCtx in aiContext.normalAttacks)
         {
             if (specialCtx == atkContext)
                 return atkCtxIndex;
             atkCtxIndex++;
         }
-        foreach (var specialCtx in aiContext.normalAttacks)
+        foreach (var specialCtx in aiContext.specialAttacks)
         {
             if (specialCtx == atkContext)
                 return atkCtxIndex;
@@ -1721,17 +1721,19 @@ public class TorchMobAIController : TorchCharacterController
             if (null == spawnerCtx._summonSpawner)
                 continue;
 
-            TorchMobSpawner summonSpawner = spawnerCtx._summonSpawner.GetComponent<TorchMobSpawner>();
-            if (null != summonSpawner)
+            TorchMobSpawner[] summonSpawners = spawnerCtx._summonSpawner.GetComponentsInChildren<TorchMobSpawner>();
+            foreach (var summonSpawner in summonSpawners)
+            {
                 summonSpawner.CancelMobSpawn();
 
-            foreach (DictionaryEntry entry in ObjectManager.Instance.GetObjectTable())
-            {
-                Transform mob = entry.Value as Transform;
-                TorchMobAIController mobAIController = mob.GetComponent<TorchMobAIController>();
-                if (null != mobAIController && mobAIController._mobSpawner == summonSpawner)
+                foreach (DictionaryEntry entry in ObjectManager.Instance.GetObjectTable())
                 {
-                    mobAIController.Kill(attacker, attackPos);
+                    Transform mob = entry.Value as Transform;
+                    TorchMobAIController mobAIController = mob.GetComponent<TorchMobAIController>();
+                    if (null != mobAIController && mobAIController._mobSpawner == summonSpawner)
+                    {
+                        mobAIController.Kill(attacker, attackPos);
+                    }
                 }
             }
         }
@@ -2686,9 +2688,8 @@ public class TorchMobAIController : TorchCharacterController
 
         if (isChaseState)
         {
-            // This smooths toward runSpeed, with external speed multipliers applied on top each
-            // frame.
-            _moveSpeed = _moveSpeedFactor * _affect_SpeedModifier * Mathf.Lerp(_moveSpeed, _animContext.runSpeed, _animContext.speedSmoothing * Time.deltaTime);
+            // This smooths toward runSpeed scaled by the external speed multipliers.
+            _moveSpeed = Mathf.Lerp(_moveSpeed, _moveSpeedFactor * _affect_SpeedModifier * _animContext.runSpeed, _animContext.speedSmoothing * Time.deltaTime);
             
             // Path following takes over movement while it is active.
             if (this.UpdateChaseThruPath())

@@ -221,6 +221,7 @@ namespace UnityEngine
 
 		public float length { get { return DefaultLength; } }
 		public WrapMode wrapMode { get; set; }
+		public AnimationEvent[] events { get { return _events.ToArray(); } }
 
 		public void AddEvent(AnimationEvent evt)
 		{
