@@ -1063,7 +1063,7 @@ public class TorchPCLocalController : TorchCharacterController
             {
                 skill._levelData = TorchSkillLevelTable.GetSkillLevelData( this.GetObjectType(), ( uint )i, ( uint )skill._level );
                 if ( null == skill._levelData )
-                    return;
+                    continue;
             }
             
             if ( skill._equiped )
@@ -1590,6 +1590,8 @@ public class TorchPCLocalController : TorchCharacterController
                 int skillGroup = skill._levelData.SkillGroup;
                 UIButton btn = _skillBtns[skillGroup-1];
                 btn.Text = ( ( int )( skill._currCoolTime + 0.5f ) ).ToString();
+                if ( skill._currCoolTime < 1.1754944e-38f )
+                    this.EnableSkillButtons( skill, true );
             }
         }
     }
