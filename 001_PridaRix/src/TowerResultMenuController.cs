@@ -106,6 +106,7 @@ public class TowerResultMenuController : MonoBehaviour
 			
 		if( false == Network.Instance.SendLoginToGameServer()){
 			TorchSpinner.Instance.ShowSpinner(false);
+			showRetryPopup(isGotoNext);
 			yield break;
 		}
 		
@@ -122,6 +123,7 @@ public class TowerResultMenuController : MonoBehaviour
 		
 		if( false == Network.Instance.SendTowerResultReq((uint)_point) ){
 			TorchSpinner.Instance.ShowSpinner(false);
+			showRetryPopup(isGotoNext);
 			yield break;
 		}
 		
