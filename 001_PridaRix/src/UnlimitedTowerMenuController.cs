@@ -35,8 +35,7 @@ public class UnlimitedTowerMenuController : MonoBehaviour {
 
 	List<RankInfo> _infos = new List<RankInfo>();
 	/// <summary>
-	/// Filled by page number; entries are never cleared here, so reopening the menu shows cached
-	/// pages after page 1.
+	/// Filled by page number; cleared each time the menu opens.
 	/// </summary>
 	Dictionary<int, RankRangeAns> _rankRangeCache = new Dictionary<int, RankRangeAns>();
 
@@ -73,6 +72,7 @@ public class UnlimitedTowerMenuController : MonoBehaviour {
 		updateRestTryCount();
 
 		_infos.Clear();
+		_rankRangeCache.Clear();
 		_currRankPage = 1;
 
 		_rankPageInfo.Text = string.Empty;
@@ -113,7 +113,8 @@ public class UnlimitedTowerMenuController : MonoBehaviour {
 		// A late answer after the menu was hidden is ignored.
 		if( !gameObject.active )	return;
 
-		if( !_rankRangeCache.ContainsKey(_currRankPage) )
+		bool isNewAns = !_rankRangeCache.ContainsKey(_currRankPage);
+		if( isNewAns )
 			_rankRangeCache.Add(_currRankPage, ans);
 
 		if( ans.reqMyRank )
@@ -138,7 +139,7 @@ public class UnlimitedTowerMenuController : MonoBehaviour {
 
 		// A pending reward for the last season is shown once and the stored tower level reset
 		// before saving.
-		if( ans.rewardExist ) {
+		if( isNewAns && ans.rewardExist ) {
 			showRankingRewardDialog(ans.reward.lastRank, ans.reward.rewardBp, ans.reward.rewardGem);
 			PridaRix.JDGameData.ClearTowerLevel();
 		}
@@ -211,18 +212,18 @@ public class UnlimitedTowerMenuController : MonoBehaviour {
 
 	public void OnClickPrevPage()
 	{
-		if( _currRankPage == 1 )
+		if( _currRankPage == 1 || _rankingTableSpinner.gameObject.active )
 			return;
 
 		_currRankPage--;
-		// Earlier pages are always cached, since reaching them requires having loaded them first.
+		// Earlier pages are always cached, since paging waits while a page loads.
 		OnRankRangeAns(_rankRangeCache[_currRankPage]);
 	}
 
 	public void OnClickNextPage()
 	{
 		int totalPages = _curTotalRank / _rankPerPage + ((_curTotalRank % _rankPerPage) > 0 ? 1 : 0);
-		if( _currRankPage >= totalPages )
+		if( _currRankPage >= totalPages || _rankingTableSpinner.gameObject.active )
 			return;
 
 		_currRankPage++;
