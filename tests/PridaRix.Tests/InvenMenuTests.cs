@@ -22,7 +22,7 @@ public class InvenMenuTests
 		{
 			dir = Path.GetDirectoryName(dir);
 		}
-		return File.ReadAllText(Path.Combine(dir, "001_PridaRix", "data", name));
+		return File.ReadAllText(Path.Combine(dir, "data", name));
 	}
 
 	static GameObject Child(Transform parent, string name)

@@ -70,7 +70,7 @@ public class NetworkGameTests : IDisposable
 		{
 			dir = Path.GetDirectoryName(dir);
 		}
-		return File.ReadAllText(Path.Combine(dir, "001_PridaRix", "data", name));
+		return File.ReadAllText(Path.Combine(dir, "data", name));
 	}
 
 	// The world's T, made (inspector fields set before Awake, as a scene does) when there is none;
