@@ -257,10 +257,10 @@ public class RoomListMenuController : MonoBehaviour {
         }
 
        // ranking rest time
-       uint restHouse = ans.restSeconds / 3600;
-       uint restDay = restHouse / 24;
-       restHouse %= 24;
-       _textRestDayTime.Text = string.Format(TorchStringTable.Instance.GetString("reward_day_time_a_b"), restDay, restHouse);
+       uint restHour = ans.restSeconds / 3600;
+       uint restDay = restHour / 24;
+       restHour %= 24;
+       _textRestDayTime.Text = string.Format(TorchStringTable.Instance.GetString("reward_day_time_a_b"), restDay, restHour);
 
         // request kill/death
         Network.Instance.SendRankListReq(2, ans.infos, ans.myRank, OnRankListAns);

@@ -1330,9 +1330,9 @@ public class TorchMobAIController : TorchCharacterController
     private uint getSkillIndexByAttackContext(AttackContext atkContext)
     {
         uint atkCtxIndex = 0;
-        foreach(var specialCtx in aiContext.normalAttacks)
+        foreach(var normalCtx in aiContext.normalAttacks)
         {
-            if (specialCtx == atkContext)
+            if (normalCtx == atkContext)
                 return atkCtxIndex;
             atkCtxIndex++;
         }
