@@ -524,9 +524,6 @@ public class TorchLevelConfig : MonoBehaviour
             {
                 TorchLevelTrigger cur_trigger = queue._triggers[j];
 
-                // Side effect: searching clears every trigger's signal flag and spawner list.
-                cur_trigger.Clear();
-
                 foreach (Transform info in cur_trigger._triggerObjs)
                 {
                     if (triggerName == info.name)

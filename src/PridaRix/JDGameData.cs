@@ -1002,6 +1002,8 @@ namespace PridaRix
             _attackSpeedRate = 1f;
 
             _addPotionPer = 0f;
+            _rageDecReqCount = 0;
+            _rageAddDuration = 0f;
 
             foreach (JDSaveData_v1.PerItemInfo itemInfo in _selCharData.items)
             {
@@ -1150,7 +1152,7 @@ namespace PridaRix
 					continue;
 				}
 				_rageDecReqCount = Mathf.Max(passiveSkillData.DecRageReqCount, _rageDecReqCount);
-				_rageAddDuration = Mathf.Max(passiveSkillData.AddRageDuration);
+				_rageAddDuration = Mathf.Max(passiveSkillData.AddRageDuration, _rageAddDuration);
 				_critDmg += passiveSkillData.CritDmg1000 / 1000f;
 				_critPer100 += passiveSkillData.CritPer1000 / 10f;
 				_maxHp += (uint)passiveSkillData.AddHp;

@@ -67,5 +67,12 @@ public class ItemTableTests
 		float critPer = JDGameData.CritPer;
 		Assert.True(JDGameData.LearnSkill(1003, 1));
 		Assert.Equal(critPer + 1f, JDGameData.CritPer, 3);
+
+		// the rage duration is the longest a learned passive gives, and a new character's own
+		Assert.True(JDGameData.LearnSkill(1001, 1));
+		Assert.True(JDGameData.LearnSkill(1002, 1));
+		Assert.Equal(0.5f, JDGameData.AddRageDuration);
+		NewAssassin();
+		Assert.Equal(0f, JDGameData.AddRageDuration);
 	}
 }

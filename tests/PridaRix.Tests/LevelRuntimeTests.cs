@@ -5,7 +5,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Offline level play on the stand-in engine: a triggered spawner, the AI manager's chase
-// decision, a gate waiting for the PC.
+// decision, a trigger looked up by name, a gate waiting for the PC.
 public class LevelRuntimeTests
 {
 	const TorchRaceContext.eRaceID MobRace = TorchRaceContext.eRaceID.e_Skeleton_Soldier;
@@ -129,6 +129,27 @@ public class LevelRuntimeTests
 		Assert.True(mob.IsEngagedWithTaget());
 		Assert.Equal(TorchMobAIController.AIState.AckEnemy_Chase_Run, mob.aiState);
 		TorchAIManager_Single.Instance.RemoveAITarget(pc.transform);
+	}
+
+	[Fact]
+	public void FindingATriggerByNameLeavesTheRunningTriggersAsTheyAre()
+	{
+		GameObject levelObj = new GameObject("LevelConfig");
+		levelObj.active = false;
+		TorchLevelConfig level = levelObj.AddComponent<TorchLevelConfig>();
+		TorchTrigger trigger;
+		TorchMobSpawner spawner = SpawnerUnderTrigger(1, new Vector3(60f, 0f, 0f), out trigger);
+		TorchLevelConfig.TorchLevelTrigger running = new TorchLevelConfig.TorchLevelTrigger();
+		running._triggerObjs = new Transform[] { trigger.transform };
+		running._isSignaled = true;
+		running._mobSpawnList.Add(spawner);
+		level._triggerQueueList = new TorchLevelConfig.TorchLevelTriggerQueue[] { new TorchLevelConfig.TorchLevelTriggerQueue() };
+		level._triggerQueueList[0]._triggers = new TorchLevelConfig.TorchLevelTrigger[] { running };
+
+		// as the server's TriggerNoti looks one up during play
+		Assert.Same(trigger.transform, level.FindTrigger("Trigger_01"));
+		Assert.True(running._isSignaled);
+		Assert.Same(spawner, Assert.Single(running._mobSpawnList));
 	}
 
 	[Fact]
